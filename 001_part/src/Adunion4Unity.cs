@@ -262,6 +262,7 @@ public class Adunion4Unity
 		bombPop_Icon,
 		medikitPop_Icon,
 		getGun_pop,
+		LEFT, MainPainIcon, mainpage, upgrad,
 	}
 
 	// 上层UI不是屏蔽层时 弹出图标

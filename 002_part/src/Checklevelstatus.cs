@@ -408,7 +408,7 @@ public class Checklevelstatus : MonoBehaviour
     void Showcomplete()
     {
 		AdVedioCallBack.Instance.ShowDelayFullScreen("12");
-		Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.Award);
+		Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.timesRewardPop_Icon);
 		// The reward and bonus are added as floats and rounded up. For example, 12.5 + 3 = 15.5
 		// becomes 16.
 		int tempvar = Mathf.CeilToInt(Rewardalloted[Indexvalue] + Bonusalloted[Indexvalue]);

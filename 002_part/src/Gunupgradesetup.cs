@@ -243,13 +243,12 @@ public class Gunupgradesetup : MonoBehaviour
 
 
 	/// <summary>
-	/// Same flow as Purchasemagazines. This check uses a strict greater-than, so a player with
-	/// exactly the cost is sent to the coin pack offer.
+	/// Same flow as Purchasemagazines.
 	/// </summary>
 	public void Purchasescopes ()
 	{
 		Totalcash = PlayerPrefs.GetInt (Upgradepage.Earnedcash);
-		if (Totalcash > Gunscopecost [Gunscopeindex]) {
+		if (Totalcash >= Gunscopecost [Gunscopeindex]) {
 			
 			Totalcash -= int.Parse (Gunscopecost [Gunscopeindex].ToString ());
 			PlayerPrefs.SetInt (Upgradepage.Earnedcash, int.Parse (Totalcash.ToString ()));

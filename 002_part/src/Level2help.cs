@@ -159,6 +159,7 @@ public class Level2help : MonoBehaviour {
 			Bomb.transform.localPosition = Newpos;
 			Knife.transform.GetComponent<Collider>().enabled = false;
 			Bomb.transform.GetComponent<Collider>().enabled = false;
+			Invoke("Showtap",11.25f);
 		}
 		
 	}
@@ -168,6 +169,10 @@ public class Level2help : MonoBehaviour {
 	/// it.
 	/// </summary>
 	void LateUpdate(){
+		if(Helpcount == 3 && Player.Mee.Isthrow)
+			Checkhelp(4);
+		if(Helpcount == 4 && Player.Mee.Ismeleeattack)
+			Checkhelp(5);
 		// The melee opponent may not exist yet or may have been removed, so it is checked before
 		// use.
 		if(Arrow2 && Opponentmelee.Meleeopponent && Helpcount == 3){
@@ -207,6 +212,9 @@ public class Level2help : MonoBehaviour {
 	}
 	void Makeitzero(){
 		Meleeclick.Returnrotation = true;
+	}
+	void Showtap(){
+		Tap.SetActive(true);
 	}
 	/// <summary>
 	/// Endless pulse: each half lasts 0.26 s, a little longer than the 0.2 s tween. It only stops

@@ -730,7 +730,7 @@ public class Levelselection : MonoBehaviour {
 
 
         Debug.Log("+++ Levelselection.Showlevelpage()");
-        Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.levelsc);
+        Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.levelMenuPop_Icon);
     }
 
 

@@ -293,7 +293,7 @@ public class Storepage : MonoBehaviour
 	public void UnlockallgunsFunc()
     {
         Debug.Log("+++ Storepage.UnlockallgunsFunc()");
-        Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.unlockweapon);
+        Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.getGun_Icon);
 	}
 	
 	/// <summary>
@@ -306,11 +306,11 @@ public class Storepage : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the same unlockweapon icon as UnlockallgunsFunc.
+    /// Shows the same get-gun icon as UnlockallgunsFunc.
     /// </summary>
     public void ShowHighestcoinpack()
     {
         Debug.Log("+++ Storepage.ShowHighestcoinpack()");
-        Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.unlockweapon);
+        Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.getGun_Icon);
 	}
 }

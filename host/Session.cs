@@ -1,0 +1,110 @@
+// One run of the game as the engine would drive it: commands in, frames out.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public class Session
+{
+	public const float FrameTime = 1f / 30f;
+	readonly TextWriter output;
+
+	public Session(TextWriter output)
+	{
+		this.output = output;
+	}
+
+	public void Start()
+	{
+		EngineLoop.Log = output;
+		EngineLoop.SceneBuilder = Scenes.Build;
+		EngineLoop.LoadScene("Premenu");
+		Frames(1);
+	}
+
+	public static void Frames(int count)
+	{
+		for (int i = 0; i < count && !EngineLoop.QuitRequested; i++)
+			EngineLoop.Frame(FrameTime);
+	}
+
+	public bool Execute(string line)
+	{
+		string[] words = line.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return true;
+		string arg = words.Length > 1 ? words[1].Trim() : "";
+		switch (words[0])
+		{
+		case "quit":
+			return false;
+		case "tap":
+			GameObject target = FindAny(arg);
+			if (target == null)
+				output.WriteLine("no object named " + arg);
+			else
+				Tap(Camera.WorldToScreenPoint(target.transform.position));
+			break;
+		case "tapat":
+			float[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+			Tap(new Vector2(xy[0], xy[1]));
+			break;
+		case "key":
+			KeyCode key;
+			if (Enum.TryParse(arg, true, out key))
+			{
+				Input.StandInKey(key);
+				Frames(2);
+			}
+			else
+				output.WriteLine("no key " + arg);
+			break;
+		case "wait":
+			Frames((int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / FrameTime));
+			break;
+		case "show":
+			GameObject shown = FindAny(arg);
+			if (shown == null)
+				output.WriteLine("no object named " + arg);
+			else
+			{
+				TextMesh text = shown.GetComponent<TextMesh>();
+				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} active={1} position=({2:0.##}, {3:0.##}, {4:0.##}) text={5}", shown.name, shown.activeInHierarchy,
+					shown.transform.position.x, shown.transform.position.y, shown.transform.position.z, text != null ? text.text : ""));
+			}
+			break;
+		case "prefs":
+			output.WriteLine("prefs file " + PlayerPrefs.StandInPath);
+			if (File.Exists(PlayerPrefs.StandInPath))
+				output.Write(File.ReadAllText(PlayerPrefs.StandInPath));
+			break;
+		case "load":
+			EngineLoop.LoadScene(arg);
+			Frames(1);
+			break;
+		default:
+			output.WriteLine("unknown command " + words[0]);
+			break;
+		}
+		return !EngineLoop.QuitRequested;
+	}
+
+	// A press, then the release a frame later, as mouse and as touch.
+	public static void Tap(Vector2 point)
+	{
+		Input.StandInPointer(point, true);
+		Frames(1);
+		Input.StandInPointer(point, false);
+		Frames(1);
+	}
+
+	// The active object of that name, else an inactive one (so `show` can report it).
+	public static GameObject FindAny(string name)
+	{
+		GameObject found = GameObject.Find(name);
+		if (found != null)
+			return found;
+		return EngineLoop.AllObjects.FirstOrDefault(g => g.name == name);
+	}
+}

@@ -1,0 +1,261 @@
+// Stands in for the Unity engine (part: Camera and the components/assets that only keep state: audio, animation, renderers, text, GUITexture, Resources).
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public const float PixelsPerUnit = 64f;
+		public float fieldOfView { get; set; } = 60f;
+		public float nearClipPlane { get; set; } = 0.3f;
+		public float farClipPlane { get; set; } = 1000f;
+		public bool orthographic { get; set; }
+		public float orthographicSize { get; set; } = 5f;
+		public int cullingMask { get; set; } = -1;
+		public float depth { get; set; }
+
+		public static Camera main
+		{
+			get
+			{
+				foreach (Camera c in EngineLoop.cameras)
+					if (!c.destroyed && c.enabled && c.gameObject.tag == "MainCamera" && c.gameObject.activeInHierarchy) return c;
+				return null;
+			}
+		}
+
+		// One plain projection for every camera: screen (sx,sy) <-> world ((sx-640)/64, (sy-360)/64).
+		static float WX(float sx) => (sx - Screen.width / 2f) / PixelsPerUnit;
+		static float WY(float sy) => (sy - Screen.height / 2f) / PixelsPerUnit;
+		public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(WX(position.x), WY(position.y), -1000f), Vector3.forward);
+		public Vector3 ScreenToWorldPoint(Vector3 position) => new Vector3(WX(position.x), WY(position.y), position.z);
+		// static here (the host calls Camera.WorldToScreenPoint); the projection is the same for every camera
+		public static Vector3 WorldToScreenPoint(Vector3 position) => new Vector3(Screen.width / 2f + PixelsPerUnit * position.x, Screen.height / 2f + PixelsPerUnit * position.y, position.z);
+		public Vector3 WorldToViewportPoint(Vector3 position) { Vector3 s = WorldToScreenPoint(position); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
+		public Vector3 ViewportToWorldPoint(Vector3 position) => ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
+	}
+
+	public class AudioClip : Object
+	{
+		public float length { get; set; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public bool mute { get; set; }
+		public bool loop { get; set; }
+		public float volume { get; set; } = 1f;
+		public float pitch { get; set; } = 1f;
+		public float minDistance { get; set; } = 1f;
+		public float maxDistance { get; set; } = 500f;
+		public AudioClip lastOneShot { get; private set; }
+		bool playing;
+		float startedAt;
+		public bool isPlaying
+		{
+			get
+			{
+				if (playing && !loop && clip != null && clip.length > 0f && Time.realtimeSinceStartup - startedAt >= clip.length) playing = false;
+				return playing;
+			}
+		}
+		public void Play() { playing = true; startedAt = Time.realtimeSinceStartup; }
+		public void Stop() { playing = false; }
+		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal string state;
+		string Short => state != null && state.StartsWith("Base Layer.") ? state.Substring(11) : state;
+		// true for the state last set by CrossFade/Play, by its short name or its "Base Layer." path
+		public bool IsName(string name) => state != null && (name == Short || name == "Base Layer." + Short);
+		public int nameHash => Animator.StringToHash(state ?? "");
+	}
+
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		readonly HashSet<string> triggers = new HashSet<string>();
+		string state;
+		public void SetBool(string name, bool value) => parameters[name] = value;
+		public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
+		public void SetFloat(string name, float value) => parameters[name] = value;
+		public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
+		public void SetTrigger(string name) => triggers.Add(name);
+		public void CrossFade(string stateName, float transitionDuration) => state = stateName;
+		public void Play(string stateName) => state = stateName;
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
+		// Unity hashes names with CRC32
+		public static int StringToHash(string name)
+		{
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in System.Text.Encoding.UTF8.GetBytes(name))
+			{
+				crc ^= b;
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+			}
+			return (int)~crc;
+		}
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length { get; set; }
+	}
+
+	public class Animation : Behaviour
+	{
+		public AnimationClip clip { get; set; }
+		public string current { get; private set; }
+		bool playing;
+		public bool isPlaying => playing;
+		public bool Play(string animation) { playing = true; current = animation; return true; }
+		public void CrossFade(string animation, float fadeLength) => Play(animation);
+		public void Stop() { playing = false; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		bool playing;
+		public bool isPlaying => playing;
+		public float startSize { get; set; } = 1f;
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
+	}
+
+	public class Texture : Object { }
+
+	public class Texture2D : Texture { }
+
+	public class Material : Object
+	{
+		public Color color { get; set; } = Color.white;
+		public Vector2 mainTextureOffset { get; set; }
+		public Material() { }
+		public Material(Material source) { color = source.color; mainTextureOffset = source.mainTextureOffset; objName = source.objName; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled { get; set; } = true;
+		Material mat;
+		public Material material { get => mat ?? (mat = new Material()); set => mat = value; }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class Sprite : Object { }
+
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite { get; set; }
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class LineRenderer : Renderer
+	{
+		Vector3[] positions = new Vector3[2];
+		public float startWidth { get; set; } = 1f;
+		public float endWidth { get; set; } = 1f;
+		public int positionCount { get => positions.Length; set => Array.Resize(ref positions, Math.Max(0, value)); }
+		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetVertexCount(int count) => positionCount = count;
+		public void SetPosition(int index, Vector3 position) { if (index >= 0 && index < positions.Length) positions[index] = position; }
+		public Vector3 GetPosition(int index) => positions[index];
+	}
+
+	public class Light : Behaviour
+	{
+		public float intensity { get; set; } = 1f;
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class TextMesh : Component
+	{
+		public string text { get; set; } = "";
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class GUIElement : Behaviour
+	{
+		public virtual Rect GetScreenRect() => new Rect(0, 0, 0, 0);
+	}
+
+	public class GUITexture : GUIElement
+	{
+		public Rect pixelInset { get; set; }
+		public Color color { get; set; } = Color.white;
+		public Texture texture { get; set; }
+		public override Rect GetScreenRect()
+		{
+			Vector3 p = transform.position; Rect r = pixelInset;
+			return new Rect(r.x + p.x * Screen.width, r.y + p.y * Screen.height, r.width, r.height);
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		public string text { get; }
+		public TextAsset() { text = ""; }
+		public TextAsset(string text) { this.text = text; }
+		public override string ToString() => text;
+	}
+
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		internal static void Reset() { loaded.Clear(); }
+		static string Dir => Path.Combine(AppContext.BaseDirectory, "Resources");
+
+		// A TextAsset from Resources/path.xml|.txt, or a prefab (not in the scene) from Resources/path.prefab,
+		// a text file naming one component type per line (the object is named after the file).
+		public static Object Load(string path)
+		{
+			if (loaded.TryGetValue(path, out Object o) && o) return o;
+			string basePath = Path.Combine(Dir, path);
+			foreach (string ext in new[] { ".xml", ".txt", ".json", ".bytes", ".csv" })
+				if (File.Exists(basePath + ext))
+					return loaded[path] = new TextAsset(File.ReadAllText(basePath + ext)) { name = Path.GetFileName(path) };
+			if (File.Exists(basePath + ".prefab"))
+			{
+				bool was = EngineLoop.buildingAsset;
+				EngineLoop.buildingAsset = true;
+				try
+				{
+					var go = new GameObject(Path.GetFileName(path));
+					foreach (string line in File.ReadAllLines(basePath + ".prefab"))
+					{
+						string n = line.Trim();
+						if (n.Length == 0 || n.StartsWith("#")) continue;
+						Type t = FindType(n);
+						if (t != null && typeof(Component).IsAssignableFrom(t)) go.AddComponentSilently(t);
+						else Debug.LogWarning("Resources.Load: unknown component " + n + " in " + path + ".prefab");
+					}
+					return loaded[path] = go;
+				}
+				finally { EngineLoop.buildingAsset = was; }
+			}
+			return null;
+		}
+		static Type FindType(string name)
+		{
+			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = asm.GetType(name) ?? asm.GetType("UnityEngine." + name);
+				if (t != null) return t;
+			}
+			return null;
+		}
+	}
+
+	// Game-service UI (achievements, leaderboards): nothing is shown; the call is logged.
+	public static class Social
+	{
+		public static void ShowAchievementsUI() => Debug.Log("Social.ShowAchievementsUI");
+		public static void ShowLeaderboardUI() => Debug.Log("Social.ShowLeaderboardUI");
+	}
+}

@@ -1,0 +1,75 @@
+// Runs the game in-process the way the host does: a fresh save file, fresh statics, commands as a player types them.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class TestGame : IDisposable
+{
+	public readonly StringWriter Output = new StringWriter();
+	public readonly Session Session;
+	readonly string prefsPath;
+
+	// A new game on its own save file; `save` runs before the start to lay down saved data, as an earlier run would have.
+	public TestGame(Action save = null)
+	{
+		prefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
+		ResetStatics(typeof(Menupage).Assembly);
+		PhoneSdk.AnswerPaid = false;
+		EngineLoop.Reset();
+		save?.Invoke();
+		Session = new Session(Output);
+		Session.Start();
+	}
+
+	// Starts over on the same save file, as a relaunch does.
+	public TestGame Relaunch()
+	{
+		ResetStatics(typeof(Menupage).Assembly);
+		EngineLoop.Reset();
+		new Session(Output).Start();
+		return this;
+	}
+
+	public TestGame Run(params string[] lines)
+	{
+		foreach (string line in lines)
+			Session.Execute(line);
+		return this;
+	}
+
+	public static GameObject Find(string name) => Session.FindAny(name);
+
+	public string Log => Output.ToString();
+
+	// Every static field of the game's classes back to the value it had before any game code ran, as a new process has them.
+	static Dictionary<FieldInfo, object> pristine;
+
+	static void ResetStatics(Assembly assembly)
+	{
+		if (pristine == null)
+		{
+			pristine = new Dictionary<FieldInfo, object>();
+			foreach (Type type in assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+			{
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						pristine[f] = f.GetValue(null);
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> field in pristine)
+			field.Key.SetValue(null, field.Value);
+	}
+
+	public void Dispose()
+	{
+		File.Delete(prefsPath);
+	}
+}
