@@ -67,7 +67,7 @@ public static partial class Scenes
 		foreach (GameObject root in roots)
 			foreach (BoxCollider box in root.GetComponentsInChildren<BoxCollider>(true))
 				box.enabled = false;
-		ground.transform.position = new Vector3(0, 0, 20);
+		ground.transform.position = new Vector3(0, 0, -10);
 		BoxCollider floor = ground.GetComponent<BoxCollider>();
 		floor.size = new Vector3(40, 40, 1);
 		floor.enabled = true;

@@ -16,6 +16,8 @@ public static partial class Scenes
 		BuildMission(name);
 	}
 
+	// The mission scene, filled and fixed up. A caller adding scripts afterwards fills only those with Fill(script):
+	// a second Fill() would give Leveltarget a helicopter and bosses again.
 	public static void BuildMission(string name)
 	{
 		// HUD first: its Awake must run before the weapons show their bullets.
@@ -105,6 +107,8 @@ public static partial class Scenes
 		opponent.AddComponent<Opponentmelee>();
 		GameObject knife = Thrown("Knife", prefabs.transform, 0f);
 		GameObject bomb = Thrown("Grenade", prefabs.transform, 4f);
+		GameObject blood = Plain("Blood", prefabs.transform);
+		blood.AddComponent<DestroyAfter>();
 
 		Enablebombset throws = Add("Enablebombset", typeof(Enablebombset)).GetComponent<Enablebombset>();
 		throws.Knifeprefab = knife;
@@ -122,8 +126,11 @@ public static partial class Scenes
 
 		// The mission: level data, timer, waves of the enemy template from the spawn points.
 		Leveltarget target = Add("Leveltarget", typeof(Leveltarget)).GetComponent<Leveltarget>();
-		GameObject sight = Plain("Sightpoint", target.transform);
+		// Move points on the line of the player's sights (Checkfornewmovepoint picks among them).
+		GameObject movepoints = Plain("Movepoints", target.transform);
+		GameObject sight = Plain("Sightpoint1", movepoints.transform);
 		sight.transform.position = new Vector3(0.125f, 0, 20);
+		Plain("Sightpoint2", movepoints.transform).transform.position = new Vector3(0.125f, 0, 24);
 		enemy.GetComponent<MoveAI>().Movepoint = sight;
 		target.Normalenemies = new[] { enemy };
 		target.MoveAIComponentHolders = new MoveAI[1];
@@ -179,7 +186,13 @@ public static partial class Scenes
 		player.Bombobj.SetActive(false);
 		player.Followbulletsetup.SetActive(false);
 		player.Meleecam.SetActive(false);
-		player.Tagetshootai.transform.position = new Vector3(0.125f, 1.5f, 0);
+		player.Meleecam.GetComponent<Melecam>().Bloodparticleprefab = blood;
+		player.Meleecam.GetComponent<Melecam>().Bloodparticle = null;
+		player.Meleecam.GetComponent<Melecam>().timetoshow = new[] { 0.5f, 0.5f };
+		player.Meleecam.GetComponent<Melecam>().Bloodpos = player.Meleecam.GetComponent<Melecam>().Bloodpos.Take(2).ToArray();
+		player.Tagetshootai.transform.position = new Vector3(0.125f, 1.2f, 0);
+		foreach (BoxCollider part in player.GetComponentsInChildren<BoxCollider>(true))
+			part.enabled = false;
 		target.Bossenemies = new GameObject[0];
 		target.Helicopterenemy = null;
 		Buyclick buy = Named("Buyclick").GetComponent<Buyclick>();

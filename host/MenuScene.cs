@@ -42,6 +42,11 @@ public static partial class Scenes
 		Children(levels.Levelselected, "Levelselected1", "Levelselected2");
 		levels.Highlighcamera = Plain("Highlighcamera", levels.transform);
 		levels.Highlighcamera.AddComponent<Camera>();
+		levels.Popupclosebtn = Plain("Popclose", levels.transform);
+		levels.Playbtn = Plain("Play", levels.transform);
+		levels.Upgradebtn1 = Plain("Upgradesniper", levels.transform);
+		levels.Upgradebbtn2 = Plain("Upgradeassault", levels.transform);
+		levels.Energy = Plain("Energybtn", levels.transform);
 		levels.Selectedtheme = Enumerable.Range(0, 25).Select(i => (float)(i % 5 + 1)).ToArray();
 		levels.Enemyiconpositions1 = new Vector3[25];
 		levels.Enemyiconpositions2 = new Vector3[25];
@@ -130,7 +135,7 @@ public static partial class Scenes
 		bonus.bonusBtnsHolder = Plain("bonusBtnsHolder", bonus.transform);
 		for (int i = 1; i <= 8; i++)
 			Fill(Plain("Day" + i, bonus.bonusBtnsHolder.transform).AddComponent<dailyBonusObj_BM>());
-		bonus.GetComponent<BoxCollider>().size = new Vector3(40, 24, 0.2f);
+		bonus.GetComponent<BoxCollider>().size = new Vector3(1000, 1000, 0.2f);
 
 		GiftsPopUp gifts = Add("GiftsPopUp", typeof(GiftsPopUp)).GetComponent<GiftsPopUp>();
 		gifts.giftsBtn = Plain("GiftsBtn", gifts.transform);
@@ -157,12 +162,46 @@ public static partial class Scenes
 
 		Fill();
 
+		// Rays start at z = -1000 and the scripts cast them 1000 far: every root stays at z <= 0 and its objects at its
+		// depth. The buttons the scripts compare taps against stand in front, each in a screen column of its own, so
+		// that panels moved over one another never hide one button behind another; the level buttons keep their own
+		// columns to the right of the map's origin, which the map's scrolling moves.
+		levels.Levelset.transform.position = new Vector3(0, levels.Levelset.transform.position.y, levels.Levelset.transform.position.z);
+		int column = 0;
+		foreach (GameObject root in roots)
+		{
+			Vector3 p = root.transform.position;
+			root.transform.position = new Vector3(p.x, p.y, -Math.Abs(p.z));
+			foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+			{
+				if (t == root.transform)
+					continue;
+				bool button = t.parent == levels.Levels.transform || Buttons.Contains(t.name);
+				if (t.parent == levels.Levels.transform)
+					t.position = new Vector3(50 + 0.25f * int.Parse(t.name.Substring(5)), t.position.y, t.position.z);
+				else if (button)
+					t.position = new Vector3(-45 + 0.25f * column++, t.position.y, t.position.z);
+				bool onButton = !button && (Buttons.Contains(t.parent.name) || t.parent.parent == levels.Levels.transform);
+				t.localPosition = new Vector3(t.localPosition.x, t.localPosition.y, button ? -10 : onButton ? 1 : 0);
+			}
+		}
 		foreach (Transform t in bonus.GetComponentsInChildren<Transform>(true))
 			t.gameObject.layer = LayerMask.NameToLayer("UI");
 		levels.Unlockalllevelspopup.SetActive(false);
 		upgrade.Unlockallgunspopup.SetActive(false);
 		menu.Ontext.SetActive(false);
 	}
+
+	static readonly string[] Buttons = new[] {
+		"Contract", "Inventory", "Store", "Settings", "Soundbtn", "About", "Help", "Settingsclose", "Notification_On", "Notification_Off",
+		"VideoBtn", "GiftsBtn", "Achievement", "Leaderboard", "Play", "Popclose", "Backbtn", "Upgradesniper", "Upgradeassault", "Cashbtn",
+		"Energybtn", "Ratego", "Rateclose", "Storeclose", "Sniperbutton", "Assaultbutton", "Armorbutton", "Meleebutton", "Medikitbutton",
+		"Knifebutton", "Granadebutton", "Startmissionbutton", "Sidesniper", "Sideassault", "Sidearmor", "Sideequipment", "Sidemelee",
+		"Sidekits", "Sideloadout", "Snipermagazines", "Sniperscopes", "Snipersilencers", "Assaultmagazines", "Assaultscopes",
+		"Assaultsilencers", "ArmorNextBtn", "ArmorPrevBtn", "Armorbuy", "EquipmentNextBtn", "EquipmentPrevBtn", "Equipmentbuy",
+		"Knifeclose", "Bombclose", "Medikitclose" }
+		.Concat(new[] { "Sniperslot", "Assaultslot", "Melebuybtn", "Buyknife", "Buybomb", "Buymedikit" }.SelectMany(b => Enumerable.Range(1, 6).Select(i => b + i)))
+		.Concat(Enumerable.Range(1, 7).Select(i => "Storebuy" + i)).ToArray();
 
 	// One gun's upgrade panel: buy buttons "<kind>magazines", "<kind>scopes", "<kind>silencers" holding the cost texts.
 	static Gunupgradesetup Gunsetup(string kind, bool sniper)

@@ -14,6 +14,7 @@ public static partial class Scenes
 	public static void Build(string name)
 	{
 		roots.Clear();
+		slot = 0;
 		if (name == "Premenu" || name == "Menu" || name == "Loading")
 			BuildMenuSide(name);
 		else if (name.StartsWith("LEVEL"))

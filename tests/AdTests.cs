@@ -1,4 +1,5 @@
 // Ads, rewarded videos and purchases (issue 4: jobs 4, 12, 13, 14), from the start through the SDK stand-in.
+// Menu buttons are tapped before the menu's get-gun icon shows (6.5 s in), so no tap lands in the icon by chance.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -6,16 +7,25 @@ using Xunit;
 
 public class AdTests
 {
-	static readonly Action Played = () => PlayerPrefs.SetString(Premenu.Isshown, "true");
+	// A save past the tutorial, with today's daily bonus already claimed (its popup would take the taps).
+	static void Played()
+	{
+		PlayerPrefs.SetString(Premenu.Isshown, "true");
+		PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-1).ToString());
+		PlayerPrefs.SetInt("DayKey", 1);
+	}
+
+	static TestGame Menu(Action more = null) => new TestGame(() => { Played(); more?.Invoke(); });
 
 	static int Cash => PlayerPrefs.GetInt(Upgradepage.Earnedcash);
 
-	// A touch in the middle of the SDK's video icon.
+	// A touch near the middle of the SDK's video icon, between the grid points where the host puts scene objects.
 	static string TapIcon()
 	{
 		Assert.True(PhoneSdk.IconRect.HasValue, "no video icon shown");
 		Rect r = PhoneSdk.IconRect.Value;
-		return string.Format(CultureInfo.InvariantCulture, "tapat {0} {1}", r.x + r.width / 2, r.y + r.height / 2);
+		int x = (int)(r.x + r.width / 2) / 16 * 16 + 8, y = (int)(r.y + r.height / 2) / 16 * 16;
+		return string.Format(CultureInfo.InvariantCulture, "tapat {0} {1}", x, y);
 	}
 
 	static TestGame Watch(TestGame game, int videos)
@@ -25,12 +35,28 @@ public class AdTests
 		return game;
 	}
 
+	// The result screen of a won level 3 (as UIcontrol leaves its statics), its statistics page shown.
+	static TestGame Won(TestGame game)
+	{
+		Levelselection.Selectedlevel = 3;
+		Checklevelstatus.Showgroup = "Levelcomplete";
+		return game.Run("load Levelcomplete", "wait 3", "tap Levelcontinue", "wait 4");
+	}
+
+	// The result screen of a lost level 3: no reward video icon over its buttons.
+	static TestGame Lost(TestGame game)
+	{
+		Levelselection.Selectedlevel = 3;
+		Checklevelstatus.Showgroup = "Levelfail";
+		return game.Run("load Levelcomplete", "wait 3");
+	}
+
 	[Fact]
 	public void StorePackCallsPayAndUnpaidGrantsNothing()
 	{
-		using (var game = new TestGame(() => { Played(); PlayerPrefs.SetInt(Upgradepage.Earnedcash, 1000); }))
+		using (var game = Menu(() => PlayerPrefs.SetInt(Upgradepage.Earnedcash, 1000)))
 		{
-			game.Run("wait 8", "tap Store", "wait 1", "tap Storebuy1", "wait 1");
+			game.Run("wait 2", "tap Store", "wait 1", "tap Storebuy1", "wait 1");
 			Assert.True(Storepage.Mee.Isshowing);
 			Assert.Contains("[SDK] doCharge 3 com.calvivia.unfinishedmission.packet", game.Log);
 			Assert.Equal(1000, Cash);
@@ -41,119 +67,136 @@ public class AdTests
 	[Fact]
 	public void MenuVideoButtonAddsALife()
 	{
-		using (var game = new TestGame(() => { Played(); PlayerPrefs.SetInt("GameLifes", 5); }))
+		using (var game = Menu(() => PlayerPrefs.SetInt("GameLifes", 5)))
 		{
-			game.Run("wait 8", "tap VideoBtn", "wait 1");
+			game.Run("wait 2", "tap VideoBtn", "wait 1");
 			Assert.Contains("[SDK] showVideo 19", game.Log);
 			Assert.Equal(6, PlayerPrefs.GetInt("GameLifes"));
 		}
 	}
 
 	[Fact]
-	public void LevelMapPopupPaysCashThenItemsAndGetGunIconCounts()
+	public void LevelMapPopupPaysCashThenItemsAfterItsFreeze()
 	{
-		using (var game = new TestGame(Played))
+		using (var game = Menu())
 		{
-			game.Run("wait 8");
-			// The menu's get-gun icon: two videos give the first sniper, the third counts toward the next gun.
-			Assert.Contains("[SDK] showVideoIcon RexterGK0", game.Log);
-			Watch(game, 3);
-			Assert.Equal('1', PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked)[1]);
-			Assert.Equal(1, PlayerPrefs.GetInt("CurState"));
-			Assert.Equal(1, PlayerPrefs.GetInt("GaugeDestyarevsk"));
-
-			// The level map's pop-up: 5000 cash the first time, the 3 items after the 180 s freeze.
-			int cash = Cash;
-			game.Run("tap Contract", "wait 2");
+			game.Run("wait 2", "tap Contract", "wait 2");
 			Assert.Contains("[SDK] showVideoIcon Cashs5000Pop_Icon", game.Log);
 			Watch(game, 1);
 			Assert.Contains("[SDK] showVideo 17", game.Log);
-			Assert.Equal(cash + 5000, Cash);
+			Assert.Equal(5000, Cash);
 			Assert.Null(PhoneSdk.IconRect);
 
-			game.Run("wait 181");
-			AdManager.instance.RunActions(AdManager.PageType.LvlSelection, 1, 0);
+			// Within the 180 s freeze the map offers nothing; after it, the items pop-up.
+			game.Run("tap Backbtn", "wait 3", "tap Contract", "wait 2");
+			Assert.DoesNotContain("ItemsPop_Icon", game.Log);
+			game.Run("wait 181", "tap Backbtn", "wait 3", "tap Contract", "wait 2");
 			Assert.Contains("[SDK] showVideoIcon ItemsPop_Icon", game.Log);
 			Watch(game, 1);
 			Assert.Equal(5, PlayerPrefs.GetInt(Upgradepage.Knifesavailable));
 			Assert.Equal(5, PlayerPrefs.GetInt(Upgradepage.Bombsavailable));
 			Assert.Equal(5, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
+			Assert.Equal(5000, Cash);
 		}
 	}
 
+	// No scene shows these pop-ups (AdManager's plan has no page for them): they are shown as Adunion4Unity shows them.
 	[Fact]
-	public void CashPopupPaysItsReward()
+	public void CashAndItemPopupsPayTheirReward()
 	{
-		using (var game = new TestGame(Played))
+		using (var game = Menu())
 		{
-			game.Run("wait 8");
-			int cash = Cash;
+			game.Run("wait 2");
 			Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.cashPop_Icon);
 			Watch(game, 1);
 			Assert.Contains("[SDK] showVideo 20", game.Log);
-			Assert.Equal(cash + 2000, Cash);
+			Assert.Equal(2000, Cash);
+
+			game.Run("load LEVEL1", "wait 7", "tap Okbtn");
+			Adunion4Unity.IconType[] pops = { Adunion4Unity.IconType.knifePop_Icon, Adunion4Unity.IconType.bombPop_Icon, Adunion4Unity.IconType.medikitPop_Icon };
+			foreach (Adunion4Unity.IconType pop in pops)
+			{
+				Adunion4Unity.Instance.ShowVideoIcon(pop);
+				Watch(game, 1);
+			}
+			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Knifesavailable));
+			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Bombsavailable));
+			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
 		}
 	}
 
 	[Fact]
-	public void MenuAsksForItsFullScreenAd()
+	public void FullScreenAdsOnMenuPauseAndResult()
 	{
-		using (var game = new TestGame(Played))
+		using (var game = Menu())
 		{
 			game.Run("wait 2");
 			Assert.Contains("[SDK] showFullAd 10", game.Log);
+
+			// Pause asks for "11" 3 s later; a resume before then cancels it.
+			game.Run("load LEVEL1", "wait 7", "tap Okbtn", "tap Pausebutton", "wait 4", "tap Resume");
+			Assert.Contains("[SDK] showFullAd 11", game.Log);
+			int ads = game.Log.Split("[SDK] showFullAd 11").Length;
+			game.Run("tap Pausebutton", "wait 1", "tap Resume", "wait 4");
+			Assert.Equal(ads, game.Log.Split("[SDK] showFullAd 11").Length);
+
+			Won(game);
+			Assert.Contains("[SDK] showFullAd 12", game.Log);
 		}
 	}
 
 	// ---- rules ----
 
 	[Fact]
-	public void PaidStoreGrantsEachProductOnce()
+	public void PaidPurchasesGrantEachProductOnce()
 	{
-		using (var game = new TestGame(() => { Played(); PlayerPrefs.SetInt(Upgradepage.Earnedcash, 1000); PlayerPrefs.SetInt("GameLifes", 3); }))
+		using (var game = Menu(() => { PlayerPrefs.SetInt(Upgradepage.Earnedcash, 1000); PlayerPrefs.SetInt("GameLifes", 3); }))
 		{
 			PhoneSdk.AnswerPaid = true;
-			game.Run("wait 8", "tap Store", "wait 1", "tap Storebuy1", "wait 1");
-			Assert.Equal(1000 + AdManager.instance.Packcash[0], Cash);
+			game.Run("wait 2", "tap Store", "wait 1", "tap Storebuy1", "wait 0.5");
+			int pack = AdManager.instance.Packcash[0];
+			Assert.Equal(1000 + pack, Cash);
 			Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
 
-			game.Run("tap Storebuy7", "wait 1");
+			game.Run("tap Storebuy7", "wait 0.5");
 			Assert.True(PlayerPrefs.HasKey(CountTimer.PURCHASE_UNLIMITEDLIVES));
 			Assert.Equal(CountTimer.MAX_NO_OF_LIVES, PlayerPrefs.GetInt("GameLifes"));
 
-			game.Run("tap Storeunlockalllevels", "wait 1");
+			Lost(game);
+			game.Run("tap Unlockalllevls", "wait 0.5");
 			Assert.Equal("true", PlayerPrefs.GetString(Upgradepage.Puchasealllevels));
-			Assert.Equal(100, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
-
-			game.Run("tap Storeunlockallguns", "wait 1");
+			Assert.Equal(25, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
+			game.Run("tap Unlockallguns", "wait 0.5");
 			Assert.Equal("true", PlayerPrefs.GetString(Upgradepage.Puchaseallguns));
 			Assert.Equal("111111", PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked));
 			Assert.Equal("111111", PlayerPrefs.GetString(Upgradepage.Assaultgunsunlocked));
 
-			// Every product was paid for once; the coin pack was not granted again by the later purchases.
-			Assert.Equal(1000 + AdManager.instance.Packcash[0], Cash);
-			Assert.Equal(4, game.Log.Split("[SDK] doCharge").Length - 1);
+			// Four purchases, each granted once: the coin pack was not paid again by the later ones.
+			Assert.Equal(1000 + pack, Cash);
+			Assert.Equal(5, game.Log.Split("[SDK] doCharge").Length);
 		}
 	}
 
 	[Fact]
 	public void LevelRewardVideoPaysDoubleOrQuintuple()
 	{
-		using (var game = new TestGame(Played))
+		using (var game = Won(Menu().Run("wait 2")))
 		{
-			game.Run("wait 8");
-			AdVedioCallBack.Instance.levelReward = 300;
+			int reward = AdVedioCallBack.Instance.levelReward;
+			Assert.True(reward > 0);
 			bool doubled = false, quintupled = false;
 			for (int i = 0; i < 40 && !(doubled && quintupled); i++)
 			{
-				int cash = Cash;
-				int shown = game.Log.Length;
-				Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.timesRewardPop_Icon);
-				bool quintuple = game.Log.Substring(shown).Contains("quintuplePop_Icon");
+				if (i > 0)
+					Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.timesRewardPop_Icon);
+				bool quintuple = game.Log.LastIndexOf("showVideoIcon quintuplePop_Icon") > game.Log.LastIndexOf("showVideoIcon doubleReward_Icon");
+				int cash = Cash, shown = game.Log.Length;
 				Watch(game, 1);
-				// The level already paid its reward once: the video adds the rest of 2x or 5x.
-				Assert.Equal(cash + (quintuple ? 1200 : 300), Cash);
-				Assert.Contains(quintuple ? "Cash x1500." : "Cash x600.", game.Log.Substring(shown));
+				// The level has paid its reward once: the video adds the rest of 2x or 5x, and the shown cash follows.
+				Assert.Equal(cash + (quintuple ? 4 : 1) * reward, Cash);
+				Assert.Contains("Cash x" + (quintuple ? 5 : 2) * reward + ".", game.Log.Substring(shown));
+				System.IO.File.WriteAllText("/tmp/adlog.txt", game.Log);
+				Assert.Equal("" + Cash, TestGame.Find("Cashtext").GetComponent<TextMesh>().text);
 				doubled |= !quintuple;
 				quintupled |= quintuple;
 			}
@@ -161,17 +204,21 @@ public class AdTests
 		}
 	}
 
+	// The menu's get-gun icon: 2 videos give the first sniper, 3 more the second assault gun, 5 more the third sniper.
 	[Fact]
 	public void GetGunVideosUnlockAfterTwoThreeAndFive()
 	{
-		using (var game = new TestGame(Played))
+		using (var game = Menu())
 		{
-			game.Run("wait 8");
+			game.Run("wait 7");
+			Assert.Contains("[SDK] showVideoIcon RexterGK0", game.Log);
 			Watch(game, 1);
 			Assert.Equal("100000", PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked));
-			Watch(game, 1);
-			Assert.Equal("110000", PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked));
 			Watch(game, 2);
+			Assert.Equal("110000", PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked));
+			Assert.Equal(1, PlayerPrefs.GetInt("CurState"));
+			Assert.Equal(1, PlayerPrefs.GetInt("GaugeDestyarevsk"));
+			Watch(game, 1);
 			Assert.Equal("100000", PlayerPrefs.GetString(Upgradepage.Assaultgunsunlocked));
 			Watch(game, 1);
 			Assert.Equal("101000", PlayerPrefs.GetString(Upgradepage.Assaultgunsunlocked));
@@ -188,12 +235,13 @@ public class AdTests
 	[Fact]
 	public void NoAdsStopsFullScreenAdsButNotVideos()
 	{
-		using (var game = new TestGame(() => { Played(); PlayerPrefs.SetInt("NoAds", 1); PlayerPrefs.SetInt("GameLifes", 5); }))
+		using (var game = Menu(() => { PlayerPrefs.SetInt("NoAds", 1); PlayerPrefs.SetInt("GameLifes", 5); }))
 		{
-			game.Run("wait 8", "tap VideoBtn", "wait 1");
+			game.Run("wait 2", "tap VideoBtn", "wait 1");
+			Won(game);
 			Assert.DoesNotContain("[SDK] showFullAd", game.Log);
 			Assert.Contains("[SDK] showVideo 19", game.Log);
-			Assert.Equal(6, PlayerPrefs.GetInt("GameLifes"));
+			Assert.Equal(7, PlayerPrefs.GetInt("GameLifes"));
 		}
 	}
 }

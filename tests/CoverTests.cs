@@ -58,7 +58,7 @@ public class CoverTests
 			game.Run(Tap("shootButton"), "wait 0.1");
 			GameObject hit = GameObject.Find("BulletGroundHit(Clone)");
 			Assert.NotNull(hit);
-			Near(new Vector3(0, 0, 19.5f), hit.transform.position);
+			Near(new Vector3(0, 0, -10.5f), hit.transform.position);
 			game.Run("wait 1");
 			Assert.False(Anim.GetBool("FireOnce"));
 

@@ -13,14 +13,14 @@ public class MenuTests
 		PlayerPrefs.SetInt("DayKey", 1);
 	}
 
-	static TestGame Menu(Action more = null) => new TestGame(() => { Played(); more?.Invoke(); });
+	static TestGame Menu(Action more = null) => new TestGame(() => { Played(); more?.Invoke(); }).Run("wait 1");
 
 	static void NoExceptions(TestGame game) => Assert.DoesNotContain("Exception:", game.Log);
 
 	static float Y(string name) => TestGame.Find(name).transform.position.y;
 
 	// Menu -> Inventory: the upgrade page opens on the sniper panel.
-	static TestGame Upgradepage(Action more = null) => Menu(more).Run("wait 1", "tap Inventory", "wait 3");
+	static TestGame Upgradepage(Action more = null) => Menu(more).Run("tap Inventory", "wait 3");
 
 	[Fact]
 	public void FirstRunGoesToTheTutorialWithTheStartingSaveThenToTheMenu()
@@ -40,7 +40,7 @@ public class MenuTests
 		}
 		using (var game = Menu())
 		{
-			game.Run("wait 8");
+			game.Run("wait 7");
 			Assert.Equal("Menu", Application.loadedLevelName);
 			Assert.NotNull(Menupage.Mee);
 			Assert.Equal("SNIPER MISSIONS", TestGame.Find("OnStartText").GetComponent<TextMesh>().text);
@@ -66,7 +66,7 @@ public class MenuTests
 		{
 			AudioSource music = Menusounds.Mee.Backgroundsounds[0];
 			Assert.True(music.mute);      // no saved choice yet reads as muted
-			game.Run("wait 1", "tap Settings", "tap Soundbtn");
+			game.Run("tap Settings", "tap Soundbtn");
 			Assert.Equal(1, PlayerPrefs.GetInt(global::Upgradepage.Issoundmute));
 			Assert.False(music.mute);
 			game.Run("tap Soundbtn");
@@ -159,7 +159,7 @@ public class MenuTests
 	{
 		using (var game = Menu(() => PlayerPrefs.SetInt(global::Upgradepage.Levelsunlocked, 3)))
 		{
-			game.Run("wait 1", "tap Contract", "wait 2.5", "tap Level5");
+			game.Run("tap Contract", "wait 2.5", "tap Level5");
 			Assert.False(Levelselection.Mee.Islevelopened);
 			game.Run("tap Level2");
 			Assert.True(Levelselection.Mee.Islevelopened);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Xml;
 
 /// <summary>
 /// The menu's link to the ad and pay SDK (Adunion4Unity): purchases, rewarded videos, the ad plan of each page, sharing.
@@ -60,9 +61,10 @@ public class AdManager : MonoBehaviour
 	{
 		if (product == 0) {
 			PlayerPrefs.SetString (Upgradepage.Puchasealllevels, "true");
-			if (PlayerPrefs.GetInt (Upgradepage.Levelsunlocked) < 100) {
-				PlayerPrefs.SetInt (Upgradepage.Levelsunlocked, 100);
-			}
+			// Every level of the level data is opened.
+			XmlDocument levels = new XmlDocument ();
+			levels.LoadXml (((TextAsset)Resources.Load ("Levelsdata")).text);
+			PlayerPrefs.SetInt (Upgradepage.Levelsunlocked, levels.SelectNodes ("Levels/*").Count);
 		} else if (product == 1) {
 			PlayerPrefs.SetString (Upgradepage.Puchaseallguns, "true");
 			PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, new string ('1', PlayerPrefs.GetString (Upgradepage.Snippergunsunlocked).Length));

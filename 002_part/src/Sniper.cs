@@ -32,7 +32,6 @@ public class Sniper : MonoBehaviour {
 			GetComponent<AudioSource>().Play();
 		}
 		Transform Cam=Player.Mee.Maincam.transform;
-		Debug.Log("DBG "+Cam.position+" "+Cam.forward+" "+Physics.Raycast(Cam.position,Cam.forward,out hit,Mathf.Infinity)+" "+(hit.transform?hit.transform.name+hit.transform.position:""));
 		if(Physics.Raycast(Cam.position,Cam.forward,out hit,Mathf.Infinity)){
 			HostageAI2 Hostage=hit.transform.root.GetComponent<HostageAI2>();
 			MoveAI Enemy=hit.transform.root.GetComponent<MoveAI>();

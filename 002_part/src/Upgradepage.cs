@@ -90,22 +90,22 @@ public class Upgradepage : MonoBehaviour
 	void Clickcontrol (GameObject Obj)
 	{
 		if (Obj.name == "Sniperbutton" || Obj.name == "Sidesniper") {
-			Openpanel (2.33f);
+			Openpanel ("Sniper", 2.33f);
 			Sniperupgradeup ();
 		} else if (Obj.name == "Assaultbutton" || Obj.name == "Sideassault") {
-			Openpanel (1.369f);
+			Openpanel ("Assault", 1.369f);
 			Assaultup ();
 		} else if (Obj.name == "Armorbutton" || Obj.name == "Sidearmor") {
-			Openpanel (0.408f);
+			Openpanel ("Armor", 0.408f);
 			Armorpage.Mee.Armorup ();
 		} else if (Obj.name == "Sideequipment") {
-			Openpanel (-0.553f);
+			Openpanel ("Equipment", -0.553f);
 			Equipmentpage.Mee.Equipup ();
 		} else if (Obj.name == "Meleebutton" || Obj.name == "Sidemelee") {
-			Openpanel (-1.514f);
+			Openpanel ("Melee", -1.514f);
 			Meleesetup ();
 		} else if (Obj.name == "Sidekits") {
-			Openpanel (-2.475f);
+			Openpanel ("Kits", -2.475f);
 			Currentupgradespage.Mee.ShowKits ();
 		} else if (Obj.name == "Sideloadout") {
 			Currentupgradespage.Mee.Showcurrentupgrades ();
@@ -145,20 +145,32 @@ public class Upgradepage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Leaves the overview if it is showing, closes every panel and moves the side highlight to the
-	/// chosen button's height.
+	/// Leaves the overview if it is showing, closes every other panel and moves the side highlight
+	/// to the chosen button's height.
 	/// </summary>
-	void Openpanel (float posy)
+	void Openpanel (string panel, float posy)
 	{
 		if (Currentupgradespage.Mee.showupgradebuttons == "Hide") {
 			Currentupgradespage.Mee.Hidecurrentupgrades ();
 		}
-		Sniperupgradedown ();
-		Assaultdown ();
-		Meleesetdown ();
-		Armorpage.Mee.Armordown ();
-		Equipmentpage.Mee.Equipdown ();
-		Currentupgradespage.Mee.HideKits ();
+		if (panel != "Sniper") {
+			Sniperupgradedown ();
+		}
+		if (panel != "Assault") {
+			Assaultdown ();
+		}
+		if (panel != "Armor") {
+			Armorpage.Mee.Armordown ();
+		}
+		if (panel != "Equipment") {
+			Equipmentpage.Mee.Equipdown ();
+		}
+		if (panel != "Melee") {
+			Meleesetdown ();
+		}
+		if (panel != "Kits") {
+			Currentupgradespage.Mee.HideKits ();
+		}
 		clickedposy = posy;
 		Sidebuttonsup ();
 	}

@@ -1,0 +1,69 @@
+// The result scene Levelcomplete: Checklevelstatus with its victory popup, the win statistics (Completegroup)
+// and the fail statistics (Failgroup), the level hint (LCHint) and the in-app alert (InappAlert). After the
+// generic fill: the names Checklevelstatus compares taps against, the child it finds by name, the per-level
+// rewards, bonuses, time bonuses and skip costs, and enough objective images for every level.
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// Level n pays the reward its level popup shows (1000 + 250 n, see MenuScene) plus its bonus.
+	public static float Reward(int level) { return 1000 + 250 * level; }
+	public static float Bonus(int level) { return 100 * level; }
+	public static float Skipcost(int level) { return 2000 + 500 * level; }
+
+	static partial void BuildResult(string name)
+	{
+		Checklevelstatus status = Add("Levelcomplete", typeof(Checklevelstatus)).GetComponent<Checklevelstatus>();
+		LCHint hint = Add("LCHint", typeof(LCHint)).GetComponent<LCHint>();
+		InappAlert alert = Add("InappAlert", typeof(InappAlert)).GetComponent<InappAlert>();
+		status.Victoryset = Plain("Victoryset", status.transform);
+		status.Completegroup = Plain("Completegroup", status.transform);
+		status.Failgroup = Plain("Failgroup", status.transform);
+		GameObject hintset = Plain("Hint", status.transform);
+		status.hintImage = Plain("hintImage", hintset.transform).GetComponent<SpriteRenderer>();
+		status.hintTxt = Plain("hintTxt", hintset.transform).GetComponent<TextMesh>();
+		Fill();
+
+		// Each group holds its own buttons and texts, so a hidden group's buttons cannot be tapped.
+		Under(status.Victoryset, status.Victorypopupbg, status.Gun1, status.Gun2, status.Gun3, status.Gun4, status.Gun5, status.Gun6,
+			status.Levelcontinue, status.Vicortylevelbg, status.Character, status.Eliminatedimg);
+		Under(status.Completegroup, status.Bg, status.Showbg, status.Pop2, status.Reward, status.Bonus, status.Continue, status.Fbshare,
+			status.Fbconnectbtn, status.Killedstar, status.Durationstar, status.Accuracystar, status.Timebonusstar, status.Headshotstar,
+			status.Mr1, status.Mr2, status.Patch1, status.Patch2, status.Patch3, status.Patch4, status.Patch5);
+		Under(status.Completegroup, new[] { status.Completetext, status.Rewardstitle, status.Bonustitle, status.Statisticstitle, status.Killedtext,
+			status.Durationtext, status.Accuracytext, status.Headshottext, status.Timebonustext, status.Assignkilledtext, status.Assigndurationtext,
+			status.Assignaccuracytext, status.Assignheadshottext, status.Assigntimebonustext, status.Missiontext }.Select(t => t.gameObject).ToArray());
+		Under(status.Failgroup, status.FBg, status.FShowbg, status.FCharacter, status.FContinue, status.FMr1, status.FMr2, status.FPatch1,
+			status.FPatch2, status.FPatch3, status.FPatch4, status.Fskip, status.Fpendingimg, status.Fquit, status.Fbconnectbtn1, hintset);
+		Under(status.Failgroup, new[] { status.FCompletetext, status.FStatisticstitle, status.FKilledtext, status.FDurationtext, status.FAccuracytext,
+			status.FHeadshottext, status.FAssignkilledtext, status.FAssigndurationtext, status.FAssignaccuracytext, status.FAssignheadshottext,
+			status.Assignamounttoskip, status.Fmissiontext }.Select(t => t.gameObject).ToArray());
+
+		// The names the taps are compared against.
+		status.Fskip.name = "Skip";
+		status.Fquit.name = "Quit";
+		status.Fbshare.name = "shareFact";
+		status.shareTickMark.name = "tickShareBox";
+		status.shareUnTickMark.name = "untickShareBox";
+		status.Unlockalllevels.name = "Unlockalllevls";
+		Plain("Cashtext", status.Cashbtn.transform);
+		Plain("IappAlertclose", alert.transform);
+
+		// Per level: reward, bonus and time bonus at level - 1, the skip cost at the level itself.
+		status.Rewardalloted = Enumerable.Range(1, 25).Select(Reward).ToArray();
+		status.Bonusalloted = Enumerable.Range(1, 25).Select(Bonus).ToArray();
+		status.Timebonusalloted = Enumerable.Range(1, 25).Select(i => 50f * i).ToArray();
+		status.Skipcostalloted = Enumerable.Range(0, 26).Select(Skipcost).ToArray();
+		status.Levelobjectiveimg = Enumerable.Range(1, 25).Select(i => new Sprite { name = "Objective" + i }).ToArray();
+		// Checklevelstatus raycasts only 1000 units from the camera's near side (z -1000): the scene stands at z -1.
+		foreach (Transform t in roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)))
+			t.position = new Vector3(t.position.x, t.position.y, -1);
+	}
+
+	static void Under(GameObject parent, params GameObject[] children)
+	{
+		foreach (GameObject child in children)
+			child.transform.parent = parent.transform;
+	}
+}

@@ -1,0 +1,291 @@
+// The missions (issue 5, jobs 15-19) played as a player plays them, then the rules they rest on.
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests
+{
+	// A save past the tutorial with the daily bonus claimed, so the menu opens with nothing in the way.
+	static void Played()
+	{
+		PlayerPrefs.SetString(Premenu.Isshown, "true");
+		PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-1).ToString());
+		PlayerPrefs.SetInt("DayKey", 1);
+	}
+
+	// The menu awake (it starts the SDK bridge), then the level opened, the opening camera and text over, Okbtn tapped.
+	static TestGame Mission(string level = "LEVEL1", Action more = null)
+	{
+		return new TestGame(() => { Played(); more?.Invoke(); }).Run("wait 1", "load " + level, "wait 7", "tap Okbtn");
+	}
+
+	static MoveAI Enemy(string name) => TestGame.Find(name).GetComponent<MoveAI>();
+
+	static void NoExceptions(TestGame game) => Assert.DoesNotContain("Exception:", game.Log);
+
+	// Frames one by one until the condition holds (at most the given seconds).
+	static void Until(Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds * 30 && !condition(); i++)
+			Session.Frames(1);
+		Assert.True(condition());
+	}
+
+	[Fact]
+	public void AMissionRunsFromItsLevelDataToCompletion()
+	{
+		using (var game = new TestGame(Played))
+		{
+			// Level map, upgrade page, Startmission, Loading.
+			game.Run("wait 1", "tap Contract", "wait 2.5", "tap Level1", "wait 1", "tap Play", "wait 4", "tap Startmissionbutton");
+			Until(() => Application.loadedLevelName == "LEVEL1", 5);
+			game.Run("wait 1");
+			GameObject cam = TestGame.Find("Maincamera");
+			Vector3 start = cam.transform.position;
+			game.Run("wait 1");
+			Assert.NotEqual(start, cam.transform.position);
+			Assert.False(cam.GetComponent<Camfollow>().enabled);
+			game.Run("wait 5");
+			Assert.True(cam.GetComponent<Camfollow>().enabled);
+			Assert.Equal("Kill 2 enemies before the time runs out.", TestGame.Find("Text").GetComponent<TextMesh>().text);
+			Assert.Equal(0f, Time.timeScale);
+			game.Run("tap Okbtn");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(TestGame.Find("Initialtext").activeSelf);
+			Assert.Equal(2, Leveltarget.Mee.Noofenemiestokill);
+
+			string clock = UIcontrol.Mee.Timertext.text;
+			game.Run("wait 2");
+			Assert.NotEqual(clock, UIcontrol.Mee.Timertext.text);
+			Assert.True(Enemy("Enemy(Clone)A").Reachtarget);
+
+			// The upgrade page's gun: power 45 against health 50, two shots an enemy.
+			game.Run("tap Zoom", "wait 1.5", "tap Fire");
+			Assert.Equal(0, Leveltarget.Mee.Enemieskilled);
+			game.Run("tap Fire", "wait 1");
+			Assert.Equal(1, Leveltarget.Mee.Enemieskilled);
+			Assert.Equal("/ 1", UIcontrol.Mee.Noofenemieskilled.text);
+			Assert.Equal("4", UIcontrol.Mee.Noofbullets.text);
+			MoveAI wave = Enemy("Enemy(Clone)1");
+			Vector3 spawned = wave.transform.position;
+			game.Run("wait 0.5");
+			Assert.NotEqual(spawned, wave.transform.position);
+
+			game.Run("wait 4", "tap Fire", "tap Fire", "wait 1");
+			Assert.True(MoveAI.Islevelcomplete);
+			Assert.Equal("Levelcomplete", Checklevelstatus.Showgroup);
+			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Totalkills));
+			game.Run("wait 4");
+			Assert.Equal("Levelcomplete", Application.loadedLevelName);
+			NoExceptions(game);
+		}
+	}
+
+	[Fact]
+	public void EnemyFireKillsThePlayerAndTheLevelFailsAsItDoesWhenTimeRunsOut()
+	{
+		using (var game = Mission())
+		{
+			// A loud kill lets the enemies know; out of cover the player is hit until he dies.
+			game.Run("tap Zoom", "wait 1.5", "tap Fire", "wait 10");
+			Assert.True(MoveAI.Isattacking);
+			Assert.True(Player.Mee.Health < 100);
+			Assert.True(UIcontrol.Mee.Playerhealth.transform.localScale.x < 1);
+			// In cover he is not hit.
+			game.Run("tap Dock", "wait 1");
+			float health = Player.Mee.Health;
+			game.Run("wait 10");
+			Assert.Equal(health, Player.Mee.Health);
+			game.Run("tap Zoom", "wait 60");
+			Assert.True(Player.Mee.Isplayerdead);
+			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
+			// Dead, the controls take no more taps.
+			game.Run("tap Pausebutton");
+			Assert.False(UIcontrol.Mee.Pausesetup.activeSelf);
+			game.Run("wait 3");
+			Assert.Equal("Levelcomplete", Application.loadedLevelName);
+		}
+		using (var game = Mission())
+		{
+			game.Run("wait 170");
+			Assert.False(Player.Mee.Istimeout);
+			game.Run("wait 6");
+			Assert.True(Leveltarget.Mee.Stoptimer);
+			Assert.True(Player.Mee.Istimeout);
+			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
+		}
+	}
+
+	[Fact]
+	public void MedikitHealsAndKnifeAndGrenadeKillWhatTheyAreThrownAt()
+	{
+		using (var game = Mission("LEVEL6", () => Levelselection.Selectedlevel = 6))
+		{
+			// A loud kill: the enemies fire, and hit the player up from cover.
+			game.Run("tap Zoom", "wait 1.5", "tap Fire", "wait 4");
+			Assert.True(Player.Mee.Health < 100);
+			game.Run("tap Medikit");
+			Assert.Equal(100, Player.Mee.Health);
+			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
+			game.Run("tap Medikit");
+			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
+
+			MoveAI wave = Enemy("Enemy(Clone)1");
+			game.Run("tap Dock", "wait 1", "tap Checkknifes");
+			Assert.True(Player.Mee.Knifeobj.activeSelf);
+			Assert.True(wave.transform.FindChild("Knifeicon").gameObject.activeSelf);
+			Session.Tap(Camera.WorldToScreenPoint(wave.transform.FindChild("Knifeicon").position));
+			game.Run("wait 3");
+			Assert.True(wave.Stopnow);
+			Assert.Equal(2, Leveltarget.Mee.Enemieskilled);
+			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Knifesavailable));
+
+			wave = Enemy("Enemy(Clone)2");
+			game.Run("wait 4", "tap Checkbombs");
+			Assert.True(Player.Mee.Bombobj.activeSelf);
+			Session.Tap(Camera.WorldToScreenPoint(wave.transform.FindChild("Bombicon").position));
+			game.Run("wait 3");
+			Assert.True(wave.Stopnow);
+			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Bombsavailable));
+			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Totalbombkills));
+			Assert.True(MoveAI.Islevelcomplete);
+			NoExceptions(game);
+		}
+	}
+
+	[Fact]
+	public void MeleeHitInTheYellowZoneKillsSilentlyWithABonus()
+	{
+		using (var game = Mission())
+		{
+			GameObject opponent = TestGame.Find("Opponent(Clone)B");
+			Assert.Equal(opponent, Opponentmelee.Meleeopponent);
+			Assert.True(UIcontrol.Mee.Meleesetup.activeSelf);
+			Meleeclick dial = UIcontrol.Mee.Rotateparent.GetComponent<Meleeclick>();
+			Until(() => dial.Hitcount == 1, 3);
+			game.Run("tap Melee");
+			Assert.True(dial.Ismeleenow);
+			Assert.Equal(100, UIcontrol.Extrabonus);
+			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Totalsilentkills));
+			game.Run("wait 3");
+			Assert.True(opponent.GetComponent<MoveAI>().Stopnow);
+			Assert.True(opponent.GetComponent<DisableplayerAI>().Isdestroyed);
+			Assert.Equal(1, Leveltarget.Mee.Enemieskilled);
+			Assert.False(MoveAI.Isattacking);
+			NoExceptions(game);
+		}
+	}
+
+	[Fact]
+	public void PauseResumeSoundAndHome()
+	{
+		using (var game = Mission())
+		{
+			game.Run("tap Pausebutton", "wait 4");
+			Assert.True(UIcontrol.Mee.Pausesetup.activeSelf);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Contains("[SDK] showFullAd 11", game.Log);
+			game.Run("tap Resume");
+			Assert.False(UIcontrol.Mee.Pausesetup.activeSelf);
+			Assert.Equal(1f, Time.timeScale);
+
+			// Sound flips the mute of every audio source and saves it (Issoundmute 0 = muted).
+			bool muted = Pausescreen.Ismute;
+			game.Run("tap Pausebutton", "tap Sound");
+			Assert.Equal(!muted, Pausescreen.Ismute);
+			Assert.Equal(!muted, UIcontrol.Mee.GetComponent<AudioSource>().mute);
+			Assert.Equal(muted ? 1 : 0, PlayerPrefs.GetInt(Upgradepage.Issoundmute));
+			game.Run("tap Sound");
+			Assert.Equal(muted, Pausescreen.Ismute);
+			Assert.Equal(muted ? 0 : 1, PlayerPrefs.GetInt(Upgradepage.Issoundmute));
+
+			game.Run("tap Home", "wait 1");
+			Assert.Equal("Loading", Application.loadedLevelName);
+			game.Run("wait 3");
+			Assert.Equal("Menu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheVanIsHeldUntilItsStartThenTheZoneItReachesDecides()
+	{
+		using (var game = new TestGame(Played))
+		{
+			game.Run("wait 1", "load " + Scenes.VanLevel, "wait 4.5");
+			Transform van = TestGame.Find("Van").transform;
+			Assert.Equal(-20.125f, van.position.x, 2);
+			game.Run("wait 1");
+			Assert.True(van.position.x > -19f);
+			game.Run("wait 1", "tap Okbtn", "wait 5");
+			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
+		}
+		using (var game = Mission(Scenes.VanLevel))
+		{
+			// The fall lies on the van's way now.
+			TestGame.Find("Vanfall").transform.position = new Vector3(0.125f, 0, 40);
+			Until(() => Checklevelstatus.Showgroup != "Level", 10);
+			Assert.Equal("Levelcomplete", Checklevelstatus.Showgroup);
+		}
+	}
+
+	[Fact]
+	public void ABodyHitDamagesByThePowerAndAHeadHitKillsAsAHeadshot()
+	{
+		using (var game = Mission())
+		{
+			MoveAI enemy = Enemy("Enemy(Clone)A");
+			Sniper.Powervalue = 10;
+			game.Run("tap Zoom", "wait 1.5", "tap Fire");
+			Assert.Equal(30, enemy.Health);
+			Assert.False(enemy.Stopnow);
+			Assert.Equal(0, Checklevelstatus.Noofheadshots);
+
+			// Lowered, the enemy has his head on the line of the sights.
+			enemy.transform.position = new Vector3(0.125f, -0.3f, 20);
+			game.Run("tap Fire", "wait 0.2");
+			Assert.True(enemy.Stopnow);
+			Assert.Equal(1, Checklevelstatus.Noofheadshots);
+			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Totalheadshots));
+			Assert.Equal(100, UIcontrol.Extrabonus);
+		}
+	}
+
+	[Fact]
+	public void TheMagazineEmptiesAndReloadsAndSwapDockAndCoverMovesWork()
+	{
+		using (var game = Mission())
+		{
+			game.Run("tap Zoom", "wait 1.5");
+			Assert.True(Player.Mee.Fpssetup.activeSelf);
+			for (int i = 0; i < 5; i++)
+				game.Run("tap Fire");
+			Assert.Equal("0", UIcontrol.Mee.Noofbullets.text);
+			Assert.True(UIcontrol.Mee.Isreloading);
+			game.Run("tap Fire");
+			Assert.Equal("0", UIcontrol.Mee.Noofbullets.text);
+			game.Run("wait 2.5");
+			Assert.Equal("5", UIcontrol.Mee.Noofbullets.text);
+			Assert.False(UIcontrol.Mee.Isreloading);
+
+			// Swap takes out the assault gun with its own magazine, and back.
+			game.Run("tap Swap", "wait 1.5");
+			Assert.Equal(UIcontrol.Mee.Secondaryweapon, Weaponmanager.Changedweaponnumber);
+			Assert.True(TestGame.Find("Assault1").activeSelf);
+			Assert.Equal("20", UIcontrol.Mee.Noofbullets.text);
+			game.Run("tap Fire");
+			Assert.Equal("19", UIcontrol.Mee.Noofbullets.text);
+			game.Run("tap Swap", "wait 1.5");
+			Assert.Equal("5", UIcontrol.Mee.Noofbullets.text);
+
+			// Dock goes back into cover; a tap on a cover point runs the player there.
+			game.Run("tap Dock", "wait 1");
+			Assert.False(Player.Mee.Fpssetup.activeSelf);
+			game.Run("tap Coverright");
+			Assert.True(Player.Mee.Isrunning);
+			game.Run("wait 2");
+			Assert.False(Player.Mee.Isrunning);
+			Assert.True(Vector3.Distance(new Vector3(4.125f, 0.125f, 5), Player.Mee.transform.position) < 0.1f);
+			NoExceptions(game);
+		}
+	}
+}
