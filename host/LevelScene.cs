@@ -3,7 +3,6 @@
 // template, the pause panel, the melee dial, and the van with its trigger zones on the van level.
 // Tap targets sit half a grid step off the generic builder's grid (x/y = k*0.25 + 0.125), so no plain object
 // ever covers them; the HUD sits at z -150, in front of everything else.
-using System;
 using System.Linq;
 using UnityEngine;
 
@@ -176,11 +175,9 @@ public static partial class Scenes
 		Fill();
 
 		// By-name fix-ups after the generic fill.
-		ui.Cam.tag = "UIcamera";
 		ui.Pausesetup.SetActive(false);
 		ui.Meleesetup.SetActive(false);
 		ui.Alphascreen.SetActive(false);
-		ui.Playerhealth.transform.localScale = Vector3.one;
 		player.Fpssetup.SetActive(false);
 		player.Knifeobj.SetActive(false);
 		player.Bombobj.SetActive(false);

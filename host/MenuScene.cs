@@ -136,6 +136,8 @@ public static partial class Scenes
 		for (int i = 1; i <= 8; i++)
 			Fill(Plain("Day" + i, bonus.bonusBtnsHolder.transform).AddComponent<dailyBonusObj_BM>());
 		bonus.GetComponent<BoxCollider>().size = new Vector3(1000, 1000, 0.2f);
+		Plain("ClaimBonus", bonus.transform).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(bonus.ClaimBonus);
+		Plain("OpenMenu", bonus.transform).AddComponent<UnityEngine.UI.Button>().onClick.AddListener(bonus.OpenMenu);
 
 		GiftsPopUp gifts = Add("GiftsPopUp", typeof(GiftsPopUp)).GetComponent<GiftsPopUp>();
 		gifts.giftsBtn = Plain("GiftsBtn", gifts.transform);
@@ -144,7 +146,7 @@ public static partial class Scenes
 		intro.Playanim = Plain("Playanim", intro.transform);
 		intro.Playanim.AddComponent<Animator>();
 		OnStartText title = Add("OnStartText", typeof(OnStartText)).GetComponent<OnStartText>();
-		title.mytext = "SNIPER MISSIONS";
+		title.mytext = "SELECT A CONTRACT";
 		title.Startdelay = 5;
 		Add("Pingpong", typeof(Pingpong));
 		Add("runimage", typeof(runimage));

@@ -8,14 +8,14 @@ using UnityEngine;
 public static partial class Scenes
 {
 	// Level n pays the reward its level popup shows (1000 + 250 n, see MenuScene) plus its bonus.
-	public static float Reward(int level) { return 1000 + 250 * level; }
-	public static float Bonus(int level) { return 100 * level; }
-	public static float Skipcost(int level) { return 2000 + 500 * level; }
+	static float Reward(int level) { return 1000 + 250 * level; }
+	static float Bonus(int level) { return 100 * level; }
+	static float Skipcost(int level) { return 2000 + 500 * level; }
 
 	static partial void BuildResult(string name)
 	{
 		Checklevelstatus status = Add("Levelcomplete", typeof(Checklevelstatus)).GetComponent<Checklevelstatus>();
-		LCHint hint = Add("LCHint", typeof(LCHint)).GetComponent<LCHint>();
+		Add("LCHint", typeof(LCHint));
 		InappAlert alert = Add("InappAlert", typeof(InappAlert)).GetComponent<InappAlert>();
 		status.Victoryset = Plain("Victoryset", status.transform);
 		status.Completegroup = Plain("Completegroup", status.transform);
@@ -56,9 +56,6 @@ public static partial class Scenes
 		status.Timebonusalloted = Enumerable.Range(1, 25).Select(i => 50f * i).ToArray();
 		status.Skipcostalloted = Enumerable.Range(0, 26).Select(Skipcost).ToArray();
 		status.Levelobjectiveimg = Enumerable.Range(1, 25).Select(i => new Sprite { name = "Objective" + i }).ToArray();
-		// Checklevelstatus raycasts only 1000 units from the camera's near side (z -1000): the scene stands at z -1.
-		foreach (Transform t in roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)))
-			t.position = new Vector3(t.position.x, t.position.y, -1);
 	}
 
 	static void Under(GameObject parent, params GameObject[] children)

@@ -44,7 +44,13 @@ public class Session
 			if (target == null)
 				output.WriteLine("no object named " + arg);
 			else
+			{
 				Tap(Camera.WorldToScreenPoint(target.transform.position));
+				// A UI button is clicked through the event system, which calls what the inspector wired to it.
+				UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>();
+				if (button != null && button.enabled && target.activeInHierarchy)
+					button.onClick.Invoke();
+			}
 			break;
 		case "tapat":
 			float[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();

@@ -29,7 +29,7 @@ namespace UnityEngine
 		// One plain projection for every camera: screen (sx,sy) <-> world ((sx-640)/64, (sy-360)/64).
 		static float WX(float sx) => (sx - Screen.width / 2f) / PixelsPerUnit;
 		static float WY(float sy) => (sy - Screen.height / 2f) / PixelsPerUnit;
-		public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(WX(position.x), WY(position.y), -1000f), Vector3.forward);
+		public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(WX(position.x), WY(position.y), -500f), Vector3.forward);
 		public Vector3 ScreenToWorldPoint(Vector3 position) => new Vector3(WX(position.x), WY(position.y), position.z);
 		// static here (the host calls Camera.WorldToScreenPoint); the projection is the same for every camera
 		public static Vector3 WorldToScreenPoint(Vector3 position) => new Vector3(Screen.width / 2f + PixelsPerUnit * position.x, Screen.height / 2f + PixelsPerUnit * position.y, position.z);

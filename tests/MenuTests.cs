@@ -20,7 +20,7 @@ public class MenuTests
 	static float Y(string name) => TestGame.Find(name).transform.position.y;
 
 	// Menu -> Inventory: the upgrade page opens on the sniper panel.
-	static TestGame Upgradepage(Action more = null) => Menu(more).Run("tap Inventory", "wait 3");
+	static TestGame UpgradeScreen(Action more = null) => Menu(more).Run("tap Inventory", "wait 3");
 
 	[Fact]
 	public void FirstRunGoesToTheTutorialWithTheStartingSaveThenToTheMenu()
@@ -30,11 +30,11 @@ public class MenuTests
 			game.Run("wait 1");
 			Assert.Equal("Loading", Application.loadedLevelName);
 			Assert.Equal("Helplevel1", Loading.Levelname);
-			Assert.Equal(1, PlayerPrefs.GetInt(global::Upgradepage.Levelsunlocked));
-			Assert.Equal("100000", PlayerPrefs.GetString(global::Upgradepage.Snippergunsunlocked));
-			Assert.Equal("100000", PlayerPrefs.GetString(global::Upgradepage.Assaultgunsunlocked));
-			Assert.Equal("000000", PlayerPrefs.GetString(global::Upgradepage.Assalutgunscope));
-			Assert.Equal(3, PlayerPrefs.GetInt(global::Upgradepage.Medikitavailable));
+			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
+			Assert.Equal("100000", PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked));
+			Assert.Equal("100000", PlayerPrefs.GetString(Upgradepage.Assaultgunsunlocked));
+			Assert.Equal("000000", PlayerPrefs.GetString(Upgradepage.Assalutgunscope));
+			Assert.Equal(3, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
 			Assert.Equal(CountTimer.MAX_NO_OF_LIVES, PlayerPrefs.GetInt("GameLifes"));
 			NoExceptions(game);
 		}
@@ -42,8 +42,10 @@ public class MenuTests
 		{
 			game.Run("wait 7");
 			Assert.Equal("Menu", Application.loadedLevelName);
-			Assert.NotNull(Menupage.Mee);
-			Assert.Equal("SNIPER MISSIONS", TestGame.Find("OnStartText").GetComponent<TextMesh>().text);
+			Assert.Equal(new Vector3(0, 0, -6), GameObject.FindWithTag("MainCamera").transform.position);      // the intro path's end
+			Assert.Equal(0, Y("Menugroup"), 2);
+			Assert.True(Energuypage.Mee.Energybars[9].activeSelf);
+			Assert.Equal("SELECT A CONTRACT", TestGame.Find("OnStartText").GetComponent<TextMesh>().text);
 			NoExceptions(game);
 		}
 	}
@@ -67,10 +69,10 @@ public class MenuTests
 			AudioSource music = Menusounds.Mee.Backgroundsounds[0];
 			Assert.True(music.mute);      // no saved choice yet reads as muted
 			game.Run("tap Settings", "tap Soundbtn");
-			Assert.Equal(1, PlayerPrefs.GetInt(global::Upgradepage.Issoundmute));
+			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Issoundmute));
 			Assert.False(music.mute);
 			game.Run("tap Soundbtn");
-			Assert.Equal(0, PlayerPrefs.GetInt(global::Upgradepage.Issoundmute));
+			Assert.Equal(0, PlayerPrefs.GetInt(Upgradepage.Issoundmute));
 			Assert.True(music.mute);
 			game.Run("tap Soundbtn");
 			game.Relaunch().Run("wait 2");
@@ -105,8 +107,8 @@ public class MenuTests
 			// The canvas takes the taps while it is up.
 			game.Run("tap Contract");
 			Assert.DoesNotContain("Hit transform ::: Contract", game.Log);
-			DailyBonus_BM.Instance.ClaimBonus();      // its UI button
-			Assert.Equal(500, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
+			game.Run("tap ClaimBonus");
+			Assert.Equal(500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal(1, DailyBonus.GetCurrentDay());
 			Assert.True(DailyBonus_BM.Instance.objects[0].tick.gameObject.activeSelf);
 			game.Run("wait 1");
@@ -114,7 +116,7 @@ public class MenuTests
 			// Claimed again later the same day: nothing.
 			PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-3).ToString());
 			DailyBonus_BM.Instance.ClaimBonus();
-			Assert.Equal(500, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
+			Assert.Equal(500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal(1, DailyBonus.GetCurrentDay());
 			NoExceptions(game);
 		}
@@ -123,7 +125,7 @@ public class MenuTests
 	[Fact]
 	public void LivesShowRegenerateOfflineAndAreSpentOnMissionStart()
 	{
-		using (var game = Upgradepage(() =>
+		using (var game = UpgradeScreen(() =>
 		{
 			PlayerPrefs.SetInt("GameLifes", 5);
 			PlayerPrefs.SetString("CounterTime", DateTime.Now.AddSeconds(-1800).ToString());
@@ -140,7 +142,7 @@ public class MenuTests
 			Assert.Equal("LEVEL1", Loading.Levelname);
 			NoExceptions(game);
 		}
-		using (var game = Upgradepage(() =>
+		using (var game = UpgradeScreen(() =>
 		{
 			PlayerPrefs.SetInt("GameLifes", 0);
 			PlayerPrefs.SetString("CounterTime", DateTime.Now.AddSeconds(-100).ToString());
@@ -152,12 +154,16 @@ public class MenuTests
 			Assert.Equal(0, PlayerPrefs.GetInt("GameLifes"));
 			NoExceptions(game);
 		}
+		// Back from a mission that was not won, the energy popup opens only with no life left.
+		foreach (int lives in new[] { 0, 4 })
+			using (var game = Menu(() => { PlayerPrefs.SetInt("GameLifes", lives); Upgradepage.Isfromlevel = true; }).Run("wait 3"))
+				Assert.Equal(lives == 0, Energuypage.Mee.Isenergyshowing);
 	}
 
 	[Fact]
 	public void LevelMapOpensUnlockedLevelsOnlyAndPlayLeadsToTheUpgradePageAndTheMission()
 	{
-		using (var game = Menu(() => PlayerPrefs.SetInt(global::Upgradepage.Levelsunlocked, 3)))
+		using (var game = Menu(() => PlayerPrefs.SetInt(Upgradepage.Levelsunlocked, 3)))
 		{
 			game.Run("tap Contract", "wait 2.5", "tap Level5");
 			Assert.False(Levelselection.Mee.Islevelopened);
@@ -198,43 +204,43 @@ public class MenuTests
 	[Fact]
 	public void KitsArmourEquipmentMeleeGunsAndUpgradesAreBoughtForCash()
 	{
-		using (var game = Upgradepage(() => PlayerPrefs.SetInt(global::Upgradepage.Earnedcash, 20000)))
+		using (var game = UpgradeScreen(() => PlayerPrefs.SetInt(Upgradepage.Earnedcash, 20000)))
 		{
 			game.Run("tap Knifebutton", "tap Buyknife2", "tap Knifeclose", "tap Granadebutton", "tap Buybomb1", "tap Bombclose",
 				"tap Medikitbutton", "tap Buymedikit3", "tap Medikitclose");
-			Assert.Equal(5, PlayerPrefs.GetInt(global::Upgradepage.Knifesavailable));
-			Assert.Equal(4, PlayerPrefs.GetInt(global::Upgradepage.Bombsavailable));
-			Assert.Equal(6, PlayerPrefs.GetInt(global::Upgradepage.Medikitavailable));
-			Assert.Equal(20000 - 180 - 150 - 300, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
+			Assert.Equal(5, PlayerPrefs.GetInt(Upgradepage.Knifesavailable));
+			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Bombsavailable));
+			Assert.Equal(6, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
+			Assert.Equal(20000 - 180 - 150 - 300, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal("6", Currentupgradespage.Mee.Availablemedikits.text);
 
-			PlayerPrefs.SetInt(global::Upgradepage.Earnedcash, 20000);
+			PlayerPrefs.SetInt(Upgradepage.Earnedcash, 20000);
 			game.Run("tap Sidearmor", "wait 1", "tap ArmorNextBtn", "tap Armorbuy", "wait 1", "tap Armorbuy");
-			Assert.Equal("010000", PlayerPrefs.GetString(global::Upgradepage.Armorunlocked));
-			Assert.Equal(18000, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
-			Assert.Equal("18000", global::Upgradepage.Mee.Totalcash.text);
+			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Armorunlocked));
+			Assert.Equal(18000, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+			Assert.Equal("18000", Upgradepage.Mee.Totalcash.text);
 			Assert.Equal(20, Player.Availablearmorhealth);
 			Assert.True(TestGame.Find("Armouritem2").activeSelf);
 
 			game.Run("tap Sideequipment", "wait 1", "tap Equipmentbuy");
-			Assert.Equal("100000", PlayerPrefs.GetString(global::Upgradepage.Equipmentunlocked));
-			Assert.Equal("110000", PlayerPrefs.GetString(global::Upgradepage.Snippergunsunlocked));
-			Assert.Equal(16500, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
+			Assert.Equal("100000", PlayerPrefs.GetString(Upgradepage.Equipmentunlocked));
+			Assert.Equal("110000", PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked));
+			Assert.Equal(16500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 
 			game.Run("tap Sidemelee", "wait 1", "tap Melebuybtn2", "tap Melebuybtn2");
-			Assert.Equal("010000", PlayerPrefs.GetString(global::Upgradepage.Meleeunlocked));
-			Assert.Equal(15500, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
+			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Meleeunlocked));
+			Assert.Equal(15500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal(3, Meleepage.Meleecountselected);
 			Assert.True(TestGame.Find("Meleeitem2").activeSelf);
 
 			game.Run("tap Sideassault", "wait 1", "tap Assaultslot2", "tap Assaultslot2", "tap Assaultmagazines", "tap Assaultscopes", "tap Assaultsilencers");
-			Assert.Equal("110000", PlayerPrefs.GetString(global::Upgradepage.Assaultgunsunlocked));
-			Assert.Equal(2, global::Upgradepage.Selectedassaultgun);
-			Assert.Equal("010000", PlayerPrefs.GetString(global::Upgradepage.Assalutgunammo));
-			Assert.Equal("010000", PlayerPrefs.GetString(global::Upgradepage.Assalutgunscope));
-			Assert.Equal("010000", PlayerPrefs.GetString(global::Upgradepage.Assalutgunsilent));
-			Assert.True(global::Upgradepage.Mee.Assaultsilencer.activeSelf);
-			Assert.Equal(15500 - 4000 - 500 - 800 - 1000, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
+			Assert.Equal("110000", PlayerPrefs.GetString(Upgradepage.Assaultgunsunlocked));
+			Assert.Equal(2, Upgradepage.Selectedassaultgun);
+			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Assalutgunammo));
+			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Assalutgunscope));
+			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Assalutgunsilent));
+			Assert.True(Upgradepage.Mee.Assaultsilencer.activeSelf);
+			Assert.Equal(15500 - 4000 - 500 - 800 - 1000, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			NoExceptions(game);
 		}
 	}
@@ -254,10 +260,10 @@ public class MenuTests
 			foreach (int less in new[] { 1, 0 })
 			{
 				int cash = prices[i] - less;
-				using (var game = Upgradepage(() => PlayerPrefs.SetInt(global::Upgradepage.Earnedcash, cash)))
+				using (var game = UpgradeScreen(() => PlayerPrefs.SetInt(Upgradepage.Earnedcash, cash)))
 				{
 					game.Run("tap " + buys[i][0], "wait 1", "tap " + buys[i][1]);
-					Assert.Equal(less == 0 ? 0 : cash, PlayerPrefs.GetInt(global::Upgradepage.Earnedcash));
+					Assert.Equal(less == 0 ? 0 : cash, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 					Assert.Equal(less == 1, game.Log.Contains("ShowHighestcoinpack"));
 					NoExceptions(game);
 				}

@@ -169,6 +169,7 @@ public class Level2help : MonoBehaviour {
 	/// it.
 	/// </summary>
 	void LateUpdate(){
+		// The knife throw moves on to the move hint, the melee dial shown after the move to the melee hint.
 		if(Helpcount == 3 && Player.Mee.Isthrow)
 			Checkhelp(4);
 		if(Helpcount == 4 && Player.Mee.Ismeleeattack)

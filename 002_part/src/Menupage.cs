@@ -92,7 +92,7 @@ public class Menupage : MonoBehaviour
                 Invoke("Showinventroy", 1);
                 iTween.MoveTo(GameObject.FindWithTag("MainCamera"), iTween.Hash("Path", iTweenPath.GetPath("Path1"), "time", 0, "easetype", "Linear"));
                 Previousscene = "Levelselection";
-                if (Energuypage.Mee.Energycount < 1)
+                if (PlayerPrefs.GetInt("GameLifes") < 1)
                 {
                     Invoke("Makeenergyup", 2);
                 }
