@@ -10,6 +10,8 @@ public class Premenu : MonoBehaviour
 
 	void Start ()
 	{
+		// The SDK and its callback objects are made at the start, so the tutorial's pause can ask for its ad.
+		Adunion4Unity.Instance.CloseBanner ();
 		Setdefault (Upgradepage.Levelsunlocked, 1);
 		// One character per gun, '1' owned: the first sniper and the first assault gun come free.
 		Setdefault (Upgradepage.Snippergunsunlocked, "100000");

@@ -506,8 +506,10 @@ public class UIcontrol : MonoBehaviour {
 
 			_player.Bombthrowanim();							// call Bombthrowanim Function of player
 
-			if(Isbombs)										// if Isbombs is true
+			if(Isbombs){										// if Isbombs is true
 				_player.Checkbombs(false);						// call CheckBombs function of player
+				Isbombs=false;									// Set Isbombs false
+			}
 
 			Totalbombs--;										// set Totalbombs decreased by 1
 			PlayerPrefs.SetInt(Upgradepage.Bombsavailable,Totalbombs);	// set Bombsavailable SetInt Totalbombs
