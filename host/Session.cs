@@ -35,10 +35,27 @@ public class Session
 		if (words.Length == 0)
 			return true;
 		string arg = words.Length > 1 ? words[1].Trim() : "";
-		switch (words[0])
+		try
+		{
+			Run(words[0], arg);
+		}
+		catch (FormatException)
+		{
+			output.WriteLine("not a number in: " + line);
+		}
+		catch (IndexOutOfRangeException)
+		{
+			output.WriteLine("missing a number in: " + line);
+		}
+		return words[0] != "quit" && !EngineLoop.QuitRequested;
+	}
+
+	void Run(string command, string arg)
+	{
+		switch (command)
 		{
 		case "quit":
-			return false;
+			break;
 		case "tap":
 			GameObject target = FindAny(arg);
 			if (target == null)
@@ -90,10 +107,9 @@ public class Session
 			Frames(1);
 			break;
 		default:
-			output.WriteLine("unknown command " + words[0]);
+			output.WriteLine("unknown command " + command);
 			break;
 		}
-		return !EngineLoop.QuitRequested;
 	}
 
 	// A press, then the release a frame later, as mouse and as touch.
