@@ -5,9 +5,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// Cover points per wave; each point has a camera point with its limits (yaw left/right, aim height bottom/top).
-	public static readonly int[] CoverWaves = { 3, 2 };
-
 	static partial void BuildCover(string name)
 	{
 		// The camera rig first: AnimControlScript.Start reads ControllerScript.obj, set in ControllerScript.Start.
@@ -28,9 +25,10 @@ public static partial class Scenes
 		Children(gun, "gun_direction", "bulletReleasePoint");
 		GameObject gun2 = Plain("Gun2", solder.transform);
 
+		// Cover points per wave; each point has a camera point with its limits (yaw left/right, aim height bottom/top).
 		AnimControlScript anim = solder.GetComponent<AnimControlScript>();
 		int points = 0;
-		foreach (int wave in CoverWaves)
+		foreach (int wave in new[] { 3, 2 })
 		{
 			anim.waves.Add(wave);
 			points += wave;
@@ -78,7 +76,7 @@ public static partial class Scenes
 // (cover idle, stand to the fire idle, fire, run), and the fire and stand clips report their progress.
 public class CoverAnimator : MonoBehaviour
 {
-	public const float FireClip = 0.5f;
+	const float FireClip = 0.5f;
 	Animator anim;
 	float fired;
 

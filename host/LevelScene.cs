@@ -31,7 +31,8 @@ public static partial class Scenes
 		ui.Pausebuttonobj = Hud("Pausebutton", ui.transform, -8.125f, 4.875f);
 		ui.Initialtext = Hud("Initialtext", ui.transform, 0.125f, -2.125f);
 		Plain("Text", ui.Initialtext.transform);
-		Hud("Okbtn", ui.Initialtext.transform, 0.125f, -2.875f);
+		// Okbtn shows when the opening text pauses the game (Leveltarget.Makeidle).
+		Hud("Okbtn", ui.Initialtext.transform, 0.125f, -2.875f).SetActive(false);
 
 		// Pause panel: Pausescreen wakes when Pausebutton shows it.
 		ui.Pausesetup = Hud("Pausesetup", ui.transform, 0.125f, 0.125f);
@@ -104,8 +105,10 @@ public static partial class Scenes
 		GameObject enemy = Enemy("Enemy", prefabs.transform);
 		GameObject opponent = Enemy("Opponent", prefabs.transform);
 		opponent.AddComponent<Opponentmelee>();
-		GameObject knife = Thrown("Knife", prefabs.transform, 0f);
-		GameObject bomb = Thrown("Grenade", prefabs.transform, 4f);
+		GameObject knife = Plain("Knife", prefabs.transform);
+		knife.AddComponent<Disablecollider>();
+		GameObject bomb = Plain("Grenade", prefabs.transform);
+		bomb.AddComponent<Disablecollider>();
 		GameObject blood = Plain("Blood", prefabs.transform);
 		blood.AddComponent<DestroyAfter>();
 
@@ -117,7 +120,7 @@ public static partial class Scenes
 		throws.Knifecamera.AddComponent<Knifecam>();
 		throws.Knifecamera.SetActive(false);
 
-		// Cover points the player can run to (Movetothis), kept by Checkwaypoints.
+		// Cover points the player can run to (Movetothis), under Checkwaypoints (the player faces +z).
 		GameObject covers = Add("Checkwaypoints", typeof(Checkwaypoints));
 		covers.transform.position = new Vector3(0.125f, 0, 0);
 		Cover("Coverright", covers.transform, 4.125f, "CanmoveRight");
@@ -195,6 +198,10 @@ public static partial class Scenes
 		Buyclick buy = Named("Buyclick").GetComponent<Buyclick>();
 		buy.Cam = buy.gameObject;
 		buy.Medikit.name = "Medikitset";
+		// In a mission the kits cost what the menu's kit page asks (MenuScene).
+		buy.Knifecosts = new float[] { 100, 180, 250 };
+		buy.Bombcosts = new float[] { 150, 280, 400 };
+		buy.Medikitcosts = new float[] { 120, 220, 300 };
 		foreach (GameObject item in new[] { buy.Buyknife1, buy.Buyknife2, buy.Buyknife3, buy.Buybomb1, buy.Buybomb2, buy.Buybomb3, buy.Buymed1, buy.Buymed2, buy.Buymed3 })
 			Plain("Count", item.transform);
 		Storepage store = Named("Storepage").GetComponent<Storepage>();
@@ -254,15 +261,6 @@ public static partial class Scenes
 		}
 		bullets.Bulletbouncesouds = new[] { new AudioClip() };
 		ai.Gun.SetActive(false);
-		return go;
-	}
-
-	// A thrown knife or grenade (Disablecollider carries it to its target).
-	static GameObject Thrown(string name, Transform parent, float blast)
-	{
-		GameObject go = Plain(name, parent);
-		go.GetComponent<BoxCollider>().isTrigger = true;
-		go.AddComponent<Disablecollider>().Blastradius = blast;
 		return go;
 	}
 

@@ -7,11 +7,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// Level n pays the reward its level popup shows (1000 + 250 n, see MenuScene) plus its bonus.
-	static float Reward(int level) { return 1000 + 250 * level; }
-	static float Bonus(int level) { return 100 * level; }
-	static float Skipcost(int level) { return 2000 + 500 * level; }
-
 	static partial void BuildResult(string name)
 	{
 		Checklevelstatus status = Add("Levelcomplete", typeof(Checklevelstatus)).GetComponent<Checklevelstatus>();
@@ -50,11 +45,12 @@ public static partial class Scenes
 		Plain("Cashtext", status.Cashbtn.transform);
 		Plain("IappAlertclose", alert.transform);
 
-		// Per level: reward, bonus and time bonus at level - 1, the skip cost at the level itself.
-		status.Rewardalloted = Enumerable.Range(1, 25).Select(Reward).ToArray();
-		status.Bonusalloted = Enumerable.Range(1, 25).Select(Bonus).ToArray();
-		status.Timebonusalloted = Enumerable.Range(1, 25).Select(i => 50f * i).ToArray();
-		status.Skipcostalloted = Enumerable.Range(0, 26).Select(Skipcost).ToArray();
+		// Per level n: reward (the one its level popup shows, see MenuScene), bonus and time bonus at n - 1,
+		// the skip cost at n itself.
+		status.Rewardalloted = Enumerable.Range(1, 25).Select(n => 1000f + 250 * n).ToArray();
+		status.Bonusalloted = Enumerable.Range(1, 25).Select(n => 100f * n).ToArray();
+		status.Timebonusalloted = Enumerable.Range(1, 25).Select(n => 50f * n).ToArray();
+		status.Skipcostalloted = Enumerable.Range(0, 26).Select(n => 2000f + 500 * n).ToArray();
 		status.Levelobjectiveimg = Enumerable.Range(1, 25).Select(i => new Sprite { name = "Objective" + i }).ToArray();
 	}
 

@@ -73,6 +73,17 @@ public class Session
 			float[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 			Tap(new Vector2(xy[0], xy[1]));
 			break;
+		case "drag":
+			float[] ends = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+			// Pressed at the first point, moved to the second over 10 frames, released there.
+			for (int i = 0; i <= 10; i++)
+			{
+				Input.StandInPointer(new Vector2(ends[0] + (ends[2] - ends[0]) * i / 10f, ends[1] + (ends[3] - ends[1]) * i / 10f), true);
+				Frames(1);
+			}
+			Input.StandInPointer(new Vector2(ends[2], ends[3]), false);
+			Frames(1);
+			break;
 		case "key":
 			KeyCode key;
 			if (Enum.TryParse(arg, true, out key))
@@ -103,6 +114,10 @@ public class Session
 				output.Write(File.ReadAllText(PlayerPrefs.StandInPath));
 			break;
 		case "load":
+			// A mission opened by name plays that level, as the level map sets it before it loads one.
+			int level;
+			if (arg.StartsWith("LEVEL") && int.TryParse(arg.Substring(5), out level))
+				Levelselection.Selectedlevel = level;
 			EngineLoop.LoadScene(arg);
 			Frames(1);
 			break;

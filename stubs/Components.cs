@@ -1,4 +1,5 @@
-// Stands in for the Unity engine (part: Camera and the components/assets that only keep state: audio, animation, renderers, text, GUITexture, Resources).
+// Stands in for the Unity engine (part: Camera, the components and assets that only keep state (audio, animation, renderers,
+// text, GUITexture), Resources and the Social UI).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +15,6 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public int cullingMask { get; set; } = -1;
-		public float depth { get; set; }
 
 		public static Camera main
 		{
@@ -37,10 +37,7 @@ namespace UnityEngine
 		public Vector3 ViewportToWorldPoint(Vector3 position) => ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
 	}
 
-	public class AudioClip : Object
-	{
-		public float length { get; set; }
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
@@ -48,23 +45,12 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public bool loop { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
-		public AudioClip lastOneShot { get; private set; }
-		bool playing;
-		float startedAt;
-		public bool isPlaying
-		{
-			get
-			{
-				if (playing && !loop && clip != null && clip.length > 0f && Time.realtimeSinceStartup - startedAt >= clip.length) playing = false;
-				return playing;
-			}
-		}
-		public void Play() { playing = true; startedAt = Time.realtimeSinceStartup; }
-		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		// Nothing is heard, so a clip plays until stopped.
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
 	}
 
 	public struct AnimatorStateInfo
@@ -79,18 +65,16 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		readonly HashSet<string> triggers = new HashSet<string>();
 		string state;
 		public void SetBool(string name, bool value) => parameters[name] = value;
 		public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
 		public void SetFloat(string name, float value) => parameters[name] = value;
 		public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-		public void SetTrigger(string name) => triggers.Add(name);
 		public void CrossFade(string stateName, float transitionDuration) => state = stateName;
 		public void Play(string stateName) => state = stateName;
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
 		// Unity hashes names with CRC32
-		public static int StringToHash(string name)
+		internal static int StringToHash(string name)
 		{
 			uint crc = 0xFFFFFFFF;
 			foreach (byte b in System.Text.Encoding.UTF8.GetBytes(name))
@@ -102,41 +86,26 @@ namespace UnityEngine
 		}
 	}
 
-	public class AnimationClip : Object
-	{
-		public float length { get; set; }
-	}
+	public class AnimationClip : Object { }
 
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip { get; set; }
-		public string current { get; private set; }
-		bool playing;
-		public bool isPlaying => playing;
-		public bool Play(string animation) { playing = true; current = animation; return true; }
-		public void CrossFade(string animation, float fadeLength) => Play(animation);
-		public void Stop() { playing = false; }
+		// nothing is animated
+		public void CrossFade(string animation, float fadeLength) { }
 	}
 
 	public class ParticleSystem : Component
 	{
-		bool playing;
-		public bool isPlaying => playing;
+		// nothing is drawn
 		public float startSize { get; set; } = 1f;
-		public void Play() { playing = true; }
-		public void Stop() { playing = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
-
-	public class Texture : Object { }
-
-	public class Texture2D : Texture { }
 
 	public class Material : Object
 	{
 		public Color color { get; set; } = Color.white;
 		public Vector2 mainTextureOffset { get; set; }
-		public Material() { }
-		public Material(Material source) { color = source.color; mainTextureOffset = source.mainTextureOffset; objName = source.objName; }
 	}
 
 	public class Renderer : Component
@@ -145,8 +114,6 @@ namespace UnityEngine
 		Material mat;
 		public Material material { get => mat ?? (mat = new Material()); set => mat = value; }
 	}
-
-	public class MeshRenderer : Renderer { }
 
 	public class Sprite : Object { }
 
@@ -158,21 +125,11 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		Vector3[] positions = new Vector3[2];
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public int positionCount { get => positions.Length; set => Array.Resize(ref positions, Math.Max(0, value)); }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetVertexCount(int count) => positionCount = count;
-		public void SetPosition(int index, Vector3 position) { if (index >= 0 && index < positions.Length) positions[index] = position; }
-		public Vector3 GetPosition(int index) => positions[index];
+		// nothing is drawn
+		public void SetWidth(float start, float end) { }
 	}
 
-	public class Light : Behaviour
-	{
-		public float intensity { get; set; } = 1f;
-		public Color color { get; set; } = Color.white;
-	}
+	public class Light : Behaviour { }
 
 	public class TextMesh : Component
 	{
@@ -180,17 +137,13 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 	}
 
-	public class GUIElement : Behaviour
-	{
-		public virtual Rect GetScreenRect() => new Rect(0, 0, 0, 0);
-	}
+	public class GUIElement : Behaviour { }
 
 	public class GUITexture : GUIElement
 	{
 		public Rect pixelInset { get; set; }
-		public Color color { get; set; } = Color.white;
-		public Texture texture { get; set; }
-		public override Rect GetScreenRect()
+		// pixelInset placed at the object's position, which is in viewport units (0..1 across the screen)
+		public Rect GetScreenRect()
 		{
 			Vector3 p = transform.position; Rect r = pixelInset;
 			return new Rect(r.x + p.x * Screen.width, r.y + p.y * Screen.height, r.width, r.height);
@@ -202,7 +155,6 @@ namespace UnityEngine
 		public string text { get; }
 		public TextAsset() { text = ""; }
 		public TextAsset(string text) { this.text = text; }
-		public override string ToString() => text;
 	}
 
 	public static class Resources
@@ -211,44 +163,18 @@ namespace UnityEngine
 		internal static void Reset() { loaded.Clear(); }
 		static string Dir => Path.Combine(AppContext.BaseDirectory, "Resources");
 
-		// A TextAsset from Resources/path.xml|.txt, or a prefab (not in the scene) from Resources/path.prefab,
-		// a text file naming one component type per line (the object is named after the file).
+		// A TextAsset from Resources/path.xml|.txt, or for Resources/path.prefab a blank object (not in the scene) named after the file.
 		public static Object Load(string path)
 		{
 			if (loaded.TryGetValue(path, out Object o) && o) return o;
 			string basePath = Path.Combine(Dir, path);
-			foreach (string ext in new[] { ".xml", ".txt", ".json", ".bytes", ".csv" })
+			foreach (string ext in new[] { ".xml", ".txt" })
 				if (File.Exists(basePath + ext))
 					return loaded[path] = new TextAsset(File.ReadAllText(basePath + ext)) { name = Path.GetFileName(path) };
-			if (File.Exists(basePath + ".prefab"))
-			{
-				bool was = EngineLoop.buildingAsset;
-				EngineLoop.buildingAsset = true;
-				try
-				{
-					var go = new GameObject(Path.GetFileName(path));
-					foreach (string line in File.ReadAllLines(basePath + ".prefab"))
-					{
-						string n = line.Trim();
-						if (n.Length == 0 || n.StartsWith("#")) continue;
-						Type t = FindType(n);
-						if (t != null && typeof(Component).IsAssignableFrom(t)) go.AddComponentSilently(t);
-						else Debug.LogWarning("Resources.Load: unknown component " + n + " in " + path + ".prefab");
-					}
-					return loaded[path] = go;
-				}
-				finally { EngineLoop.buildingAsset = was; }
-			}
-			return null;
-		}
-		static Type FindType(string name)
-		{
-			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = asm.GetType(name) ?? asm.GetType("UnityEngine." + name);
-				if (t != null) return t;
-			}
-			return null;
+			if (!File.Exists(basePath + ".prefab")) return null;
+			EngineLoop.buildingAsset = true;
+			try { return loaded[path] = new GameObject(Path.GetFileName(path)); }
+			finally { EngineLoop.buildingAsset = false; }
 		}
 	}
 

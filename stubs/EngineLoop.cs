@@ -1,4 +1,4 @@
-// Stands in for the Unity engine (part: the player loop on simulated time, scene loading, Time, Application, Debug).
+// Stands in for the Unity engine (part: the player loop on simulated time, scene loading, Instantiate's copying, Time, Application, Debug).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,14 +26,13 @@ namespace UnityEngine
 		static readonly HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
 		internal static bool buildingAsset;
 		internal static string pendingLevel;
-		internal static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
 		internal sealed class InvokeEntry { public MonoBehaviour owner; public MethodInfo method; public string name; public double due; public float rate; public bool cancelled; }
 
 		// Engine messages a script type declares, looked up once per type.
 		internal sealed class TypeInfo
 		{
-			public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy, OnTriggerEnter, OnTriggerExit, OnTriggerEnter2D, OnTriggerExit2D;
+			public MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnTriggerEnter, OnTriggerEnter2D, OnTriggerExit2D;
 		}
 		static readonly Dictionary<Type, TypeInfo> infos = new Dictionary<Type, TypeInfo>();
 		static TypeInfo InfoOf(Type t)
@@ -69,16 +68,11 @@ namespace UnityEngine
 
 		internal static void Call(MonoBehaviour mb, MethodInfo mi, object[] args = null)
 		{
-			try
-			{
-				object r = mi.Invoke(mi.IsStatic ? null : mb, BindingFlags.DoNotWrapExceptions, null, args, null);
-				if (r is IEnumerator e && mi.Name == "Start" && mi == mb.eng_info?.Start) mb.StartRoutine(e, null);
-			}
+			try { mi.Invoke(mi.IsStatic ? null : mb, BindingFlags.DoNotWrapExceptions, null, args, null); }
 			catch (Exception ex) { LogException(ex); }
 		}
-		static object[] ArgsFor(MethodInfo mi, object arg) => mi.GetParameters().Length == 0 ? null : new[] { arg };
 
-		public static void LogException(Exception ex)
+		internal static void LogException(Exception ex)
 		{
 			string[] stack = (ex.StackTrace ?? "").Split('\n');
 			Log.WriteLine("Exception: " + ex.GetType().Name + ": " + ex.Message);
@@ -130,7 +124,7 @@ namespace UnityEngine
 				foreach (Component c in o.components.ToArray())
 					if (c is MonoBehaviour mb) { Sleep(mb); StopCoroutinesOf(mb); }
 		}
-		static void StopCoroutinesOf(MonoBehaviour mb) { foreach (Coroutine co in coroutines) if (co.owner == (object)mb) co.Stop(); }
+		internal static void StopCoroutinesOf(MonoBehaviour mb) { foreach (Coroutine co in coroutines) if (co.owner == (object)mb) co.done = true; }
 
 		internal static void DestroyNow(Object obj)
 		{
@@ -142,28 +136,19 @@ namespace UnityEngine
 					foreach (Component c in o.components.ToArray())
 						if (c is MonoBehaviour mb) { Sleep(mb); StopCoroutinesOf(mb); }
 				foreach (GameObject o in l)
-					foreach (Component c in o.components.ToArray())
-						if (c is MonoBehaviour mb && mb.eng_awoken && mb.eng_info.OnDestroy != null && !mb.destroyed) Call(mb, mb.eng_info.OnDestroy);
-				foreach (GameObject o in l)
 				{
 					o.destroyed = true;
 					foreach (Component c in o.components) c.destroyed = true;
 				}
 				g.transform.parentTr?.children.Remove(g.transform);
 			}
-			else if (obj is Transform)
-				Debug.LogError("Destroying the transform component is not permitted. Destroy the game object instead.");
-			else if (obj is Component comp)
+			else
 			{
-				if (comp is MonoBehaviour mb)
-				{
-					Sleep(mb); StopCoroutinesOf(mb);
-					if (mb.eng_awoken && mb.eng_info.OnDestroy != null) Call(mb, mb.eng_info.OnDestroy);
-				}
+				var comp = (Component)obj;
+				if (comp is MonoBehaviour mb) { Sleep(mb); StopCoroutinesOf(mb); }
 				comp.destroyed = true;
 				comp.gameObject.components.Remove(comp);
 			}
-			else obj.destroyed = true;
 		}
 
 		// ---- scenes ----
@@ -174,10 +159,7 @@ namespace UnityEngine
 			Compact();
 			pendingLevel = null;
 			Application.level = name;
-			var ops = pendingOps.ToArray();
-			pendingOps.Clear();
 			SceneBuilder?.Invoke(name);
-			foreach (AsyncOperation op in ops) op.done = true;
 		}
 
 		public static void Reset()
@@ -185,7 +167,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); updaters.Clear(); lateUpdaters.Clear(); fixedUpdaters.Clear(); pendingStarts.Clear();
 			colliders.Clear(); colliders2D.Clear(); bodies.Clear(); cameras.Clear();
-			invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear(); pendingOps.Clear();
+			invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); touching.Clear();
 			lock (posted) posted.Clear();
 			pendingLevel = null; QuitRequested = false; buildingAsset = false;
 			Application.level = "";
@@ -208,20 +190,12 @@ namespace UnityEngine
 			RunStarts();
 			if (Time.deltaTime > 0f)
 			{
-				for (int i = 0, n = fixedUpdaters.Count; i < n && i < fixedUpdaters.Count; i++)
-				{
-					MonoBehaviour mb = fixedUpdaters[i];
-					if (mb.eng_live && mb.eng_started && !mb.destroyed) Call(mb, mb.eng_info.FixedUpdate);
-				}
-				for (int i = 0, n = bodies.Count; i < n && i < bodies.Count; i++)
+				Each(fixedUpdaters, m => m.FixedUpdate);
+				for (int i = 0, n = bodies.Count; i < n; i++)
 					if (!bodies[i].destroyed && bodies[i].gameObject.activeInHierarchy) bodies[i].Simulate(Time.deltaTime);
 			}
-			for (int i = 0, n = updaters.Count; i < n && i < updaters.Count; i++)
-			{
-				MonoBehaviour mb = updaters[i];
-				if (mb.eng_live && mb.eng_started && !mb.destroyed) Call(mb, mb.eng_info.Update);
-			}
-			for (int i = 0, n = invokes.Count; i < n && i < invokes.Count; i++)
+			Each(updaters, m => m.Update);
+			for (int i = 0, n = invokes.Count; i < n; i++)
 			{
 				InvokeEntry e = invokes[i];
 				if (e.cancelled || e.owner.destroyed || !Time.Reached(e.due)) continue;
@@ -229,18 +203,14 @@ namespace UnityEngine
 				else e.due += e.rate > 0f ? e.rate : 0f;
 				Call(e.owner, e.method);
 			}
-			for (int i = 0, n = coroutines.Count; i < n && i < coroutines.Count; i++)
+			for (int i = 0, n = coroutines.Count; i < n; i++)
 			{
 				Coroutine co = coroutines[i];
 				if (co.done) continue;
 				if (co.owner.destroyed) { co.done = true; continue; }
 				if (co.Ready) co.Step();
 			}
-			for (int i = 0, n = lateUpdaters.Count; i < n && i < lateUpdaters.Count; i++)
-			{
-				MonoBehaviour mb = lateUpdaters[i];
-				if (mb.eng_live && mb.eng_started && !mb.destroyed) Call(mb, mb.eng_info.LateUpdate);
-			}
+			Each(lateUpdaters, m => m.LateUpdate);
 			Triggers();
 
 			for (int i = 0; i < destroyQueue.Count; i++)
@@ -248,6 +218,16 @@ namespace UnityEngine
 			Compact();
 
 			if (pendingLevel != null) LoadScene(pendingLevel);
+		}
+
+		// Calls a per-frame message on the live, started behaviours that declare it; behaviours added meanwhile wait for the next frame.
+		static void Each(List<MonoBehaviour> list, Func<TypeInfo, MethodInfo> message)
+		{
+			for (int i = 0, n = list.Count; i < n; i++)
+			{
+				MonoBehaviour mb = list[i];
+				if (mb.eng_live && mb.eng_started && !mb.destroyed) Call(mb, message(mb.eng_info));
+			}
 		}
 
 		static void RunStarts()
@@ -272,51 +252,52 @@ namespace UnityEngine
 			destroyQueue.RemoveAll(p => p.Key.destroyed);
 		}
 
-		// ---- triggers: world AABB overlaps of enabled colliders, at least one a trigger ----
+		// ---- triggers: world AABB overlaps of enabled colliders on different objects, at least one of them a trigger ----
+		struct Shape { public Component c; public Bounds b; public bool trigger; }
+
 		static void Triggers()
 		{
-			HashSet<(Component, Component)> seen = null;
-			Pairs(colliders, c => c.isTrigger, c => c.enabled, c => c.bounds, false, ref seen);
-			Pairs(colliders2D, c => c.isTrigger, c => c.enabled, c => c.bounds, true, ref seen);
-			if (touching.Count == 0) return;
+			var shapes = new List<Shape>();
+			foreach (Collider c in colliders)
+				if (Alive(c)) shapes.Add(new Shape { c = c, b = c.bounds, trigger = c.isTrigger });
+			var touchingNow = new HashSet<(Component, Component)>();
+			Overlaps(shapes, "OnTriggerEnter", touchingNow);
+			shapes.Clear();
+			foreach (Collider2D c in colliders2D)
+				if (Alive(c))
+				{
+					Bounds b = c.bounds;
+					b.center.z = 0;
+					shapes.Add(new Shape { c = c, b = b, trigger = c.isTrigger });
+				}
+			Overlaps(shapes, "OnTriggerEnter2D", touchingNow);
 			foreach (var p in new List<(Component, Component)>(touching))
-			{
-				if (seen != null && seen.Contains(p)) continue;
-				touching.Remove(p);
-				if (Alive(p.Item1) && Alive(p.Item2)) SendPair(p.Item1, p.Item2, p.Item1 is Collider2D ? "OnTriggerExit2D" : "OnTriggerExit");
-			}
+				if (!touchingNow.Contains(p))
+				{
+					touching.Remove(p);
+					if (p.Item1 is Collider2D && Alive(p.Item1) && Alive(p.Item2)) SendPair(p.Item1, p.Item2, "OnTriggerExit2D");
+				}
 		}
 		static bool Alive(Component c) => !c.destroyed && c.gameObject.activeInHierarchy && (c is Collider k ? k.enabled : ((Collider2D)c).enabled);
-		static void Pairs<T>(List<T> list, Func<T, bool> trig, Func<T, bool> en, Func<T, Bounds> bounds, bool flat, ref HashSet<(Component, Component)> seen) where T : Component
+		// Each trigger against every other shape; a pair of two triggers is taken once. A pair new this frame gets the enter message.
+		static void Overlaps(List<Shape> shapes, string enter, HashSet<(Component, Component)> touchingNow)
 		{
-			bool any = false;
-			foreach (T c in list) if (trig(c) && !c.destroyed && en(c)) { any = true; break; }
-			if (!any) return;
-			var act = new List<T>(); var bs = new List<Bounds>(); var tr = new List<bool>();
-			foreach (T c in list)
-				if (!c.destroyed && en(c) && c.gameObject.activeInHierarchy)
-				{
-					Bounds b = bounds(c);
-					if (flat) b.center = new Vector3(b.center.x, b.center.y, 0);
-					act.Add(c); bs.Add(b); tr.Add(trig(c));
-				}
-			int n = act.Count;
-			var lo = new Vector3[n]; var hi = new Vector3[n];
-			for (int i = 0; i < n; i++) { lo[i] = bs[i].min; hi[i] = bs[i].max; }
-			for (int i = 0; i < n; i++)
+			for (int i = 0; i < shapes.Count; i++)
 			{
-				if (!tr[i]) continue;
-				Vector3 a = lo[i], b = hi[i];
-				for (int j = 0; j < n; j++)
+				if (!shapes[i].trigger) continue;
+				for (int j = 0; j < shapes.Count; j++)
 				{
-					if (i == j || (j < i && tr[j])) continue;
-					Vector3 c = lo[j], d = hi[j];
-					if (a.x > d.x || b.x < c.x || a.y > d.y || b.y < c.y || a.z > d.z || b.z < c.z || ReferenceEquals(act[i].go, act[j].go)) continue;
-					var key = act[i].GetInstanceID() < act[j].GetInstanceID() ? ((Component)act[i], (Component)act[j]) : (act[j], act[i]);
-					(seen ??= new HashSet<(Component, Component)>()).Add(key);
-					if (touching.Add(key)) SendPair(key.Item1, key.Item2, flat ? "OnTriggerEnter2D" : "OnTriggerEnter");
+					if (i == j || (j < i && shapes[j].trigger) || shapes[i].c.gameObject == shapes[j].c.gameObject || !Overlap(shapes[i].b, shapes[j].b)) continue;
+					var pair = i < j ? (shapes[i].c, shapes[j].c) : (shapes[j].c, shapes[i].c);
+					touchingNow.Add(pair);
+					if (touching.Add(pair)) SendPair(pair.Item1, pair.Item2, enter);
 				}
 			}
+		}
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
+			return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
 		}
 		static void SendPair(Component a, Component b, string msg)
 		{
@@ -329,8 +310,8 @@ namespace UnityEngine
 			foreach (Component c in g.components.ToArray())
 			{
 				if (!(c is MonoBehaviour mb) || mb.destroyed) continue;
-				MethodInfo mi = msg == "OnTriggerEnter" ? mb.eng_info.OnTriggerEnter : msg == "OnTriggerExit" ? mb.eng_info.OnTriggerExit : msg == "OnTriggerEnter2D" ? mb.eng_info.OnTriggerEnter2D : mb.eng_info.OnTriggerExit2D;
-				if (mi != null) Call(mb, mi, ArgsFor(mi, other));
+				MethodInfo mi = msg == "OnTriggerEnter" ? mb.eng_info.OnTriggerEnter : msg == "OnTriggerEnter2D" ? mb.eng_info.OnTriggerEnter2D : mb.eng_info.OnTriggerExit2D;
+				if (mi != null) Call(mb, mi, Messages.Args(mi, other, true));
 			}
 		}
 	}
@@ -343,32 +324,23 @@ namespace UnityEngine
 		{
 			if (fieldCache.TryGetValue(type, out FieldInfo[] fs)) return fs;
 			var l = new List<FieldInfo>();
-			for (Type t = type; t != null && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(MonoBehaviour) && t != typeof(Object); t = t.BaseType)
+			for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				l.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
 			return fieldCache[type] = l.ToArray();
 		}
 
 		public static Object Clone(Object original, Vector3? pos, Quaternion? rot)
 		{
-			if ((object)original == null || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-			if (srcGo == null)
-			{
-				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-				foreach (FieldInfo f in FieldsOf(original.GetType())) f.SetValue(copy, f.GetValue(original));
-				copy.objName = original.objName + "(Clone)";
-				return copy;
-			}
+			GameObject srcGo = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
-			bool was = EngineLoop.buildingAsset;
 			EngineLoop.buildingAsset = true;
 			GameObject root;
 			try { root = Build(srcGo, null, map); }
-			finally { EngineLoop.buildingAsset = was; }
+			finally { EngineLoop.buildingAsset = false; }
 			foreach (var kv in map)
 				if (kv.Key is Component sc && !(sc is Transform))
 				{
-					foreach (FieldInfo f in FieldsOf(sc.GetType())) f.SetValue(kv.Value, Remap(f.GetValue(sc), map, 0));
+					foreach (FieldInfo f in FieldsOf(sc.GetType())) f.SetValue(kv.Value, Remap(f.GetValue(sc), map));
 					if (sc is Behaviour sb) ((Behaviour)kv.Value).enabledFlag = sb.enabledFlag;
 				}
 			root.objName = srcGo.objName + "(Clone)";
@@ -393,39 +365,26 @@ namespace UnityEngine
 			foreach (Transform ch in src.transform.children) Build(ch.gameObject, g.transform, map);
 			return g;
 		}
-		static object Remap(object v, Dictionary<Object, Object> map, int depth)
+		// A reference into the copied hierarchy points at its copy; arrays and lists are copied likewise.
+		static object Remap(object v, Dictionary<Object, Object> map)
 		{
 			switch (v)
 			{
-				case null: return null;
-				case Material mat when !map.ContainsKey(mat): return new Material(mat);
 				case Object o: return map.TryGetValue(o, out Object m) ? m : o;
-				case string _: return v;
 				case Array a:
 					{
 						var c = (Array)a.Clone();
-						if (!a.GetType().GetElementType().IsPrimitive) for (int i = 0; i < c.Length && a.Rank == 1; i++) c.SetValue(Remap(a.GetValue(i), map, depth + 1), i);
+						for (int i = 0; i < c.Length; i++) c.SetValue(Remap(a.GetValue(i), map), i);
 						return c;
 					}
 				case IList l when v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>):
 					{
 						var c = (IList)Activator.CreateInstance(v.GetType());
-						foreach (object x in l) c.Add(Remap(x, map, depth + 1));
+						foreach (object x in l) c.Add(Remap(x, map));
 						return c;
 					}
+				default: return v;
 			}
-			Type t = v.GetType();
-			if (t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(Dictionary<,>) || t.GetGenericTypeDefinition() == typeof(HashSet<>)))
-				return Activator.CreateInstance(t, v);
-			if (depth < 4 && t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System"))
-			{
-				object c = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
-				for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
-					foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						f.SetValue(c, Remap(f.GetValue(v), map, depth + 1));
-				return c;
-			}
-			return v;
 		}
 	}
 
@@ -452,13 +411,7 @@ namespace UnityEngine
 		internal static string level = "";
 		public static string loadedLevelName => level;
 		public static void LoadLevel(string name) { EngineLoop.pendingLevel = name; }
-		public static AsyncOperation LoadLevelAsync(string levelName)
-		{
-			EngineLoop.pendingLevel = levelName;
-			var op = new AsyncOperation();
-			EngineLoop.pendingOps.Add(op);
-			return op;
-		}
+		public static AsyncOperation LoadLevelAsync(string levelName) { EngineLoop.pendingLevel = levelName; return new AsyncOperation(); }
 		public static void Quit() { EngineLoop.QuitRequested = true; Debug.Log("Application.Quit"); }
 		public static void CancelQuit() { EngineLoop.QuitRequested = false; }
 	}
@@ -467,11 +420,7 @@ namespace UnityEngine
 	{
 		static string Str(object m) => m == null ? "Null" : m.ToString();
 		public static void Log(object message) => EngineLoop.Log.WriteLine(Str(message));
-		public static void LogWarning(object message) => EngineLoop.Log.WriteLine("Warning: " + Str(message));
 		public static void LogError(object message) => EngineLoop.Log.WriteLine("Error: " + Str(message));
 		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
@@ -51,10 +50,10 @@ namespace UnityEngine
 			if (down)
 			{
 				TouchPhase ph = !wasDown ? TouchPhase.Began : pos != prevPos ? TouchPhase.Moved : TouchPhase.Stationary;
-				current = new[] { new Touch { fingerId = 0, position = pos, deltaPosition = wasDown ? pos - prevPos : Vector2.zero, phase = ph } };
+				current = new[] { new Touch { position = pos, deltaPosition = wasDown ? pos - prevPos : Vector2.zero, phase = ph } };
 			}
 			else if (wasDown)
-				current = new[] { new Touch { fingerId = 0, position = pos, deltaPosition = pos - prevPos, phase = TouchPhase.Ended } };
+				current = new[] { new Touch { position = pos, deltaPosition = pos - prevPos, phase = TouchPhase.Ended } };
 			else current = new Touch[0];
 		}
 		internal static void Reset()
@@ -76,7 +75,6 @@ namespace UnityEngine
 			return current[index];
 		}
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKey(KeyCode key) => keysDown.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
 	}
 

@@ -1,7 +1,6 @@
-// Stands in for the Unity engine (part: Behaviour, MonoBehaviour, Invoke, coroutines, yield instructions).
+// Stands in for the Unity engine (part: Behaviour, MonoBehaviour, Invoke, coroutines, WaitForSeconds).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -22,7 +21,6 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled => enabledFlag && !destroyed && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -46,8 +44,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { foreach (var e in EngineLoop.invokes) if (e.owner == (object)this) e.cancelled = true; }
 		public void CancelInvoke(string methodName) { foreach (var e in EngineLoop.invokes) if (e.owner == (object)this && e.name == methodName) e.cancelled = true; }
-		public bool IsInvoking() { foreach (var e in EngineLoop.invokes) if (e.owner == (object)this && !e.cancelled) return true; return false; }
-		public bool IsInvoking(string methodName) { foreach (var e in EngineLoop.invokes) if (e.owner == (object)this && !e.cancelled && e.name == methodName) return true; return false; }
 
 		public Coroutine StartCoroutine(IEnumerator routine) => StartRoutine(routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null, false);
@@ -75,7 +71,7 @@ namespace UnityEngine
 			}
 			return true;
 		}
-		internal Coroutine StartRoutine(IEnumerator routine, string methodName)
+		Coroutine StartRoutine(IEnumerator routine, string methodName)
 		{
 			if (routine == null || (methodName == null && !CanStart())) return null;
 			var co = new Coroutine { owner = this, routine = routine, methodName = methodName };
@@ -83,62 +79,40 @@ namespace UnityEngine
 			co.Step();
 			return co;
 		}
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == (object)this && c.methodName == methodName) c.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == (object)this && c.routine == routine) c.Stop(); }
-		public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
-		public void StopAllCoroutines() { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == (object)this) c.Stop(); }
+		public void StopCoroutine(string methodName) { foreach (Coroutine c in EngineLoop.coroutines) if (c.owner == (object)this && c.methodName == methodName) c.done = true; }
+		public void StopAllCoroutines() => EngineLoop.StopCoroutinesOf(this);
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
-		internal float seconds;
+		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	// What Application.LoadLevelAsync returns; the scripts never read it.
+	public sealed class AsyncOperation { }
 
-	public class AsyncOperation : YieldInstruction
-	{
-		internal bool done;
-		public bool isDone => done;
-		public float progress => done ? 1f : 0f;
-		public bool allowSceneActivation { get; set; } = true;
-	}
-
-	public sealed class Coroutine : YieldInstruction
+	// A running coroutine: it resumes on a later frame (yield null or a number), or once its WaitForSeconds are over.
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string methodName;
 		internal bool done;
-		internal int resumeFrame;
-		internal double resumeTime = double.NegativeInfinity;
-		internal Coroutine waitFor;
-		internal AsyncOperation waitOp;
-		internal Coroutine child;
+		int resumeFrame;
+		double resumeTime;
 
-		internal void Stop() { done = true; child?.Stop(); }
-
-		internal bool Ready =>
-			Time.frameCount >= resumeFrame && Time.Reached(resumeTime)
-			&& (waitFor == null || waitFor.done) && (waitOp == null || waitOp.done);
+		internal bool Ready => Time.frameCount >= resumeFrame && Time.Reached(resumeTime);
 
 		// Runs the routine to its next yield and records what it waits for.
 		internal void Step()
 		{
-			if (done) return;
-			waitFor = null; waitOp = null; resumeTime = double.NegativeInfinity;
 			bool more;
 			try { more = routine.MoveNext(); }
 			catch (Exception ex) { EngineLoop.LogException(ex); more = false; }
 			if (!more || done) { done = true; return; }
-			object y = routine.Current;
 			resumeFrame = Time.frameCount + 1;
-			if (y is WaitForSeconds w) resumeTime = Time.now + w.seconds;
-			else if (y is Coroutine c) waitFor = c;
-			else if (y is AsyncOperation op) waitOp = op;
-			else if (y is IEnumerator e) { child = owner.StartRoutine(e, null); waitFor = child; }
+			resumeTime = routine.Current is WaitForSeconds w ? Time.now + w.seconds : 0;
 		}
 	}
 }

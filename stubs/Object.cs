@@ -8,16 +8,13 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
 		internal bool destroyed;
 		internal string objName = "";
-		readonly int id = ++nextId;
 
 		public virtual string name { get => objName; set => objName = value; }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destroyed);
-		public override int GetHashCode() => id;
+		public override int GetHashCode() => base.GetHashCode();
 
 		static bool IsNull(Object o) => (object)o == null || o.destroyed;
 		public static implicit operator bool(Object o) => !IsNull(o);
@@ -32,8 +29,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t)
 		{
-			if ((object)obj == null) return;
-			EngineLoop.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.now + Math.Max(0f, t)));
+			if (obj != null) EngineLoop.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.now + t));
 		}
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -71,14 +67,12 @@ namespace UnityEngine
 		Transform tr;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, new Type[0]) { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			objName = name;
 			inScene = !EngineLoop.buildingAsset;
-			tr = (Transform)AddComponent(typeof(Transform));
+			tr = (Transform)AddComponentSilently(typeof(Transform));
 			if (inScene) EngineLoop.objects.Add(this);
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public string tag { get; set; } = "Untagged";
@@ -95,7 +89,6 @@ namespace UnityEngine
 				return inScene && !destroyed;
 			}
 		}
-		public bool CompareTag(string t) => tag == t;
 
 		public void SetActive(bool value)
 		{
@@ -116,13 +109,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
 		{
-			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { rc.m_Type0, rc.m_Type1 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
-			var c = (Component)Activator.CreateInstance(type, true);
-			c.go = this;
-			components.Add(c);
-			EngineLoop.Register(c);
+			Component c = AddComponentSilently(type);
 			if (c is MonoBehaviour mb && activeInHierarchy) EngineLoop.Wake(mb);
 			return c;
 		}
@@ -143,10 +130,9 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { var l = new List<T>(); foreach (Component c in components) if (!c.destroyed && c is T t) l.Add(t); return l.ToArray(); }
-		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-		public T GetComponentInChildren<T>(bool includeInactive)
+		public T GetComponentInChildren<T>()
 		{
-			T[] all = GetComponentsInChildren<T>(includeInactive);
+			T[] all = GetComponentsInChildren<T>(false);
 			return all.Length > 0 ? all[0] : default(T);
 		}
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
@@ -162,78 +148,27 @@ namespace UnityEngine
 			foreach (Component c in g.components) if (!c.destroyed && c is T t) l.Add(t);
 			foreach (Transform ch in g.tr.children) Collect(ch.gameObject, includeInactive, l);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = tr; t != null; t = t.parentTr)
-				if (t.gameObject.activeInHierarchy)
-					foreach (Component c in t.gameObject.components) if (!c.destroyed && c is T r) return r;
-			return default(T);
-		}
 
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver && activeInHierarchy)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName, object value, SendMessageOptions options) => Received(Messages.Send(this, methodName, value), methodName, options);
+		public void SendMessageUpwards(string methodName, SendMessageOptions options)
 		{
 			bool any = false;
-			for (Transform t = tr; t != null; t = t.parentTr) any |= Messages.Send(t.gameObject, methodName, value);
+			for (Transform t = tr; t != null; t = t.parentTr) any |= Messages.Send(t.gameObject, methodName, null);
+			Received(any, methodName, options);
+		}
+		void Received(bool any, string methodName, SendMessageOptions options)
+		{
 			if (!any && options == SendMessageOptions.RequireReceiver && activeInHierarchy) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = Broadcast(this, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver && activeInHierarchy) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		static bool Broadcast(GameObject g, string m, object p)
-		{
-			bool any = Messages.Send(g, m, p);
-			foreach (Transform ch in g.tr.children.ToArray()) any |= Broadcast(ch.gameObject, m, p);
-			return any;
-		}
 
-		public static GameObject Find(string name)
+		public static GameObject Find(string name) => FirstActive(go => go.objName == name);
+		public static GameObject FindWithTag(string tag) => FirstActive(go => go.tag == tag);
+		static GameObject FirstActive(Func<GameObject, bool> match)
 		{
-			if (name == null) return null;
-			string[] path = name.Split('/');
-			bool rooted = name.StartsWith("/");
 			foreach (GameObject go in EngineLoop.objects)
-			{
-				if (go.destroyed || go.objName != path[path.Length - 1] || !go.activeInHierarchy) continue;
-				Transform t = go.tr; bool ok = true;
-				for (int i = path.Length - 2; i >= (rooted ? 1 : 0); i--)
-				{
-					t = t.parentTr;
-					if (t == null || t.gameObject.objName != path[i]) { ok = false; break; }
-				}
-				if (ok && rooted && t.parentTr != null) ok = false;
-				if (ok) return go;
-			}
+				if (!go.destroyed && go.activeInHierarchy && match(go)) return go;
 			return null;
-		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in EngineLoop.objects)
-				if (!go.destroyed && go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var l = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.objects)
-				if (!go.destroyed && go.tag == tag && go.activeInHierarchy) l.Add(go);
-			return l.ToArray();
 		}
 	}
 
@@ -241,30 +176,12 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		public GameObject gameObject => go;
-		public Transform transform => go?.transform;
-		public override string name { get => go?.name; set { if (go != null) go.name = value; } }
+		public Transform transform => go.transform;
+		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-		public void SendMessageUpwards(string methodName) => go.SendMessageUpwards(methodName);
-		public void SendMessageUpwards(string methodName, object value) => go.SendMessageUpwards(methodName, value);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => go.SendMessageUpwards(methodName, options);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => go.SendMessageUpwards(methodName, value, options);
-		public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
-		public void BroadcastMessage(string methodName, object parameter) => go.BroadcastMessage(methodName, parameter);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => go.BroadcastMessage(methodName, parameter, options);
 	}
 
 	// Finds methods by name on MonoBehaviours (any visibility, inherited), cached per type.
@@ -309,17 +226,5 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public readonly float height; public SpaceAttribute() { height = 8f; } public SpaceAttribute(float height) { this.height = height; } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type m_Type0, m_Type1;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-	}
+	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 }

@@ -29,19 +29,13 @@ namespace UnityEngine
 		internal static Dictionary<string, object> Reload()
 		{
 			store = new Dictionary<string, object>();
-			try
+			if (!File.Exists(StandInPath)) return store;
+			foreach (string line in File.ReadAllLines(StandInPath, Encoding.UTF8))
 			{
-				foreach (string line in File.ReadAllLines(StandInPath, Encoding.UTF8))
-				{
-					string[] f = line.Split('\t');
-					if (f.Length != 3) continue;
-					string key = Unescape(f[1]), val = Unescape(f[2]);
-					if (f[0] == "int" && int.TryParse(val, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) store[key] = i;
-					else if (f[0] == "float" && float.TryParse(val, NumberStyles.Float, CultureInfo.InvariantCulture, out float fl)) store[key] = fl;
-					else if (f[0] == "string") store[key] = val;
-				}
+				string[] f = line.Split('\t');
+				string key = Unescape(f[1]), val = Unescape(f[2]);
+				store[key] = f[0] == "int" ? int.Parse(val, CultureInfo.InvariantCulture) : (object)val;
 			}
-			catch (Exception) { store.Clear(); }
 			return store;
 		}
 
@@ -61,13 +55,13 @@ namespace UnityEngine
 			return sb.ToString();
 		}
 
-		public static void Save()
+		static void Save()
 		{
 			var sb = new StringBuilder();
 			foreach (var kv in Store)
 			{
-				string type = kv.Value is int ? "int" : kv.Value is float ? "float" : "string";
-				string val = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string type = kv.Value is int ? "int" : "string";
+				string val = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(val)).Append('\n');
 			}
 			string path = StandInPath;
@@ -78,16 +72,12 @@ namespace UnityEngine
 
 		static void Set(string key, object value) { Store[key] = value; Save(); }
 		public static void SetInt(string key, int value) => Set(key, value);
-		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value ?? "");
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => Store.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key) => GetFloat(key, 0f);
-		public static float GetFloat(string key, float defaultValue) => Store.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => Store.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static bool HasKey(string key) => Store.ContainsKey(key);
 		public static void DeleteKey(string key) { Store.Remove(key); Save(); }
-		public static void DeleteAll() { Store.Clear(); Save(); }
 	}
 }

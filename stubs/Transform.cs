@@ -30,8 +30,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => parentTr == null ? lscale : Vector3.Scale(parentTr.lossyScale, lscale);
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -45,14 +43,11 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, lscale.x), Div(v.y, lscale.y), Div(v.z, lscale.z));
 		}
 		static float Div(float a, float b) => b == 0f ? 0f : a / b;
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public Transform parent { get => parentTr; set => SetParent(value, true); }
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == parentTr) return;
-			for (Transform t = p; t != null; t = t.parentTr) if (t == this) return;
 			GameObject g = gameObject;
 			bool wasActive = g.activeInHierarchy;
 			Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
@@ -76,29 +71,19 @@ namespace UnityEngine
 			if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
 			return children[index];
 		}
-		public Transform FindChild(string name) => Find(name);
-		public Transform Find(string name)
+		public Transform FindChild(string name)
 		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
-			{
-				Transform found = null;
-				foreach (Transform c in t.children) if (c.gameObject.objName == part) { found = c; break; }
-				if (found == null) return null;
-				t = found;
-			}
-			return t;
+			foreach (Transform c in children)
+				if (c.gameObject.objName == name) return c;
+			return null;
 		}
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-		public void Rotate(Vector3 eulers) => lrot = lrot * Quaternion.Euler(eulers);
-		public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
-		public void Translate(Vector3 translation) => position += TransformDirection(translation);
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
-		public void LookAt(Vector3 worldPosition)
+		public void Rotate(float xAngle, float yAngle, float zAngle) => lrot = lrot * Quaternion.Euler(xAngle, yAngle, zAngle);
+		public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
+		public void LookAt(Transform target)
 		{
-			Vector3 d = worldPosition - position;
+			Vector3 d = target.position - position;
 			if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 	}

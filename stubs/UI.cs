@@ -6,11 +6,7 @@ namespace UnityEngine.UI
 		public Color color { get; set; } = Color.white;
 	}
 
-	public class Image : Graphic
-	{
-		public Sprite sprite { get; set; }
-		public float fillAmount { get; set; } = 1f;
-	}
+	public class Image : Graphic { }
 
 	public class Text : Graphic
 	{

@@ -4,17 +4,10 @@ using System;
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class AdTests
 {
-	// A save past the tutorial, with today's daily bonus already claimed (its popup would take the taps).
-	static void Played()
-	{
-		PlayerPrefs.SetString(Premenu.Isshown, "true");
-		PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-1).ToString());
-		PlayerPrefs.SetInt("DayKey", 1);
-	}
-
 	static TestGame Menu(Action more = null) => new TestGame(() => { Played(); more?.Invoke(); });
 
 	static int Cash => PlayerPrefs.GetInt(Upgradepage.Earnedcash);
@@ -195,7 +188,6 @@ public class AdTests
 				// The level has paid its reward once: the video adds the rest of 2x or 5x, and the shown cash follows.
 				Assert.Equal(cash + (quintuple ? 4 : 1) * reward, Cash);
 				Assert.Contains("Cash x" + (quintuple ? 5 : 2) * reward + ".", game.Log.Substring(shown));
-				System.IO.File.WriteAllText("/tmp/adlog.txt", game.Log);
 				Assert.Equal("" + Cash, TestGame.Find("Cashtext").GetComponent<TextMesh>().text);
 				doubled |= !quintuple;
 				quintupled |= quintuple;

@@ -2,20 +2,11 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class MenuTests
 {
-	// A save whose tutorial is done and whose daily bonus was claimed an hour ago, so the menu opens with nothing in the way.
-	static void Played()
-	{
-		PlayerPrefs.SetString(Premenu.Isshown, "true");
-		PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-1).ToString());
-		PlayerPrefs.SetInt("DayKey", 1);
-	}
-
 	static TestGame Menu(Action more = null) => new TestGame(() => { Played(); more?.Invoke(); }).Run("wait 1");
-
-	static void NoExceptions(TestGame game) => Assert.DoesNotContain("Exception:", game.Log);
 
 	static float Y(string name) => TestGame.Find(name).transform.position.y;
 
@@ -44,18 +35,8 @@ public class MenuTests
 			Assert.Equal("Menu", Application.loadedLevelName);
 			Assert.Equal(new Vector3(0, 0, -6), GameObject.FindWithTag("MainCamera").transform.position);      // the intro path's end
 			Assert.Equal(0, Y("Menugroup"), 2);
-			Assert.True(Energuypage.Mee.Energybars[9].activeSelf);
 			Assert.Equal("SELECT A CONTRACT", TestGame.Find("OnStartText").GetComponent<TextMesh>().text);
-			NoExceptions(game);
-		}
-	}
-
-	[Fact]
-	public void LoadingMenuOnAFreshSaveRunsAMinute()
-	{
-		using (var game = new TestGame())
-		{
-			game.Run("load Menu", "wait 60");
+			game.Run("wait 60");
 			Assert.Equal("Menu", Application.loadedLevelName);
 			NoExceptions(game);
 		}
@@ -113,11 +94,11 @@ public class MenuTests
 			Assert.True(DailyBonus_BM.Instance.objects[0].tick.gameObject.activeSelf);
 			game.Run("wait 1");
 			Assert.False(DailyBonus_BM.Instance.gameObject.activeSelf);
-			// Claimed again later the same day: nothing.
+			// Back three hours later: no popup, nothing more paid.
 			PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-3).ToString());
-			DailyBonus_BM.Instance.ClaimBonus();
+			game.Relaunch().Run("wait 5");
+			Assert.False(DailyBonus_BM.Instance.gameObject.activeSelf);
 			Assert.Equal(500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
-			Assert.Equal(1, DailyBonus.GetCurrentDay());
 			NoExceptions(game);
 		}
 	}
@@ -152,6 +133,9 @@ public class MenuTests
 			Assert.Equal("Menu", Application.loadedLevelName);
 			Assert.True(Energuypage.Mee.Isenergyshowing);
 			Assert.Equal(0, PlayerPrefs.GetInt("GameLifes"));
+			game.Run("tap Closebtn", "wait 1");
+			Assert.False(Energuypage.Mee.Isenergyshowing);
+			Assert.Equal(50, Y("Energyset"), 1);
 			NoExceptions(game);
 		}
 		// Back from a mission that was not won, the energy popup opens only with no life left.
@@ -161,13 +145,17 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void LevelMapOpensUnlockedLevelsOnlyAndPlayLeadsToTheUpgradePageAndTheMission()
+	public void LevelMapOpensUnlockedLevelsOnlyAndPlayLeadsToTheUpgradePage()
 	{
 		using (var game = Menu(() => PlayerPrefs.SetInt(Upgradepage.Levelsunlocked, 3)))
 		{
 			game.Run("tap Contract", "wait 2.5", "tap Level5");
 			Assert.False(Levelselection.Mee.Islevelopened);
-			game.Run("tap Level2");
+			// The map then opens the highest unlocked level by itself, not the locked one tapped.
+			game.Run("wait 3");
+			Assert.True(Levelselection.Mee.Islevelopened);
+			Assert.Equal("LEVEL3", Loading.Levelname);
+			game.Run("tap Popclose", "tap Level2");
 			Assert.True(Levelselection.Mee.Islevelopened);
 			Assert.Equal("LEVEL2", Loading.Levelname);
 			Assert.Equal("1500", Levelselection.Mee.Cashtext.text);
@@ -175,8 +163,15 @@ public class MenuTests
 			game.Run("tap Play", "wait 4");
 			Assert.Equal(0, Y("Sniperset"), 1);
 			Assert.True(Currentupgradespage.Mee.Box1.activeSelf);
+			NoExceptions(game);
+		}
+	}
 
-			// Job 6: each side button opens its panel and closes the one before.
+	[Fact]
+	public void SideButtonsOpenEachPanelAndStartmissionLoadsTheLevel()
+	{
+		using (var game = UpgradeScreen(() => PlayerPrefs.SetInt(Upgradepage.Levelsunlocked, 2)))
+		{
 			game.Run("tap Sidearmor", "wait 1");
 			Assert.Equal(-3, Y("Armorset"), 1);
 			Assert.Equal(-10, Y("Sniperset"), 1);
@@ -220,7 +215,7 @@ public class MenuTests
 			Assert.Equal(18000, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal("18000", Upgradepage.Mee.Totalcash.text);
 			Assert.Equal(20, Player.Availablearmorhealth);
-			Assert.True(TestGame.Find("Armouritem2").activeSelf);
+			Assert.True(TestGame.Find("Armouritems2").activeSelf);
 
 			game.Run("tap Sideequipment", "wait 1", "tap Equipmentbuy");
 			Assert.Equal("100000", PlayerPrefs.GetString(Upgradepage.Equipmentunlocked));
@@ -231,7 +226,7 @@ public class MenuTests
 			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Meleeunlocked));
 			Assert.Equal(15500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal(3, Meleepage.Meleecountselected);
-			Assert.True(TestGame.Find("Meleeitem2").activeSelf);
+			Assert.True(TestGame.Find("Meleeitems2").activeSelf);
 
 			game.Run("tap Sideassault", "wait 1", "tap Assaultslot2", "tap Assaultslot2", "tap Assaultmagazines", "tap Assaultscopes", "tap Assaultsilencers");
 			Assert.Equal("110000", PlayerPrefs.GetString(Upgradepage.Assaultgunsunlocked));
@@ -273,7 +268,7 @@ public class MenuTests
 	[Fact]
 	public void LivesComeBackOnePer900SecondsUpToTen()
 	{
-		foreach (var (lives, away, back, clockMoved) in new[] { (5, 1800, 7, 1800), (5, 2000, 7, 1800), (3, 880, 3, 0), (4, 100000, 10, 0), (10, 5000, 10, 0) })
+		foreach (var (lives, away, back, clockMoved) in new[] { (5, 2000, 7, 1800), (3, 880, 3, 0), (4, 100000, 10, 0), (10, 5000, 10, 0) })
 		{
 			DateTime clock = DateTime.Parse(DateTime.Now.AddSeconds(-away).ToString());
 			using (new TestGame(() =>

@@ -2,17 +2,10 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class MissionTests
 {
-	// A save past the tutorial with the daily bonus claimed, so the menu opens with nothing in the way.
-	static void Played()
-	{
-		PlayerPrefs.SetString(Premenu.Isshown, "true");
-		PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-1).ToString());
-		PlayerPrefs.SetInt("DayKey", 1);
-	}
-
 	// The menu awake (it starts the SDK bridge), then the level opened, the opening camera and text over, Okbtn tapped.
 	static TestGame Mission(string level = "LEVEL1", Action more = null)
 	{
@@ -20,16 +13,6 @@ public class MissionTests
 	}
 
 	static MoveAI Enemy(string name) => TestGame.Find(name).GetComponent<MoveAI>();
-
-	static void NoExceptions(TestGame game) => Assert.DoesNotContain("Exception:", game.Log);
-
-	// Frames one by one until the condition holds (at most the given seconds).
-	static void Until(Func<bool> condition, float seconds)
-	{
-		for (int i = 0; i < seconds * 30 && !condition(); i++)
-			Session.Frames(1);
-		Assert.True(condition());
-	}
 
 	[Fact]
 	public void AMissionRunsFromItsLevelDataToCompletion()
@@ -82,21 +65,16 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void EnemyFireKillsThePlayerAndTheLevelFailsAsItDoesWhenTimeRunsOut()
+	public void EnemyFireKillsThePlayerAndTheLevelFails()
 	{
 		using (var game = Mission())
 		{
-			// A loud kill lets the enemies know; out of cover the player is hit until he dies.
+			// A loud kill lets the enemies know; up from cover the player is hit until he dies.
 			game.Run("tap Zoom", "wait 1.5", "tap Fire", "wait 10");
 			Assert.True(MoveAI.Isattacking);
 			Assert.True(Player.Mee.Health < 100);
 			Assert.True(UIcontrol.Mee.Playerhealth.transform.localScale.x < 1);
-			// In cover he is not hit.
-			game.Run("tap Dock", "wait 1");
-			float health = Player.Mee.Health;
-			game.Run("wait 10");
-			Assert.Equal(health, Player.Mee.Health);
-			game.Run("tap Zoom", "wait 60");
+			game.Run("wait 60");
 			Assert.True(Player.Mee.Isplayerdead);
 			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
 			// Dead, the controls take no more taps.
@@ -104,15 +82,6 @@ public class MissionTests
 			Assert.False(UIcontrol.Mee.Pausesetup.activeSelf);
 			game.Run("wait 3");
 			Assert.Equal("Levelcomplete", Application.loadedLevelName);
-		}
-		using (var game = Mission())
-		{
-			game.Run("wait 170");
-			Assert.False(Player.Mee.Istimeout);
-			game.Run("wait 6");
-			Assert.True(Leveltarget.Mee.Stoptimer);
-			Assert.True(Player.Mee.Istimeout);
-			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
 		}
 	}
 
@@ -229,14 +198,15 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void ABodyHitDamagesByThePowerAndAHeadHitKillsAsAHeadshot()
+	public void ShotsDamageByThePowerOrKillOnTheHeadAndThePlayerInCoverIsNotHit()
 	{
 		using (var game = Mission())
 		{
 			MoveAI enemy = Enemy("Enemy(Clone)A");
 			Sniper.Powervalue = 10;
+			float health = enemy.Health;
 			game.Run("tap Zoom", "wait 1.5", "tap Fire");
-			Assert.Equal(30, enemy.Health);
+			Assert.Equal(health - 10, enemy.Health);
 			Assert.False(enemy.Stopnow);
 			Assert.Equal(0, Checklevelstatus.Noofheadshots);
 
@@ -247,16 +217,28 @@ public class MissionTests
 			Assert.Equal(1, Checklevelstatus.Noofheadshots);
 			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Totalheadshots));
 			Assert.Equal(100, UIcontrol.Extrabonus);
+
+			// The enemies know of the player now, but in cover he is not hit; a tap on a cover point runs him there.
+			game.Run("tap Dock", "wait 1");
+			Assert.False(Player.Mee.Fpssetup.activeSelf);
+			game.Run("wait 6");
+			Assert.True(MoveAI.Isattacking);
+			Assert.Equal(100, Player.Mee.Health);
+			game.Run("tap Coverright");
+			Assert.True(Player.Mee.Isrunning);
+			game.Run("wait 2");
+			Assert.False(Player.Mee.Isrunning);
+			Assert.True(Vector3.Distance(new Vector3(4.125f, 0.125f, 5), Player.Mee.transform.position) < 0.1f);
+			NoExceptions(game);
 		}
 	}
 
 	[Fact]
-	public void TheMagazineEmptiesAndReloadsAndSwapDockAndCoverMovesWork()
+	public void TheMagazineEmptiesAndReloadsAndEachGunKeepsItsOwn()
 	{
 		using (var game = Mission())
 		{
 			game.Run("tap Zoom", "wait 1.5");
-			Assert.True(Player.Mee.Fpssetup.activeSelf);
 			for (int i = 0; i < 5; i++)
 				game.Run("tap Fire");
 			Assert.Equal("0", UIcontrol.Mee.Noofbullets.text);
@@ -276,16 +258,22 @@ public class MissionTests
 			Assert.Equal("19", UIcontrol.Mee.Noofbullets.text);
 			game.Run("tap Swap", "wait 1.5");
 			Assert.Equal("5", UIcontrol.Mee.Noofbullets.text);
-
-			// Dock goes back into cover; a tap on a cover point runs the player there.
-			game.Run("tap Dock", "wait 1");
-			Assert.False(Player.Mee.Fpssetup.activeSelf);
-			game.Run("tap Coverright");
-			Assert.True(Player.Mee.Isrunning);
-			game.Run("wait 2");
-			Assert.False(Player.Mee.Isrunning);
-			Assert.True(Vector3.Distance(new Vector3(4.125f, 0.125f, 5), Player.Mee.transform.position) < 0.1f);
 			NoExceptions(game);
+		}
+	}
+
+	[Fact]
+	public void TheLevelFailsWhenItsTimeRunsOut()
+	{
+		using (var game = Mission("LEVEL1", () => Levelselection.Selectedlevel = 1))
+		{
+			game.Run("wait 170");
+			Assert.False(Player.Mee.Istimeout);
+			Assert.Equal("Level", Checklevelstatus.Showgroup);
+			game.Run("wait 6");
+			Assert.True(Leveltarget.Mee.Stoptimer);
+			Assert.True(Player.Mee.Istimeout);
+			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
 		}
 	}
 }

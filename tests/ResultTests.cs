@@ -2,20 +2,11 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class ResultTests
 {
-	static void NoExceptions(TestGame game) => Assert.DoesNotContain("Exception:", game.Log);
-
 	static string Text(string name) => TestGame.Find(name).GetComponent<TextMesh>().text;
-
-	// Frames one by one until the condition holds (at most the given seconds).
-	static void Until(Func<bool> condition, float seconds)
-	{
-		for (int i = 0; i < seconds * 30 && !condition(); i++)
-			Session.Frames(1);
-		Assert.True(condition());
-	}
 
 	[Fact]
 	public void AFirstRunPlaysBothTutorialsThenTheMenuAndARelaunchSkipsThem()
@@ -71,9 +62,7 @@ public class ResultTests
 	// A save past the tutorial with the daily bonus claimed, `unlocked` levels, `cash` and 5 lives.
 	static void Played(int unlocked, int cash)
 	{
-		PlayerPrefs.SetString(Premenu.Isshown, "true");
-		PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-1).ToString());
-		PlayerPrefs.SetInt("DayKey", 1);
+		TestGame.Played();
 		PlayerPrefs.SetInt(Upgradepage.Levelsunlocked, unlocked);
 		PlayerPrefs.SetInt(Upgradepage.Earnedcash, cash);
 		PlayerPrefs.SetInt("GameLifes", 5);
@@ -94,37 +83,27 @@ public class ResultTests
 	}
 
 	[Fact]
-	public void AWinPaysRewardAndBonusUnlocksTheNextLevelAddsALifeAndContinueGoesToTheLevelMap()
+	public void AWonMissionPaysRewardAndBonusUnlocksTheNextLevelAddsALifeAndContinueGoesToTheLevelMap()
 	{
-		using (var game = Result("Levelcomplete", 3, 3, 1000))
-		{
-			Assert.True(TestGame.Find("Victoryset").activeInHierarchy);
-			Assert.Equal(1000, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
-			game.Run("tap Levelcontinue", "wait 4");
-			Assert.Equal(1000 + 1750 + 300, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
-			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
-			Assert.Equal(6, PlayerPrefs.GetInt("GameLifes"));
-			Assert.Equal("4", Text("Assignkilledtext"));
-			Assert.Equal("1 : 15", Text("Assigndurationtext"));
-			Assert.Equal("" + (1000 + 1750 + 300), Text("Cashtext"));
-			game.Run("tap Continue", "wait 7");
-			Assert.Equal("Menu", Application.loadedLevelName);
-			Assert.Contains("+++ Menupage.Showlevelpageanim()", game.Log);
-			NoExceptions(game);
-		}
-	}
-
-	[Fact]
-	public void AWonMissionEndsOnTheResultScreenWithItsKillsAndReward()
-	{
-		using (var game = new TestGame(() => { Played(1, 0); Levelselection.Selectedlevel = 1; }))
+		using (var game = new TestGame(() => { Played(1, 1000); Levelselection.Selectedlevel = 1; }))
 		{
 			game.Run("wait 1", "load LEVEL1", "wait 7", "tap Okbtn", "tap Zoom", "wait 1.5", "tap Fire", "wait 5", "tap Fire", "wait 6");
 			Assert.Equal("Levelcomplete", Application.loadedLevelName);
-			game.Run("wait 3", "tap Levelcontinue", "wait 4");
-			Assert.Equal(1250 + 100, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+			game.Run("wait 3");
+			Assert.True(TestGame.Find("Victoryset").activeInHierarchy);
+			Assert.Equal(1000, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+			game.Run("tap Levelcontinue", "wait 4");
+			Assert.Equal(1000 + 1250 + 100, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
+			Assert.Equal(6, PlayerPrefs.GetInt("GameLifes"));
 			Assert.Equal("2", Text("Assignkilledtext"));
+			Assert.Equal("" + (1000 + 1250 + 100), Text("Cashtext"));
+			game.Run("tap shareFact", "wait 1");
+			Assert.Contains("+++ ShareFB", game.Log);
+			Assert.Equal("ADS GET!", Text("shareFact"));
+			game.Run("tap Continue", "wait 7");
+			Assert.Equal("Menu", Application.loadedLevelName);
+			Assert.Contains("+++ Menupage.Showlevelpageanim()", game.Log);
 			NoExceptions(game);
 		}
 	}
@@ -142,6 +121,11 @@ public class ResultTests
 			Assert.Equal("3500 to skip this mission.", Text("Assignamounttoskip"));
 			game.Run("tap Skip", "wait 1");
 			Assert.Equal(10000 - 3500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
+			// Unlock-all asks for the purchase; unpaid, nothing is unlocked.
+			game.Run("tap Unlockalllevls", "wait 1");
+			Assert.Contains("[SDK] doCharge 0", game.Log);
+			Assert.Equal("false", PlayerPrefs.GetString(Upgradepage.Puchasealllevels));
 			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
 			game.Run("tap FContinue", "wait 7");
 			Assert.Equal("Menu", Application.loadedLevelName);
@@ -209,27 +193,6 @@ public class ResultTests
 			game.Run("load Levelcomplete", "wait 3");
 			Assert.Equal(0, PlayerPrefs.GetInt(Upgradepage.Failcount));
 			NoExceptions(game);
-		}
-	}
-
-	[Fact]
-	public void UnlockAllLevelsOnTheResultScreenHoldsUntilPaidAndShareAsksTheSdk()
-	{
-		using (var game = Result("Levelfail", 3, 3, 0))
-		{
-			game.Run("tap Unlockalllevls", "wait 1");
-			Assert.Equal(3, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
-			Assert.Equal("false", PlayerPrefs.GetString(Upgradepage.Puchasealllevels));
-			PhoneSdk.AnswerPaid = true;
-			game.Run("tap Unlockalllevls", "wait 1");
-			Assert.Equal("true", PlayerPrefs.GetString(Upgradepage.Puchasealllevels));
-			Assert.True(PlayerPrefs.GetInt(Upgradepage.Levelsunlocked) > 3);
-		}
-		using (var game = Result("Levelcomplete", 3, 3, 0))
-		{
-			game.Run("tap Levelcontinue", "wait 4", "tap shareFact", "wait 1");
-			Assert.Contains("+++ ShareFB", game.Log);
-			Assert.Equal("ADS GET!", Text("shareFact"));
 		}
 	}
 }

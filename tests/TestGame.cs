@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -21,7 +22,6 @@ public sealed class TestGame : IDisposable
 		prefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
 		ResetStatics(typeof(Menupage).Assembly);
-		PhoneSdk.AnswerPaid = false;
 		EngineLoop.Reset();
 		save?.Invoke();
 		Session = new Session(Output);
@@ -47,6 +47,24 @@ public sealed class TestGame : IDisposable
 	public static GameObject Find(string name) => Session.FindAny(name);
 
 	public string Log => Output.ToString();
+
+	// A save past the tutorial whose daily bonus was claimed an hour ago, so the menu opens with nothing in the way.
+	public static void Played()
+	{
+		PlayerPrefs.SetString(Premenu.Isshown, "true");
+		PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-1).ToString());
+		PlayerPrefs.SetInt("DayKey", 1);
+	}
+
+	// Frames one by one until the condition holds (at most the given seconds).
+	public static void Until(Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds * 30 && !condition(); i++)
+			Session.Frames(1);
+		Assert.True(condition());
+	}
+
+	public static void NoExceptions(TestGame game) => Assert.DoesNotContain("Exception:", game.Log);
 
 	// Every static field of the game's classes back to the value it had before any game code ran, as a new process has them.
 	static Dictionary<FieldInfo, object> pristine;

@@ -85,8 +85,8 @@ public class AdManager : MonoBehaviour
 		Adunion4Unity.Instance.ShowVideoAd ("19");
 	}
 
-	// The ad plan: the menu's get-gun icon, the level map's pop-up icon (it freezes itself for 180 s),
-	// the result screen's full-screen ad.
+	// The ad plan of each page: the menu's get-gun icon, the level map's pop-up icon (which freezes itself for
+	// 180 s, so the map's own request as it opens and this one give one icon), the result screen's full-screen ad.
 	public void RunActions (PageType page, int level, int value)
 	{
 		switch (page) {

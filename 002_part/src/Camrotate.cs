@@ -6,7 +6,7 @@ public class Camrotate : MonoBehaviour {
 
 	void LateUpdate () {
 		// The camera turns to the way the player faces once the follow has taken over.
-		if(!Camfollow.Mee||!Camfollow.Mee.enabled)
+		if(!Camfollow.Mee.enabled)
 			return;
 		Quaternion Rot=Player.Mee.transform.rotation;
 		if(Quaternion.Angle(transform.rotation,Rot)>1f){

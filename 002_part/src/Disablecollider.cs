@@ -21,8 +21,6 @@ public class Disablecollider : MonoBehaviour {
 	}
 
 	void Reached(){
-		Isthrown=false;
-		GetComponent<Collider>().enabled=false;
 		if(Target){
 			MoveAI.Iskilledbyknife=true;							// the knife kill is silent
 			Target.GetComponent<MoveAI>().Health=0;

@@ -7,7 +7,6 @@ public abstract class Gunscript : MonoBehaviour {
 	protected abstract float Magazine { get; }
 	protected abstract float Power { get; }
 	protected abstract float Scope { get; }
-	protected abstract float Silence { get; }
 
 	public float Reloadtime=2f;
 	public float Fieldofview=60f;
@@ -20,8 +19,7 @@ public abstract class Gunscript : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		if(UIcontrol.Mee)
-			UIcontrol.Mee.Noofbullets.text=string.Empty+Bullets;
+		UIcontrol.Mee.Noofbullets.text=string.Empty+Bullets;
 	}
 
 	// Sent up from the current weapon by UIcontrol's Fire: one bullet along the camera's aim.
@@ -31,7 +29,7 @@ public abstract class Gunscript : MonoBehaviour {
 		Bullets--;
 		UIcontrol.Mee.Noofbullets.text=string.Empty+Bullets;
 		if(GetComponent<AudioSource>()&&!Pausescreen.Ismute){
-			GetComponent<AudioSource>().clip=Silence==1?Silentsound:Firesound;
+			GetComponent<AudioSource>().clip=UIcontrol.Issilentfire?Silentsound:Firesound;
 			GetComponent<AudioSource>().Play();
 		}
 		Transform Cam=Player.Mee.Maincam.transform;

@@ -814,6 +814,8 @@ public class Levelselection : MonoBehaviour {
     {
         // This needs a child named "Level" plus the unlocked count. Localunloked is a float, so
         // the concatenation only matches while it holds a whole number.
+        // A tap on a locked level meanwhile leaves that number in Levelnumber, so it is set back.
+        Levelnumber = (int)Localunloked;
         Showlevelpopup(Levels.transform.FindChild("Level" + Localunloked).gameObject);
     }
     #endregion

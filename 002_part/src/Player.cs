@@ -32,12 +32,6 @@ public class Player : MonoBehaviour {
 		Checkhealth(0);
 	}
 
-	void Update () {
-		// Time out: the level is lost.
-		if(Leveltarget.Mee.Stoptimer&&!Istimeout)
-			Playerspotted();
-	}
-
 	// The health bar shows what is left; under value the low-health blood and the medikit hint show.
 	public void Checkhealth(int value){
 		Vector3 Scale=UIcontrol.Mee.Playerhealth.transform.localScale;

@@ -26,7 +26,6 @@ public class Premenu : MonoBehaviour
 		Setdefault (Upgradepage.Equipmentunlocked, "000000");
 		Setdefault (Upgradepage.Meleeunlocked, "000000");
 		Setdefault (Upgradepage.Puchasealllevels, "false");
-		Setdefault (Upgradepage.Puchaseallguns, "false");
 		Setdefault (Upgradepage.Knifesavailable, 3);
 		Setdefault (Upgradepage.Bombsavailable, 3);
 		Setdefault (Upgradepage.Medikitavailable, 3);

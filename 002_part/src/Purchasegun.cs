@@ -12,7 +12,6 @@ public class Purchasegun : MonoBehaviour
 	public GameObject Helparrow;
 	public float[] Snipercosts;
 	public float[] Assaultcosts;
-	float Availablecash;
 
 	void Awake ()
 	{
@@ -21,19 +20,17 @@ public class Purchasegun : MonoBehaviour
 
 	public void Purchasesniper (int index)
 	{
-		Issniper = true;
 		Buygun (Upgradepage.Snippergunsunlocked, index, Snipercosts [index]);
 	}
 
 	public void Purchaseassault (int index)
 	{
-		Issniper = false;
 		Buygun (Upgradepage.Assaultgunsunlocked, index, Assaultcosts [index]);
 	}
 
 	void Buygun (string key, int index, float cost)
 	{
-		Availablecash = PlayerPrefs.GetInt (Upgradepage.Earnedcash);
+		float Availablecash = PlayerPrefs.GetInt (Upgradepage.Earnedcash);
 		if (Availablecash >= cost) {
 			Availablecash -= cost;
 			char[] guns = PlayerPrefs.GetString (key).ToCharArray ();

@@ -76,7 +76,7 @@ public class Upgradepage : MonoBehaviour
 	void Update ()
 	{
 		// Isclicked holds the page still while a kit popup of Buyclick is open; its close clears it.
-		if (Input.GetMouseButtonUp (0) && Storepage.Mee && !Storepage.Mee.Isshowing && !Isclicked) {
+		if (Input.GetMouseButtonUp (0) && !Storepage.Mee.Isshowing && !Isclicked) {
 			if (Checkforcanvasobjects.CheckForCanvasObjectsfunc ()) {
 				return;
 			}
@@ -103,7 +103,7 @@ public class Upgradepage : MonoBehaviour
 			Equipmentpage.Mee.Equipup ();
 		} else if (Obj.name == "Meleebutton" || Obj.name == "Sidemelee") {
 			Openpanel ("Melee", -1.514f);
-			Meleesetup ();
+			Panelup (Meleeset);
 		} else if (Obj.name == "Sidekits") {
 			Openpanel ("Kits", -2.475f);
 			Currentupgradespage.Mee.ShowKits ();
@@ -232,50 +232,43 @@ public class Upgradepage : MonoBehaviour
 
 	public void Sniperupgradeup ()
 	{
-		foreach (Transform child in Sniperset.transform) {
-			iTween.FadeTo (child.gameObject, iTween.Hash ("a", 1, "time", 0.55f, "delay", 0.5f));
-		}
-		iTween.MoveTo (Sniperset, iTween.Hash ("y", 0, "time", 0.01f, "delay", 0.2f, "easetype", "Linear"));
+		Panelup (Sniperset);
 	}
 
 	public void Sniperupgradedown ()
 	{
-		foreach (Transform child in Sniperset.transform) {
-			iTween.FadeTo (child.gameObject, iTween.Hash ("a", 0, "time", 0.15f, "delay", 0.25f));
-		}
-		iTween.MoveTo (Sniperset, iTween.Hash ("y", -10, "time", 0.01f, "delay", 0.3f, "easetype", "Linear"));
+		Paneldown (Sniperset);
 	}
 
 	public void Assaultup ()
 	{
-		foreach (Transform child in Assaultset.transform) {
-			iTween.FadeTo (child.gameObject, iTween.Hash ("a", 1, "time", 0.55f, "delay", 0.5f));
-		}
-		iTween.MoveTo (Assaultset, iTween.Hash ("y", 0, "time", 0.01f, "delay", 0.2f, "easetype", "Linear"));
+		Panelup (Assaultset);
 	}
 
 	public void Assaultdown ()
 	{
-		foreach (Transform child in Assaultset.transform) {
-			iTween.FadeTo (child.gameObject, iTween.Hash ("a", 0, "time", 0.15f, "delay", 0.25f));
-		}
-		iTween.MoveTo (Assaultset, iTween.Hash ("y", -10, "time", 0.01f, "delay", 0.3f, "easetype", "Linear"));
-	}
-
-	void Meleesetup ()
-	{
-		foreach (Transform child in Meleeset.transform) {
-			iTween.FadeTo (child.gameObject, iTween.Hash ("a", 1, "time", 0.55f, "delay", 0.5f));
-		}
-		iTween.MoveTo (Meleeset, iTween.Hash ("y", 0, "time", 0.01f, "delay", 0.2f, "easetype", "Linear"));
+		Paneldown (Assaultset);
 	}
 
 	public void Meleesetdown ()
 	{
-		foreach (Transform child in Meleeset.transform) {
+		Paneldown (Meleeset);
+	}
+
+	void Panelup (GameObject panel)
+	{
+		foreach (Transform child in panel.transform) {
+			iTween.FadeTo (child.gameObject, iTween.Hash ("a", 1, "time", 0.55f, "delay", 0.5f));
+		}
+		iTween.MoveTo (panel, iTween.Hash ("y", 0, "time", 0.01f, "delay", 0.2f, "easetype", "Linear"));
+	}
+
+	void Paneldown (GameObject panel)
+	{
+		foreach (Transform child in panel.transform) {
 			iTween.FadeTo (child.gameObject, iTween.Hash ("a", 0, "time", 0.15f, "delay", 0.25f));
 		}
-		iTween.MoveTo (Meleeset, iTween.Hash ("y", -10, "time", 0.01f, "delay", 0.3f, "easetype", "Linear"));
+		iTween.MoveTo (panel, iTween.Hash ("y", -10, "time", 0.01f, "delay", 0.3f, "easetype", "Linear"));
 	}
 
 	public void Sidebuttonsup ()

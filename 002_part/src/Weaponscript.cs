@@ -10,5 +10,4 @@ public class Weaponscript : Gunscript {
 	protected override float Magazine { get { return Magazinesvalue; } }
 	protected override float Power { get { return Powervalue; } }
 	protected override float Scope { get { return Scopevalue; } }
-	protected override float Silence { get { return Silencevalue; } }
 }
