@@ -198,12 +198,8 @@ public static partial class Scenes
 		Buyclick buy = Named("Buyclick").GetComponent<Buyclick>();
 		buy.Cam = buy.gameObject;
 		buy.Medikit.name = "Medikitset";
-		// In a mission the kits cost what the menu's kit page asks (MenuScene).
-		buy.Knifecosts = new float[] { 100, 180, 250 };
-		buy.Bombcosts = new float[] { 150, 280, 400 };
-		buy.Medikitcosts = new float[] { 120, 220, 300 };
-		foreach (GameObject item in new[] { buy.Buyknife1, buy.Buyknife2, buy.Buyknife3, buy.Buybomb1, buy.Buybomb2, buy.Buybomb3, buy.Buymed1, buy.Buymed2, buy.Buymed3 })
-			Plain("Count", item.transform);
+		// In a mission the kits are bought as on the menu's kit page (MenuScene).
+		Kitbuttons(buy);
 		Storepage store = Named("Storepage").GetComponent<Storepage>();
 		store.Cam = store.gameObject;
 	}

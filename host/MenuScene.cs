@@ -93,8 +93,6 @@ public static partial class Scenes
 		Children(menu.gameObject, "Achievement", "Leaderboard", "Notification_On", "Notification_Off");
 		Children(levels.Levelselected, "Levelselected1", "Levelselected2");
 		Children(upgrade.Sidebuttons, "Sidesniper", "Sideassault", "Sidearmor", "Sideequipment", "Sidemelee", "Sidekits", "Sideloadout");
-		foreach (GameObject b in new[] { buy.Buyknife1, buy.Buyknife2, buy.Buyknife3, buy.Buybomb1, buy.Buybomb2, buy.Buybomb3, buy.Buymed1, buy.Buymed2, buy.Buymed3 })
-			Children(b, "Count");
 		for (int i = 1; i <= 6; i++)
 		{
 			Plain("Sniperslot" + i, upgrade.Sniperset.transform);
@@ -136,9 +134,7 @@ public static partial class Scenes
 		foreach (GameObject b in melee.Buybuttons)
 			Children(b, "Buytext", "Icon", "Lock");
 		melee.Costofmelees = new float[] { 500, 1000, 2000, 3000, 4500, 6000 };
-		buy.Knifecosts = new float[] { 100, 180, 250 };
-		buy.Bombcosts = new float[] { 150, 280, 400 };
-		buy.Medikitcosts = new float[] { 120, 220, 300 };
+		Kitbuttons(buy);
 
 		// The daily bonus canvas: eight day slots and its two buttons; all of it on the UI layer, the root covering the screen.
 		for (int i = 1; i <= 8; i++)
@@ -193,6 +189,16 @@ public static partial class Scenes
 		"Knifeclose", "Bombclose", "Medikitclose", "Buyfull", "Storediscount", "Storeunlockalllevels", "Storeunlockallguns" }
 		.Concat(new[] { "Sniperslot", "Assaultslot", "Melebuybtn", "Buyknife", "Buybomb", "Buymedikit" }.SelectMany(b => Enumerable.Range(1, 6).Select(i => b + i)))
 		.Concat(Enumerable.Range(1, 7).Select(i => "Storebuy" + i)).ToArray();
+
+	// The kits' buy buttons, each with its Count text, and their prices: the same in the menu and in a mission.
+	static void Kitbuttons(Buyclick buy)
+	{
+		foreach (GameObject b in new[] { buy.Buyknife1, buy.Buyknife2, buy.Buyknife3, buy.Buybomb1, buy.Buybomb2, buy.Buybomb3, buy.Buymed1, buy.Buymed2, buy.Buymed3 })
+			Children(b, "Count");
+		buy.Knifecosts = new float[] { 100, 180, 250 };
+		buy.Bombcosts = new float[] { 150, 280, 400 };
+		buy.Medikitcosts = new float[] { 120, 220, 300 };
+	}
 
 	static T Root<T>() where T : MonoBehaviour
 	{
