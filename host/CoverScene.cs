@@ -1,6 +1,7 @@
 // The cover-shooter controls scene ("Covershooter"): what ShootControls, AnimControlScript, ControllerScript,
 // CamRestrictions and RUpgrade look up by name, the GUITexture buttons, the character's animator states,
-// the cover points of each wave with their camera limits, the main camera and a ground for the shots.
+// the cover points of each wave with their camera limits, the main camera, and two targets on the ground in front of
+// the first cover point, one where the aim turned to the left limit looks, one at the right limit.
 using UnityEngine;
 
 public static partial class Scenes
@@ -58,17 +59,26 @@ public static partial class Scenes
 		upgrade.GetComponent<RUpgrade>().gun1 = gun;
 		upgrade.GetComponent<RUpgrade>().gun2 = gun2;
 
-		// The ground: the only collider of the scene, across the screen centre where Shott aims.
+		// The only colliders of the scene: the ground the characters stand on, and the targets (Shott hits what the
+		// centre of the view looks at).
 		GameObject ground = Plain("Ground", null);
-		roots.Add(ground);
+		GameObject left = Plain("Targetleft", null);
+		GameObject right = Plain("Targetright", null);
+		roots.AddRange(new[] { ground, left, right });
 		Fill();
 		foreach (GameObject root in roots)
 			foreach (BoxCollider box in root.GetComponentsInChildren<BoxCollider>(true))
 				box.enabled = false;
-		ground.transform.position = new Vector3(0, 0, -10);
-		BoxCollider floor = ground.GetComponent<BoxCollider>();
-		floor.size = new Vector3(40, 40, 1);
-		floor.enabled = true;
+		Solid(ground, new Vector3(0, -3.5f, 20), new Vector3(60, 1, 60));
+		Solid(left, new Vector3(-9.5f, -1.5f, 10.5f), new Vector3(3, 3, 1));
+		Solid(right, new Vector3(1.5f, -1.5f, 10.5f), new Vector3(3, 3, 1));
+	}
+
+	static void Solid(GameObject go, Vector3 position, Vector3 size)
+	{
+		go.transform.position = position;
+		go.GetComponent<BoxCollider>().size = size;
+		go.GetComponent<BoxCollider>().enabled = true;
 	}
 }
 

@@ -80,6 +80,7 @@ public static partial class Scenes
 		path.nodes.AddRange(new[] { new Vector3(10, 8, -20), new Vector3(5, 5, -10), new Vector3(0.125f, 1.5f, -2) });
 		GameObject cam = Add("Maincamera", typeof(Initialcam), typeof(Camfollow), typeof(Movetothis), typeof(Camrotate));
 		cam.tag = "MainCamera";
+		cam.GetComponent<Camera>().orthographic = false;
 		cam.GetComponent<BoxCollider>().enabled = false;
 		cam.transform.position = new Vector3(10, 8, -20);
 		cam.GetComponent<Camfollow>().enabled = false;
@@ -128,12 +129,13 @@ public static partial class Scenes
 
 		// The mission: level data, timer, waves of the enemy template from the spawn points.
 		Leveltarget target = Add("Leveltarget", typeof(Leveltarget)).GetComponent<Leveltarget>();
-		// Move points on the line of the player's sights (Checkfornewmovepoint picks among them).
+		// Move points left and right of the way the player faces, so he has to aim (Checkfornewmovepoint picks among them).
 		GameObject movepoints = Plain("Movepoints", target.transform);
 		GameObject sight = Plain("Sightpoint1", movepoints.transform);
-		sight.transform.position = new Vector3(0.125f, 0, 20);
-		Plain("Sightpoint2", movepoints.transform).transform.position = new Vector3(0.125f, 0, 24);
-		enemy.GetComponent<MoveAI>().Movepoint = sight;
+		sight.transform.position = new Vector3(-3.875f, 0, 20);
+		GameObject sight2 = Plain("Sightpoint2", movepoints.transform);
+		sight2.transform.position = new Vector3(4.125f, 0, 24);
+		enemy.GetComponent<MoveAI>().Movepoint = sight2;
 		target.Normalenemies = new[] { enemy };
 		target.MoveAIComponentHolders = new MoveAI[1];
 		target.Spawnpointscontainer = Plain("Spawnpoints", target.transform);
@@ -148,13 +150,14 @@ public static partial class Scenes
 		target.Bossspawninterval = 100;
 		target.AIplayerhealth = 50;
 
-		// Spawners: an enemy that walks into the player's sights, and the melee opponent standing near the player.
+		// Spawners: an enemy that walks to the left move point, and the melee opponent standing just behind the player
+		// (out of the way of his view of the covers and the enemies).
 		Instantiateplayers spawner = Add("SpawnerA", typeof(Instantiateplayers)).GetComponent<Instantiateplayers>();
 		spawner.transform.position = new Vector3(-3.875f, 0, 25);
 		spawner.Prefabtobeinstantiate = enemy;
 		spawner.Movepoint = sight;
 		spawner = Add("SpawnerB", typeof(Instantiateplayers)).GetComponent<Instantiateplayers>();
-		spawner.transform.position = new Vector3(2.125f, 0, 2);
+		spawner.transform.position = new Vector3(2.125f, 0, -1);
 		spawner.Prefabtobeinstantiate = opponent;
 		spawner.Stayhere = true;
 
@@ -164,20 +167,27 @@ public static partial class Scenes
 
 		if (name == VanLevel)
 		{
-			// The van drives along +x once Timetostart is over; the zone it reaches decides the level.
+			// The van drives along +x once Timetostart is over (a second and a half after the opening text), across the
+			// player's view; the zone it has reached when a shot stops it decides the level: Vansafe, Vanstay, Vanreached.
 			GameObject van = Add("Van", typeof(Vehicle), typeof(Rigidbody));
 			van.transform.position = new Vector3(-20.125f, 0, 40);
 			van.transform.rotation = Quaternion.Euler(0, 90, 0);
 			van.GetComponent<BoxCollider>().size = new Vector3(2, 2, 4);
-			van.GetComponent<Rigidbody>().mass = 1000;
+			van.GetComponent<Rigidbody>().mass = 10000;
 			van.GetComponent<Vehicle>().Checkforthis = true;
+			van.GetComponent<Vehicle>().Timetostart = 8;
+			Zone("Vansafe", new Vector3(-10.125f, 0, 40));
+			Zone("Vanstay", new Vector3(4.125f, 0, 40));
 			Zone("Vanreached", new Vector3(20.125f, 0, 40));
 			Zone("Vanfall", new Vector3(0.125f, 0, 60));
 		}
 
 		Fill();
 
-		// By-name fix-ups after the generic fill.
+		// By-name fix-ups after the generic fill. The control and dial groups only hold buttons: a press between the
+		// buttons is a drag to aim.
+		ui.UIcontrolsgrp.GetComponent<BoxCollider>().enabled = false;
+		ui.Meleesetup.GetComponent<BoxCollider>().enabled = false;
 		ui.Pausesetup.SetActive(false);
 		ui.Meleesetup.SetActive(false);
 		ui.Alphascreen.SetActive(false);

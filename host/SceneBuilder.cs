@@ -40,13 +40,14 @@ public static partial class Scenes
 	static partial void BuildResult(string name);
 	static partial void BuildCover(string name);
 
-	// A root object holding these scripts (plus a camera and the plain kit), woken when the whole scene is built.
+	// A root object holding these scripts (plus a camera on the plain 2D screen, and the plain kit), woken when the whole
+	// scene is built.
 	// Its fields are filled by Fill, after every script of the scene is added.
 	public static GameObject Add(string name, params Type[] scripts)
 	{
 		GameObject go = Plain(name, null);
 		go.SetActive(false);
-		go.AddComponent<Camera>();
+		go.AddComponent<Camera>().orthographic = true;
 		foreach (Type script in scripts)
 			go.AddComponent(script);
 		roots.Add(go);
@@ -125,6 +126,13 @@ public static partial class Scenes
 			return Plain(name, parent).gameObject;
 		if (t == typeof(Transform))
 			return Plain(name, parent).transform;
+		if (t == typeof(Camera))
+		{
+			// a camera a script raycasts its buttons with: on the plain 2D screen
+			Camera camera = Plain(name, parent).AddComponent<Camera>();
+			camera.orthographic = true;
+			return camera;
+		}
 		if (typeof(Component).IsAssignableFrom(t))
 		{
 			GameObject go = Plain(name, parent);

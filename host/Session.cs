@@ -62,7 +62,7 @@ public class Session
 				output.WriteLine("no object named " + arg);
 			else
 			{
-				Tap(Camera.WorldToScreenPoint(target.transform.position));
+				Tap(ScreenPoint(target));
 				// A UI button is clicked through the event system, which calls what the inspector wired to it.
 				UnityEngine.UI.Button button = target.GetComponent<UnityEngine.UI.Button>();
 				if (button != null && button.enabled && target.activeInHierarchy)
@@ -104,8 +104,9 @@ public class Session
 			else
 			{
 				TextMesh text = shown.GetComponent<TextMesh>();
-				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} active={1} position=({2:0.##}, {3:0.##}, {4:0.##}) text={5}", shown.name, shown.activeInHierarchy,
-					shown.transform.position.x, shown.transform.position.y, shown.transform.position.z, text != null ? text.text : ""));
+				Vector2 seen = ScreenPoint(shown);
+				output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} active={1} position=({2:0.##}, {3:0.##}, {4:0.##}) screen=({5:0}, {6:0}) text={7}", shown.name, shown.activeInHierarchy,
+					shown.transform.position.x, shown.transform.position.y, shown.transform.position.z, seen.x, seen.y, text != null ? text.text : ""));
 			}
 			break;
 		case "prefs":
@@ -134,6 +135,21 @@ public class Session
 		Frames(1);
 		Input.StandInPointer(point, false);
 		Frames(1);
+	}
+
+	// Where the scene shows an object: through the main camera when it is a perspective one (the 3D view of a mission)
+	// and the object is in front of it, in view or within a screen of it (off the screen: the aim must turn to it),
+	// else on the plain 2D screen where the scene's orthographic cameras see it.
+	public static Vector2 ScreenPoint(GameObject target)
+	{
+		Camera main = Camera.main;
+		if (main != null && !main.orthographic)
+		{
+			Vector3 seen = main.WorldToScreenPoint(target.transform.position);
+			if (seen.z > main.nearClipPlane && Math.Abs(seen.x / Screen.width - 0.5f) < 1.5f && Math.Abs(seen.y / Screen.height - 0.5f) < 1.5f)
+				return seen;
+		}
+		return Camera.StandInScreenPoint(target.transform.position);
 	}
 
 	// The active object of that name, else an inactive one (so `show` can report it).

@@ -26,13 +26,37 @@ namespace UnityEngine
 			}
 		}
 
-		// One plain projection for every camera: screen (sx,sy) <-> world ((sx-640)/64, (sy-360)/64).
+		// An orthographic camera shows the one plain 2D screen that the host lays the 2D scenes out on, whichever object
+		// holds it: screen (sx,sy) <-> world ((sx-640)/64, (sy-360)/64), seen from z -500.
+		// A perspective camera projects from its own position and rotation with its vertical field of view, as Unity's does.
 		static float WX(float sx) => (sx - Screen.width / 2f) / PixelsPerUnit;
 		static float WY(float sy) => (sy - Screen.height / 2f) / PixelsPerUnit;
-		public Ray ScreenPointToRay(Vector3 position) => new Ray(new Vector3(WX(position.x), WY(position.y), -500f), Vector3.forward);
-		public Vector3 ScreenToWorldPoint(Vector3 position) => new Vector3(WX(position.x), WY(position.y), position.z);
-		// static here (the host calls Camera.WorldToScreenPoint); the projection is the same for every camera
-		public static Vector3 WorldToScreenPoint(Vector3 position) => new Vector3(Screen.width / 2f + PixelsPerUnit * position.x, Screen.height / 2f + PixelsPerUnit * position.y, position.z);
+		// where a screen point lies, in the camera's own axes, at depth 1
+		Vector3 View(Vector3 screen)
+		{
+			float t = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) / (Screen.height / 2f);
+			return new Vector3((screen.x - Screen.width / 2f) * t, (screen.y - Screen.height / 2f) * t, 1f);
+		}
+		public Ray ScreenPointToRay(Vector3 position)
+		{
+			if (orthographic) return new Ray(new Vector3(WX(position.x), WY(position.y), -500f), Vector3.forward);
+			Vector3 view = View(position);
+			return new Ray(transform.position + transform.rotation * (view * nearClipPlane), transform.rotation * view);
+		}
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			if (orthographic) return new Vector3(WX(position.x), WY(position.y), position.z);
+			return transform.position + transform.rotation * (View(position) * position.z);
+		}
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			if (orthographic) return StandInScreenPoint(position);
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			float t = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * local.z / (Screen.height / 2f);
+			return new Vector3(Screen.width / 2f + local.x / t, Screen.height / 2f + local.y / t, local.z);
+		}
+		// The plain 2D screen's point of a world point (for the host, which taps objects where the UI cameras see them).
+		public static Vector3 StandInScreenPoint(Vector3 position) => new Vector3(Screen.width / 2f + PixelsPerUnit * position.x, Screen.height / 2f + PixelsPerUnit * position.y, position.z);
 		public Vector3 WorldToViewportPoint(Vector3 position) { Vector3 s = WorldToScreenPoint(position); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
 		public Vector3 ViewportToWorldPoint(Vector3 position) => ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
 	}

@@ -34,6 +34,24 @@ public class CoverTests
 		Session.Frames(30);
 	}
 
+	// A swipe, then a shot: the name of what the shot's ground-hit effect lies on.
+	static string Shot(TestGame game, float dx, float dy)
+	{
+		Swipe(dx, dy);
+		game.Run(Tap("shootButton"), "wait 0.1");
+		GameObject hit = GameObject.Find("BulletGroundHit(Clone)");
+		Assert.NotNull(hit);
+		hit.name = "Seen";
+		Vector3 p = hit.transform.position;
+		foreach (string name in new[] { "Ground", "Targetleft", "Targetright" })
+		{
+			Bounds b = TestGame.Find(name).GetComponent<BoxCollider>().bounds;
+			if (p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y - 0.01f && p.y <= b.max.y + 0.01f && p.z >= b.min.z - 0.01f && p.z <= b.max.z)
+				return name;
+		}
+		return null;
+	}
+
 	static Animator Anim => TestGame.Find("Solder").GetComponent<Animator>();
 	static Vector3 At(string name) => TestGame.Find(name).transform.position;
 	static float Yaw => TestGame.Find("rotationCenter").transform.eulerAngles.y;
@@ -55,12 +73,15 @@ public class CoverTests
 			Assert.True(TestGame.Find("hideCharButton").activeSelf);
 			Assert.False(TestGame.Find("unhideCharButton").activeSelf);
 			Assert.Null(GameObject.Find("BulletGroundHit(Clone)"));
+			// The shot goes where the view looks: straight ahead, between the targets, at nothing.
 			game.Run(Tap("shootButton"), "wait 0.1");
-			GameObject hit = GameObject.Find("BulletGroundHit(Clone)");
-			Assert.NotNull(hit);
-			Near(new Vector3(0, 0, -10.5f), hit.transform.position);
+			Assert.Null(GameObject.Find("BulletGroundHit(Clone)"));
 			game.Run("wait 1");
 			Assert.False(Anim.GetBool("FireOnce"));
+			// Aimed low, on the empty ground beyond the targets; then aimed left, on the left target; right, on the right one.
+			Assert.Equal("Ground", Shot(game, 0, -20));
+			Assert.Equal("Targetleft", Shot(game, -10, 0));
+			Assert.Equal("Targetright", Shot(game, 10, 0));
 
 			// Zoom: the field of view narrows from 60 to 40 under the sniper overlay; a second tap restores it.
 			Camera cam = Camera.main;

@@ -1,5 +1,6 @@
 // The missions (issue 5, jobs 15-19) played as a player plays them, then the rules they rest on.
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -42,8 +43,8 @@ public class MissionTests
 			Assert.NotEqual(clock, UIcontrol.Mee.Timertext.text);
 			Assert.True(Enemy("Enemy(Clone)A").Reachtarget);
 
-			// The upgrade page's gun: power 45 against health 50, two shots an enemy.
-			game.Run("tap Zoom", "wait 1.5", "tap Fire");
+			// The upgrade page's gun: power 45 against health 50, two shots an enemy, once aimed at him.
+			game.Run("tap Zoom", "wait 1.5").Aim(Body("Enemy(Clone)A")).Run("tap Fire");
 			Assert.Equal(0, Leveltarget.Mee.Enemieskilled);
 			game.Run("tap Fire", "wait 1");
 			Assert.Equal(1, Leveltarget.Mee.Enemieskilled);
@@ -54,7 +55,9 @@ public class MissionTests
 			game.Run("wait 0.5");
 			Assert.NotEqual(spawned, wave.transform.position);
 
-			game.Run("wait 4", "tap Fire", "tap Fire", "wait 1");
+			// The next one walks to the other side: a drag onto him, and he falls too.
+			game.Run("wait 4").Aim(Body("Enemy(Clone)1")).Run("tap Fire", "tap Fire", "wait 1");
+			Assert.False(Player.Mee.Isrunning);
 			Assert.True(MoveAI.Islevelcomplete);
 			Assert.Equal("Levelcomplete", Checklevelstatus.Showgroup);
 			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Totalkills));
@@ -91,7 +94,7 @@ public class MissionTests
 		using (var game = Mission("LEVEL6", () => Levelselection.Selectedlevel = 6))
 		{
 			// A loud kill: the enemies fire, and hit the player up from cover.
-			game.Run("tap Zoom", "wait 1.5", "tap Fire", "wait 4");
+			game.Run("tap Zoom", "wait 1.5").Aim(Body("Enemy(Clone)A")).Run("tap Fire", "wait 4");
 			Assert.True(Player.Mee.Health < 100);
 			game.Run("tap Medikit");
 			Assert.Equal(100, Player.Mee.Health);
@@ -103,7 +106,7 @@ public class MissionTests
 			game.Run("tap Dock", "wait 1", "tap Checkknifes");
 			Assert.True(Player.Mee.Knifeobj.activeSelf);
 			Assert.True(wave.transform.FindChild("Knifeicon").gameObject.activeSelf);
-			Session.Tap(Camera.WorldToScreenPoint(wave.transform.FindChild("Knifeicon").position));
+			Session.Tap(Session.ScreenPoint(wave.transform.FindChild("Knifeicon").gameObject));
 			game.Run("wait 3");
 			Assert.True(wave.Stopnow);
 			Assert.Equal(2, Leveltarget.Mee.Enemieskilled);
@@ -112,7 +115,7 @@ public class MissionTests
 			wave = Enemy("Enemy(Clone)2");
 			game.Run("wait 4", "tap Checkbombs");
 			Assert.True(Player.Mee.Bombobj.activeSelf);
-			Session.Tap(Camera.WorldToScreenPoint(wave.transform.FindChild("Bombicon").position));
+			Session.Tap(Session.ScreenPoint(wave.transform.FindChild("Bombicon").gameObject));
 			game.Run("wait 3");
 			Assert.True(wave.Stopnow);
 			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Bombsavailable));
@@ -176,25 +179,31 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void TheVanIsHeldUntilItsStartThenTheZoneItReachesDecides()
+	public void AShotStopsTheVanAndTheZoneWhereItStopsDecides()
 	{
-		using (var game = new TestGame(Played))
-		{
-			game.Run("wait 1", "load " + Scenes.VanLevel, "wait 4.5");
-			Transform van = TestGame.Find("Van").transform;
-			Assert.Equal(-20.125f, van.position.x, 2);
-			game.Run("wait 1");
-			Assert.True(van.position.x > -19f);
-			game.Run("wait 1", "tap Okbtn", "wait 5");
-			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
-		}
+		// Never stopped, the van drives on to Vanreached: the level fails.
 		using (var game = Mission(Scenes.VanLevel))
 		{
-			// The fall lies on the van's way now.
-			TestGame.Find("Vanfall").transform.position = new Vector3(0.125f, 0, 40);
-			Until(() => Checklevelstatus.Showgroup != "Level", 10);
-			Assert.Equal("Levelcomplete", Checklevelstatus.Showgroup);
+			Transform van = TestGame.Find("Van").transform;
+			Assert.Equal(-20.125f, van.position.x, 2);
+			Until(() => Checklevelstatus.Showgroup != "Level", 15);
+			Assert.Equal("Levelfail", Checklevelstatus.Showgroup);
 		}
+		// Shot while it crosses Vansafe the level is cleared; shot in Vanstay, too late, it fails.
+		foreach (var (zone, result) in new[] { ("Vansafe", "Levelcomplete"), ("Vanstay", "Levelfail") })
+			using (var game = Mission(Scenes.VanLevel))
+			{
+				Transform van = TestGame.Find("Van").transform;
+				Vector3 spot = TestGame.Find(zone).transform.position;
+				game.Run("tap Zoom", "wait 1.5").Aim(spot);
+				Until(() => van.position.x > spot.x - 0.5f, 10);
+				game.Run("tap Fire");
+				Assert.True(Player.Mee.Followbulletsetup.activeSelf);
+				Until(() => Checklevelstatus.Showgroup != "Level", 3);
+				Assert.Equal(result, Checklevelstatus.Showgroup);
+				Assert.False(Player.Mee.Followbulletsetup.activeSelf);
+				Assert.Equal(spot.x, van.position.x, 0);
+			}
 	}
 
 	[Fact]
@@ -205,14 +214,15 @@ public class MissionTests
 			MoveAI enemy = Enemy("Enemy(Clone)A");
 			Sniper.Powervalue = 10;
 			float health = enemy.Health;
+			// He stands off the line the player first looks along: a shot misses until the player aims.
 			game.Run("tap Zoom", "wait 1.5", "tap Fire");
+			Assert.Equal(health, enemy.Health);
+			game.Aim(Body("Enemy(Clone)A")).Run("tap Fire");
 			Assert.Equal(health - 10, enemy.Health);
 			Assert.False(enemy.Stopnow);
 			Assert.Equal(0, Checklevelstatus.Noofheadshots);
 
-			// Lowered, the enemy has his head on the line of the sights.
-			enemy.transform.position = new Vector3(0.125f, -0.3f, 20);
-			game.Run("tap Fire", "wait 0.2");
+			game.Aim(enemy.transform.FindChild("Head").position).Run("tap Fire", "wait 0.2");
 			Assert.True(enemy.Stopnow);
 			Assert.Equal(1, Checklevelstatus.Noofheadshots);
 			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Totalheadshots));
@@ -221,9 +231,14 @@ public class MissionTests
 			// The enemies know of the player now, but in cover he is not hit; a tap on a cover point runs him there.
 			game.Run("tap Dock", "wait 1");
 			Assert.False(Player.Mee.Fpssetup.activeSelf);
+			float left = Player.Mee.Health;
 			game.Run("wait 6");
 			Assert.True(MoveAI.Isattacking);
-			Assert.Equal(100, Player.Mee.Health);
+			Assert.Equal(left, Player.Mee.Health);
+			// A drag that ends on a cover point is no tap on it.
+			Vector2 cover = Session.ScreenPoint(TestGame.Find("Coverright"));
+			game.Run(string.Format(CultureInfo.InvariantCulture, "drag 640 600 {0} {1}", cover.x, cover.y));
+			Assert.False(Player.Mee.Isrunning);
 			game.Run("tap Coverright");
 			Assert.True(Player.Mee.Isrunning);
 			game.Run("wait 2");

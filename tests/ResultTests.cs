@@ -20,7 +20,7 @@ public class ResultTests
 			Assert.Equal(3, Level1help.Mee.Helpcount);
 			game.Run("tap Zoom", "wait 1.5");
 			Assert.Equal(4, Level1help.Mee.Helpcount);
-			game.Run("wait 4");
+			game.Aim(Body("Enemy(Clone)A")).Run("wait 3");
 			Assert.Equal(5, Level1help.Mee.Helpcount);
 			Assert.False(TestGame.Find("Tap").activeSelf);
 			game.Run("tap Fire", "wait 1.5");
@@ -37,7 +37,7 @@ public class ResultTests
 			game.Run("tap Checkknifes");
 			Assert.Equal(3, Level2help.Mee.Helpcount);
 			MoveAI first = TestGame.Find("Enemy(Clone)A").GetComponent<MoveAI>();
-			Session.Tap(Camera.WorldToScreenPoint(first.transform.FindChild("Knifeicon").position));
+			Session.Tap(Session.ScreenPoint(first.transform.FindChild("Knifeicon").gameObject));
 			Assert.Equal(4, Level2help.Mee.Helpcount);
 			Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Knifesavailable));
 			game.Run("wait 3", "tap Coverright");
@@ -87,7 +87,8 @@ public class ResultTests
 	{
 		using (var game = new TestGame(() => { Played(1, 1000); Levelselection.Selectedlevel = 1; }))
 		{
-			game.Run("wait 1", "load LEVEL1", "wait 7", "tap Okbtn", "tap Zoom", "wait 1.5", "tap Fire", "wait 5", "tap Fire", "wait 6");
+			game.Run("wait 1", "load LEVEL1", "wait 7", "tap Okbtn", "tap Zoom", "wait 1.5").Aim(Body("Enemy(Clone)A")).Run("tap Fire", "wait 5");
+			game.Aim(Body("Enemy(Clone)1")).Run("tap Fire", "wait 6");
 			Assert.Equal("Levelcomplete", Application.loadedLevelName);
 			game.Run("wait 3");
 			Assert.True(TestGame.Find("Victoryset").activeInHierarchy);
@@ -144,7 +145,7 @@ public class ResultTests
 			Assert.Equal(1500 + 200, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal(3, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
 			Assert.Equal(6, PlayerPrefs.GetInt("GameLifes"));
-			Assert.True(Camera.WorldToScreenPoint(TestGame.Find("Levelcontinue").transform.position).y < 0);
+			Assert.True(Session.ScreenPoint(TestGame.Find("Levelcontinue")).y < 0);
 		}
 	}
 

@@ -1,5 +1,6 @@
 // Runs the game in-process the way the host does: a fresh save file, fresh statics, commands as a player types them.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,6 +44,21 @@ public sealed class TestGame : IDisposable
 			Session.Execute(line);
 		return this;
 	}
+
+	// In a mission, up from cover: drags from the crosshair onto that point as the player sees it, and once more to
+	// correct the aim, as a player does.
+	public TestGame Aim(Vector3 at)
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			Vector3 seen = Player.Mee.Maincam.GetComponent<Camera>().WorldToScreenPoint(at);
+			Run(string.Format(CultureInfo.InvariantCulture, "drag 640 360 {0} {1}", seen.x, seen.y));
+		}
+		return this;
+	}
+
+	// The middle of an enemy's body.
+	public static Vector3 Body(string enemy) => Find(enemy).transform.position + new Vector3(0, 0.8f, 0);
 
 	public static GameObject Find(string name) => Session.FindAny(name);
 

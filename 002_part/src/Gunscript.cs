@@ -36,7 +36,10 @@ public abstract class Gunscript : MonoBehaviour {
 		if(Physics.Raycast(Cam.position,Cam.forward,out hit,Mathf.Infinity)){
 			HostageAI2 Hostage=hit.transform.root.GetComponent<HostageAI2>();
 			MoveAI Enemy=hit.transform.root.GetComponent<MoveAI>();
-			if(Hostage&&Hostage.Activenow){
+			Vehicle Van=hit.transform.root.GetComponent<Vehicle>();
+			if(Van&&Van==Vehicle.Mee&&!Vehicle.Isstop&&!Player.Mee.Followbulletsetup.activeSelf){
+				Player.Mee.StartCoroutine(Player.Mee.Followbullet(Vector3.Distance(Cam.position,hit.point)));
+			}else if(Hostage&&Hostage.Activenow){
 				Player.Mee.Playerspotted();						// a hostage was shot: the mission is lost
 			}else if(Enemy&&Enemy.Health>0){
 				if(hit.transform.name=="Head"){

@@ -9,7 +9,8 @@ public class Player : MonoBehaviour {
 	public GameObject Maincam;						// camera the player aims with
 	public GameObject Fpssetup;						// the aiming view, shown while the player is up from cover
 	public GameObject Knifeobj,Bombobj;				// knife and grenade in hand
-	public GameObject Followbulletsetup;
+	public GameObject Followbulletsetup;			// the view that follows a bullet to the van
+	public float Bulletspeed=100f;
 	public GameObject Playersoundsobj;
 	public GameObject Tagetshootai;					// what the enemies aim at
 	public GameObject Meleecam;						// camera of the melee takedown
@@ -65,6 +66,18 @@ public class Player : MonoBehaviour {
 			return;
 		Istimeout=true;
 		UIcontrol.Mee.Showlevelfail();
+	}
+
+	// A shot at the van: the view follows the bullet while it flies (the van is held back meanwhile), then the van
+	// brakes; where it comes to rest decides the level.
+	public IEnumerator Followbullet(float distance){
+		Followbulletsetup.SetActive(true);
+		yield return new WaitForSeconds(distance/Bulletspeed);
+		Followbulletsetup.SetActive(false);
+		Vehicle.Isstop=true;
+		while(Vehicle.Mee.GetComponent<Rigidbody>().velocity.magnitude>0.1f)
+			yield return null;
+		Vehicle.Mee.Checkstatus();
 	}
 
 	// Up from cover into the aiming view, or back down into cover.
