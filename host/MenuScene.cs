@@ -4,6 +4,7 @@
 // start states.
 using System;
 using System.Linq;
+using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -43,7 +44,8 @@ public static partial class Scenes
 		Meleepage melee = Root<Meleepage>();
 		Buyclick buy = Root<Buyclick>();
 		Discountpage discount = Root<Discountpage>();
-		Root<InappAlert>();
+		InappAlert alert = Root<InappAlert>();
+		Alertpacks(alert);
 		Energuypage energy = Root<Energuypage>();
 		DailyBonus_BM bonus = Root<DailyBonus_BM>();
 		GiftsPopUp gifts = Root<GiftsPopUp>();
@@ -118,7 +120,11 @@ public static partial class Scenes
 		levels.Assingenemyicon2 = Enumerable.Range(0, 25).Select(i => new Sprite()).ToArray();
 		levels.Assignlocationicon = Enumerable.Range(0, 25).Select(i => new Sprite()).ToArray();
 		levels.Assignlocationname = Enumerable.Range(1, 25).Select(i => "Location " + i).ToArray();
-		levels.Assignkilltext = Enumerable.Range(1, 50).Select(i => "Kill " + (i % 5 + 2) + " targets").ToArray();
+		// The kill texts say what each level's data asks (Enemiestokill); the 50 text slots cycle over the levels.
+		XmlDocument data = new XmlDocument();
+		data.LoadXml(((TextAsset)Resources.Load("Levelsdata")).text);
+		XmlNodeList missions = data.SelectNodes("Levels/*");
+		levels.Assignkilltext = Enumerable.Range(0, 50).Select(i => "Kill " + missions[i % missions.Count].Attributes["Enemiestokill"].Value + " targets").ToArray();
 		levels.Assignfindtext = Enumerable.Range(1, 50).Select(i => "Find the targets of mission " + i).ToArray();
 		levels.Assignrewardamount = Enumerable.Range(1, 25).Select(i => "" + (1000 + 250 * i)).ToArray();
 
@@ -143,8 +149,10 @@ public static partial class Scenes
 		Plain("ClaimBonus", bonus.transform).AddComponent<Button>().onClick.AddListener(bonus.ClaimBonus);
 		Plain("OpenMenu", bonus.transform).AddComponent<Button>().onClick.AddListener(bonus.OpenMenu);
 
-		// The energy popup closes through its button, wired in the scene: no script calls Energydown.
+		// The energy popup closes through its button, wired in the scene: no script calls Energydown. So does the
+		// in-app alert (on the result screen Checklevelstatus closes it).
 		energy.Closebtn.AddComponent<Button>().onClick.AddListener(energy.Energydown);
+		Plain("IappAlertclose", alert.transform).AddComponent<Button>().onClick.AddListener(alert.Close);
 
 		title.mytext = "SELECT A CONTRACT";
 		title.Startdelay = 5;
@@ -198,6 +206,18 @@ public static partial class Scenes
 		buy.Knifecosts = new float[] { 100, 180, 250 };
 		buy.Bombcosts = new float[] { 150, 280, 400 };
 		buy.Medikitcosts = new float[] { 120, 220, 300 };
+	}
+
+	// The in-app alert's packs, "Pack1".."Pack6", one for each of the store's coin packs, each buying its pack: the
+	// same on the menu and the result screen.
+	static void Alertpacks(InappAlert alert)
+	{
+		alert.packs = Enumerable.Range(0, 6).Select(i => Plain("Pack" + (i + 1), alert.transform)).ToArray();
+		for (int i = 0; i < alert.packs.Length; i++)
+		{
+			int pack = i;
+			alert.packs[i].AddComponent<Button>().onClick.AddListener(() => AdManager.instance.BuyItem(pack, false));
+		}
 	}
 
 	static T Root<T>() where T : MonoBehaviour

@@ -12,6 +12,7 @@ public static partial class Scenes
 		Checklevelstatus status = Add("Levelcomplete", typeof(Checklevelstatus)).GetComponent<Checklevelstatus>();
 		Add("LCHint", typeof(LCHint));
 		InappAlert alert = Add("InappAlert", typeof(InappAlert)).GetComponent<InappAlert>();
+		Alertpacks(alert);
 		status.Victoryset = Plain("Victoryset", status.transform);
 		status.Completegroup = Plain("Completegroup", status.transform);
 		status.Failgroup = Plain("Failgroup", status.transform);
@@ -34,6 +35,11 @@ public static partial class Scenes
 		Under(status.Failgroup, new[] { status.FCompletetext, status.FStatisticstitle, status.FKilledtext, status.FDurationtext, status.FAccuracytext,
 			status.FHeadshottext, status.FAssignkilledtext, status.FAssigndurationtext, status.FAssignaccuracytext, status.FAssignheadshottext,
 			status.Assignamounttoskip, status.Fmissiontext }.Select(t => t.gameObject).ToArray());
+
+		// Continue and shareFact stand right of the reward video icons (the quintuple one spans x 50 to 1002 px), so
+		// that a tap on either does not also play the video; Completegroup moves to y 0 when shown.
+		status.Continue.transform.localPosition = new Vector3(7.125f - status.Completegroup.transform.position.x, -2.125f, 0);
+		status.Fbshare.transform.localPosition = new Vector3(7.125f - status.Completegroup.transform.position.x, -3.125f, 0);
 
 		// The names the taps are compared against.
 		status.Fskip.name = "Skip";

@@ -55,6 +55,16 @@ public class AdTests
 			Assert.Equal(1000, Cash);
 			Assert.False(PlayerPrefs.HasKey("NoAds"));
 		}
+		// The in-app alert of the third upgrade-page visit: its pack asks for that coin pack, and it closes.
+		using (var game = Menu(() => { PlayerPrefs.SetInt(Upgradepage.Earnedcash, 1000); InappAlert.upgradeVisits = 2; }))
+		{
+			game.Run("wait 2", "tap Inventory", "wait 3");
+			int pack = Array.FindIndex(InappAlert.Instance.packs, p => p.activeSelf);
+			game.Run("tap Pack" + (pack + 1), "wait 1", "tap IappAlertclose", "wait 1");
+			Assert.Contains("[SDK] doCharge " + (pack + 3) + " ", game.Log);
+			Assert.Equal(1000, Cash);
+			Assert.False(InappAlert.Instance.gameObject.activeSelf);
+		}
 	}
 
 	[Fact]

@@ -236,6 +236,7 @@ public class MenuTests
 			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Assalutgunsilent));
 			Assert.True(Upgradepage.Mee.Assaultsilencer.activeSelf);
 			Assert.Equal(15500 - 4000 - 500 - 800 - 1000, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+			Assert.Equal("" + (15500 - 4000 - 500 - 800 - 1000), Upgradepage.Mee.Totalcash.text);
 			NoExceptions(game);
 		}
 	}
@@ -299,7 +300,7 @@ public class MenuTests
 	[Fact]
 	public void DailyBonusNeedsAFullDayAndEndsAfterEightDays()
 	{
-		using (new TestGame(Played))
+		using (var game = new TestGame(Played))
 		{
 			Assert.Equal(0, DailyBonus.AddDailyCoins());
 			PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddHours(-23).AddMinutes(-59).ToString());
@@ -313,6 +314,11 @@ public class MenuTests
 			PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddDays(-5).ToString());
 			Assert.Equal(0, DailyBonus.AddDailyCoins());
 			Assert.Equal(8, DailyBonus.GetCurrentDay());
+			// Then the menu opens with no popup, all eight days ticked and none marked as the next.
+			game.Relaunch().Run("wait 5");
+			Assert.False(DailyBonus_BM.Instance.gameObject.activeSelf);
+			Assert.All(DailyBonus_BM.Instance.objects, day => Assert.True(day.tick.gameObject.activeSelf && !day.dayTxt.gameObject.activeSelf));
+			NoExceptions(game);
 		}
 	}
 }

@@ -32,13 +32,13 @@ public class DailyBonus_BM : MonoBehaviour {
         }
       
         
-        // GetCurrentDay counts the days already claimed, so this index is the next day to claim.
-        objects[DailyBonus.GetCurrentDay()].dayTxt.gameObject.SetActive(true);
+        // GetCurrentDay counts the days already claimed, so this index is the next day to claim (none once all are claimed).
+        if (DailyBonus.GetCurrentDay() < objects.Length) objects[DailyBonus.GetCurrentDay()].dayTxt.gameObject.SetActive(true);
         for(int i=0;i< DailyBonus.GetCurrentDay(); i++)
         {
             objects[i].tick.gameObject.SetActive(true);
         }
-        Image[] imgss = objects[DailyBonus.GetCurrentDay()].GetComponentsInChildren<Image>();
+        Image[] imgss = DailyBonus.GetCurrentDay() < objects.Length ? objects[DailyBonus.GetCurrentDay()].GetComponentsInChildren<Image>() : new Image[0];
         foreach (Image img in imgss)
         {
             img.color = Color.white;

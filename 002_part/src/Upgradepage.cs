@@ -140,6 +140,8 @@ public class Upgradepage : MonoBehaviour
 		} else {
 			return;
 		}
+		// The gun upgrades above leave the cash shown to their caller.
+		Checkcash ();
 		Buttonanim (Obj);
 		Menusounds.Mee.Playbuttonsound (3);
 	}
