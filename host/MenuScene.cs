@@ -72,10 +72,6 @@ public static partial class Scenes
 		upgrade.PrevBArmBtn.name = "ArmorPrevBtn";
 		upgrade.NxtSetBtn.name = "EquipmentNextBtn";
 		upgrade.PrevSetBtn.name = "EquipmentPrevBtn";
-		buy.Buymed1.name = "Buymedikit1";
-		buy.Buymed2.name = "Buymedikit2";
-		buy.Buymed3.name = "Buymedikit3";
-		buy.Mediclose.name = "Medikitclose";
 		energy.Watchvider.name = "VideoBtn";
 		energy.Buyull.name = "Buyfull";
 		gifts.giftsBtn.name = "GiftsBtn";
@@ -191,8 +187,13 @@ public static partial class Scenes
 		.Concat(Enumerable.Range(1, 7).Select(i => "Storebuy" + i)).ToArray();
 
 	// The kits' buy buttons, each with its Count text, and their prices: the same in the menu and in a mission.
+	// Buyclick knows the medikit buttons by another name than their fields'.
 	static void Kitbuttons(Buyclick buy)
 	{
+		buy.Buymed1.name = "Buymedikit1";
+		buy.Buymed2.name = "Buymedikit2";
+		buy.Buymed3.name = "Buymedikit3";
+		buy.Mediclose.name = "Medikitclose";
 		foreach (GameObject b in new[] { buy.Buyknife1, buy.Buyknife2, buy.Buyknife3, buy.Buybomb1, buy.Buybomb2, buy.Buybomb3, buy.Buymed1, buy.Buymed2, buy.Buymed3 })
 			Children(b, "Count");
 		buy.Knifecosts = new float[] { 100, 180, 250 };

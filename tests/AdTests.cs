@@ -93,28 +93,25 @@ public class AdTests
 		}
 	}
 
-	// No scene shows these pop-ups (AdManager's plan has no page for them): they are shown as Adunion4Unity shows them.
+	// A mission offers the video of a kit the player has none of, else of 2000 cash.
 	[Fact]
-	public void CashAndItemPopupsPayTheirReward()
+	public void AMissionOffersAMissingKitElseCash()
 	{
-		using (var game = Menu())
+		string[] kits = { Upgradepage.Knifesavailable, Upgradepage.Bombsavailable, Upgradepage.Medikitavailable };
+		using (var game = Menu(() => { foreach (string kit in kits) PlayerPrefs.SetInt(kit, 0); }))
 		{
 			game.Run("wait 2");
-			Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.cashPop_Icon);
-			Watch(game, 1);
-			Assert.Contains("[SDK] showVideo 20", game.Log);
-			Assert.Equal(2000, Cash);
-
-			game.Run("load LEVEL1", "wait 7", "tap Okbtn");
-			Adunion4Unity.IconType[] pops = { Adunion4Unity.IconType.knifePop_Icon, Adunion4Unity.IconType.bombPop_Icon, Adunion4Unity.IconType.medikitPop_Icon };
-			foreach (Adunion4Unity.IconType pop in pops)
+			string[] icons = { "knifePop_Icon", "bombPop_Icon", "medikitPop_Icon", "Cashs2000Pop_Icon" };
+			for (int i = 0; i < icons.Length; i++)
 			{
-				Adunion4Unity.Instance.ShowVideoIcon(pop);
-				Watch(game, 1);
+				int shown = game.Log.Length;
+				Watch(game.Run("load LEVEL1", "wait 1"), 1);
+				Assert.Contains("[SDK] showVideoIcon " + icons[i], game.Log.Substring(shown));
+				if (i < 3)
+					Assert.Equal(1, PlayerPrefs.GetInt(kits[i]));
 			}
-			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Knifesavailable));
-			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Bombsavailable));
-			Assert.Equal(4, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
+			Assert.Equal(2000, Cash);
+			Assert.Equal("1", UIcontrol.Mee.Availablemedikit.text);
 		}
 	}
 

@@ -236,6 +236,13 @@ public class MenuTests
 			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Assalutgunsilent));
 			Assert.True(Upgradepage.Mee.Assaultsilencer.activeSelf);
 			Assert.Equal(15500 - 4000 - 500 - 800 - 1000, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+
+			// In a mission the kits are bought on the same buttons.
+			game.Run("load LEVEL1", "wait 7", "tap Okbtn", "tap Buymedikit1", "tap Medikitclose", "wait 1");
+			// The equipment bundle gave one medikit: 6 + 1, and 1 bought.
+			Assert.Equal(8, PlayerPrefs.GetInt(Upgradepage.Medikitavailable));
+			Assert.Equal("8", UIcontrol.Mee.Availablemedikit.text);
+			Assert.Equal(9200 - 120, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			NoExceptions(game);
 		}
 	}

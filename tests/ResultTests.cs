@@ -43,6 +43,12 @@ public class ResultTests
 			game.Run("wait 3", "tap Coverright");
 			Until(() => Level2help.Mee.Helpcount == 5, 5);
 			Meleeclick dial = UIcontrol.Mee.Rotateparent.GetComponent<Meleeclick>();
+			// A miss, just past the zone: the tutorial has no timeout, so the dial comes back for another try.
+			Until(() => dial.Hitcount == 1, 3);
+			Until(() => dial.Hitcount == 0, 1);
+			game.Run("tap Melee");
+			Assert.False(UIcontrol.Mee.Meleesetup.activeSelf);
+			Until(() => UIcontrol.Mee.Meleesetup.activeSelf, 2);
 			Until(() => dial.Hitcount == 1, 3);
 			game.Run("tap Melee");
 			Assert.Equal(6, Level2help.Mee.Helpcount);

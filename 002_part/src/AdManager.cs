@@ -86,7 +86,8 @@ public class AdManager : MonoBehaviour
 	}
 
 	// The ad plan of each page: the menu's get-gun icon, the level map's pop-up icon (which freezes itself for
-	// 180 s, so the map's own request as it opens and this one give one icon), the result screen's full-screen ad.
+	// 180 s, so the map's own request as it opens and this one give one icon), in a mission the offer of a kit the
+	// player has none of, else of 2000 cash, the result screen's full-screen ad.
 	public void RunActions (PageType page, int level, int value)
 	{
 		switch (page) {
@@ -95,6 +96,17 @@ public class AdManager : MonoBehaviour
 			break;
 		case PageType.LvlSelection:
 			Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.levelMenuPop_Icon);
+			break;
+		case PageType.InGame:
+			if (PlayerPrefs.GetInt (Upgradepage.Knifesavailable) == 0) {
+				Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.knifePop_Icon);
+			} else if (PlayerPrefs.GetInt (Upgradepage.Bombsavailable) == 0) {
+				Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.bombPop_Icon);
+			} else if (PlayerPrefs.GetInt (Upgradepage.Medikitavailable) == 0) {
+				Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.medikitPop_Icon);
+			} else {
+				Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.cashPop_Icon);
+			}
 			break;
 		case PageType.LC:
 		case PageType.LF:

@@ -165,7 +165,8 @@ public class Player : MonoBehaviour {
 		}
 	}
 
-	// The takedown after the dial: a hit kills the opponent silently, a miss lets the enemies know.
+	// The takedown after the dial: a hit kills the opponent silently, a miss lets the enemies know. The help level
+	// has no timeout: there a miss brings the dial back for another try once the flash is over.
 	public IEnumerator Enablemelee(){
 		if(!UIcontrol.Mee.Meleefail){
 			Meleecam.SetActive(true);
@@ -173,10 +174,14 @@ public class Player : MonoBehaviour {
 			Opponentmelee.Meleeopponent.GetComponent<MoveAI>().Health=0;
 			yield return new WaitForSeconds(0.5f);
 			Meleecam.SetActive(false);
+		}else if(Level2help.Mee){
+			yield return new WaitForSeconds(1f);
 		}else{
 			Leveltarget.Mee.Checkforsilenmission();
 		}
 		Ismeleeattack=false;
 		UIcontrol.Mee.Meleesetup.SetActive(false);
+		if(UIcontrol.Mee.Meleefail&&Level2help.Mee)
+			Checkenemies();
 	}
 }
