@@ -126,17 +126,14 @@ public static partial class Scenes
 			return Plain(name, parent).gameObject;
 		if (t == typeof(Transform))
 			return Plain(name, parent).transform;
-		if (t == typeof(Camera))
-		{
-			// a camera a script raycasts its buttons with: on the plain 2D screen
-			Camera camera = Plain(name, parent).AddComponent<Camera>();
-			camera.orthographic = true;
-			return camera;
-		}
 		if (typeof(Component).IsAssignableFrom(t))
 		{
 			GameObject go = Plain(name, parent);
-			return go.GetComponent(t) ?? go.AddComponent(t);
+			Component made = go.GetComponent(t) ?? go.AddComponent(t);
+			// a camera a script raycasts its buttons with: on the plain 2D screen
+			if (made is Camera camera)
+				camera.orthographic = true;
+			return made;
 		}
 		UnityEngine.Object plain = (UnityEngine.Object)Activator.CreateInstance(t);
 		plain.name = name;

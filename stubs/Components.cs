@@ -31,12 +31,10 @@ namespace UnityEngine
 		// A perspective camera projects from its own position and rotation with its vertical field of view, as Unity's does.
 		static float WX(float sx) => (sx - Screen.width / 2f) / PixelsPerUnit;
 		static float WY(float sy) => (sy - Screen.height / 2f) / PixelsPerUnit;
+		// a perspective camera's view at depth 1: world units per pixel
+		float PerPixel => (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) / (Screen.height / 2f);
 		// where a screen point lies, in the camera's own axes, at depth 1
-		Vector3 View(Vector3 screen)
-		{
-			float t = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) / (Screen.height / 2f);
-			return new Vector3((screen.x - Screen.width / 2f) * t, (screen.y - Screen.height / 2f) * t, 1f);
-		}
+		Vector3 View(Vector3 screen) => new Vector3((screen.x - Screen.width / 2f) * PerPixel, (screen.y - Screen.height / 2f) * PerPixel, 1f);
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			if (orthographic) return new Ray(new Vector3(WX(position.x), WY(position.y), -500f), Vector3.forward);
@@ -52,7 +50,7 @@ namespace UnityEngine
 		{
 			if (orthographic) return StandInScreenPoint(position);
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			float t = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * local.z / (Screen.height / 2f);
+			float t = PerPixel * local.z;
 			return new Vector3(Screen.width / 2f + local.x / t, Screen.height / 2f + local.y / t, local.z);
 		}
 		// The plain 2D screen's point of a world point (for the host, which taps objects where the UI cameras see them).
