@@ -121,11 +121,12 @@ public static partial class Scenes
 		throws.Knifecamera.AddComponent<Knifecam>();
 		throws.Knifecamera.SetActive(false);
 
-		// Cover points the player can run to (Movetothis), under Checkwaypoints (the player faces +z).
+		// Cover points the player can run to (Movetothis), under Checkwaypoints (the player faces +z). He works his way
+		// forward: the left one lies further on, so it is in view from the right one (and both from the start).
 		GameObject covers = Add("Checkwaypoints", typeof(Checkwaypoints));
 		covers.transform.position = new Vector3(0.125f, 0, 0);
-		Cover("Coverright", covers.transform, 4.125f, "CanmoveRight");
-		Cover("Coverleft", covers.transform, -3.875f, "CanmoveLeft");
+		Cover("Coverright", covers.transform, 4.125f, 6, "CanmoveRight");
+		Cover("Coverleft", covers.transform, -3.875f, 14, "CanmoveLeft");
 
 		// The mission: level data, timer, waves of the enemy template from the spawn points.
 		Leveltarget target = Add("Leveltarget", typeof(Leveltarget)).GetComponent<Leveltarget>();
@@ -270,10 +271,10 @@ public static partial class Scenes
 		return go;
 	}
 
-	static void Cover(string name, Transform parent, float x, string tag)
+	static void Cover(string name, Transform parent, float x, float z, string tag)
 	{
 		GameObject go = Plain(name, parent);
-		go.transform.position = new Vector3(x, 0.125f, 6);
+		go.transform.position = new Vector3(x, 0.125f, z);
 		go.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
 		go.tag = tag;
 	}

@@ -244,6 +244,9 @@ public class MissionTests
 			game.Run("wait 2");
 			Assert.False(Player.Mee.Isrunning);
 			Assert.True(Vector3.Distance(new Vector3(4.125f, 0.125f, 5), Player.Mee.transform.position) < 0.1f);
+			// From there the next cover point, further on, is in view: a tap on it runs him on.
+			game.Run("tap Coverleft", "wait 3");
+			Assert.True(Vector3.Distance(new Vector3(-3.875f, 0.125f, 13), Player.Mee.transform.position) < 0.1f);
 			NoExceptions(game);
 		}
 	}
