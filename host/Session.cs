@@ -70,11 +70,11 @@ public class Session
 			}
 			break;
 		case "tapat":
-			float[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+			float[] xy = Numbers(arg);
 			Tap(new Vector2(xy[0], xy[1]));
 			break;
 		case "drag":
-			float[] ends = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+			float[] ends = Numbers(arg);
 			// Pressed at the first point, moved to the second over 10 frames, released there.
 			for (int i = 0; i <= 10; i++)
 			{
@@ -126,6 +126,12 @@ public class Session
 			output.WriteLine("unknown command " + command);
 			break;
 		}
+	}
+
+	// The numbers of a command, apart by spaces.
+	static float[] Numbers(string arg)
+	{
+		return arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 	}
 
 	// A press, then the release a frame later, as mouse and as touch.
