@@ -22,15 +22,18 @@ public class CoverTests
 		return string.Format(CultureInfo.InvariantCulture, "tapat {0} {1}", r.x + r.width / 2, r.y + r.height / 2);
 	}
 
-	// A finger moved by (dx, dy) twice from the screen centre, then lifted: the last move keeps turning the aim.
+	// A finger moved by (dx, dy) a frame for ten frames from the screen centre, lifted as it makes the last move.
 	static void Swipe(float dx, float dy)
 	{
-		Vector2 from = new Vector2(640, 360);
-		Input.StandInPointer(from, true);
+		Vector2 at = new Vector2(640, 360);
+		Input.StandInPointer(at, true);
 		Session.Frames(1);
-		Input.StandInPointer(from + new Vector2(dx, dy), true);
-		Session.Frames(1);
-		Input.StandInPointer(from + new Vector2(2 * dx, 2 * dy), false);
+		for (int i = 1; i <= 10; i++)
+		{
+			at += new Vector2(dx, dy);
+			Input.StandInPointer(at, i < 10);
+			Session.Frames(1);
+		}
 		Session.Frames(30);
 	}
 
@@ -80,8 +83,8 @@ public class CoverTests
 			Assert.False(Anim.GetBool("FireOnce"));
 			// Aimed low, on the empty ground beyond the targets; then aimed left, on the left target; right, on the right one.
 			Assert.Equal("Ground", Shot(game, 0, -20));
-			Assert.Equal("Targetleft", Shot(game, -10, 0));
-			Assert.Equal("Targetright", Shot(game, 10, 0));
+			Assert.Equal("Targetleft", Shot(game, -20, 0));
+			Assert.Equal("Targetright", Shot(game, 20, 0));
 
 			// Zoom: the field of view narrows from 60 to 40 under the sniper overlay; a second tap restores it.
 			Camera cam = Camera.main;
@@ -108,7 +111,7 @@ public class CoverTests
 			Near(At("CamLoc1"), At("CamController"));
 
 			// A swipe turns the aim, up to the point's right limit.
-			Swipe(10, 0);
+			Swipe(20, 0);
 			Assert.Equal(Limits(1).rightlimit, Yaw, 2);
 		}
 	}
@@ -120,6 +123,11 @@ public class CoverTests
 	{
 		using (var game = Open())
 		{
+			// A swipe turns the aim as far as the finger went, and the aim stays there once it is lifted.
+			Swipe(-2, 0);
+			Assert.Equal(354, Yaw, 2);
+			Session.Frames(30);
+			Assert.Equal(354, Yaw, 2);
 			Swipe(-20, 0);
 			Assert.Equal(Limits(1).leftlimit, Yaw, 2);
 			Swipe(0, 20);

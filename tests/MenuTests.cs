@@ -222,9 +222,11 @@ public class MenuTests
 			Assert.Equal("110000", PlayerPrefs.GetString(Upgradepage.Snippergunsunlocked));
 			Assert.Equal(16500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 
-			game.Run("tap Sidemelee", "wait 1", "tap Melebuybtn2", "tap Melebuybtn2");
+			game.Run("tap Sidemelee", "wait 1", "tap Melebuybtn2");
 			Assert.Equal("010000", PlayerPrefs.GetString(Upgradepage.Meleeunlocked));
 			Assert.Equal(15500, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+			Assert.Equal(3, Meleepage.Meleecountselected);
+			game.Run("tap Melebuybtn2");
 			Assert.Equal(3, Meleepage.Meleecountselected);
 			Assert.True(TestGame.Find("Meleeitems2").activeSelf);
 
@@ -273,6 +275,21 @@ public class MenuTests
 			}
 	}
 
+	// The last scope level buys its own scope and power; a power fraction reads as its percentage.
+	[Fact]
+	public void TheLastScopeLevelGivesItsOwnStats()
+	{
+		using (var game = UpgradeScreen(() => PlayerPrefs.SetInt(Upgradepage.Earnedcash, 4800)))
+		{
+			Upgradepage.Mee.Snipersetup.Power[3] = 0.8f;
+			game.Run("tap Sidesniper", "wait 1", "tap Sniperscopes", "tap Sniperscopes", "tap Sniperscopes");
+			Assert.Equal(0, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
+			Assert.Equal(5, Sniper.Scopevalue);
+			Assert.Equal(80, Sniper.Powervalue);
+			NoExceptions(game);
+		}
+	}
+
 	[Fact]
 	public void LivesComeBackOnePer900SecondsUpToTen()
 	{
@@ -289,6 +306,15 @@ public class MenuTests
 				if (clockMoved > 0)
 					Assert.Equal(clock.AddSeconds(clockMoved).ToString(), PlayerPrefs.GetString("CounterTime"));
 			}
+		}
+		// Back from a pause in the background that spanned two periods: a life for each, and the clock on by two periods.
+		DateTime running = DateTime.Parse(DateTime.Now.AddSeconds(-100).ToString());
+		using (var game = new TestGame(() => { PlayerPrefs.SetInt("GameLifes", 5); PlayerPrefs.SetString("CounterTime", running.ToString()); }))
+		{
+			CountTimer.Instance.CounterTime = running.AddSeconds(-1900);
+			game.Run("wait 1");
+			Assert.Equal(7, PlayerPrefs.GetInt("GameLifes"));
+			Assert.Equal(running.AddSeconds(-100).ToString(), PlayerPrefs.GetString("CounterTime"));
 		}
 		// Spending from full restarts the clock; spending again leaves it running.
 		using (var game = new TestGame())

@@ -135,7 +135,7 @@ public class MissionTests
 			Assert.True(UIcontrol.Mee.Meleesetup.activeSelf);
 			Meleeclick dial = UIcontrol.Mee.Rotateparent.GetComponent<Meleeclick>();
 			Until(() => dial.Hitcount == 1, 3);
-			game.Run("tap Melee");
+			game.Run("tap Melee", "key RightControl");
 			Assert.True(dial.Ismeleenow);
 			Assert.Equal(100, UIcontrol.Extrabonus);
 			Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Totalsilentkills));
@@ -144,6 +144,21 @@ public class MissionTests
 			Assert.True(opponent.GetComponent<DisableplayerAI>().Isdestroyed);
 			Assert.Equal(1, Leveltarget.Mee.Enemieskilled);
 			Assert.False(MoveAI.Isattacking);
+			NoExceptions(game);
+		}
+	}
+
+	// A buy panel closed as the player dies is closed once: nothing keeps closing it again.
+	[Fact]
+	public void ABuyPanelClosedAsThePlayerDiesIsClosedOnce()
+	{
+		using (var game = Mission())
+		{
+			Player.Mee.Dieanim();
+			game.Run("tap Medikitclose", "wait 1");
+			Buyclick.Mee.Knifesset.transform.position = Vector3.zero;
+			game.Run("wait 0.6");
+			Assert.Equal(0, Buyclick.Mee.Knifesset.transform.position.y);
 			NoExceptions(game);
 		}
 	}

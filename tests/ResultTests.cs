@@ -144,10 +144,10 @@ public class ResultTests
 	[Fact]
 	public void LevelcontinuePaysOncePerWinAndUnlocksOnlyFromTheNewestLevel()
 	{
-		// Level 2 replayed with 3 unlocked: paid once, nothing unlocked, and the button has left the screen.
+		// Level 2 replayed with 3 unlocked, Levelcontinue tapped twice: paid once, nothing unlocked, and the button has left the screen.
 		using (var game = Result("Levelcomplete", 2, 3, 0))
 		{
-			game.Run("tap Levelcontinue", "wait 3");
+			game.Run("tap Levelcontinue", "tap Levelcontinue", "wait 3");
 			Assert.Equal(1500 + 200, PlayerPrefs.GetInt(Upgradepage.Earnedcash));
 			Assert.Equal(3, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked));
 			Assert.Equal(6, PlayerPrefs.GetInt("GameLifes"));

@@ -279,6 +279,7 @@ public class Buyclick : MonoBehaviour {
 			Medikitdown();
 			Knifedown();
 			Bombdown();
+			CancelInvoke("Showcontrols");
 		}
 
 	}
@@ -304,6 +305,7 @@ public class Buyclick : MonoBehaviour {
 				float Newearnedcash=Availablecash-Knifecosts[Buyvalue];
 				PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Newearnedcash));
 				Availablecash=Newearnedcash;
+				Avalilableamount.text=""+Availablecash;
 				int Nextknifeavailable=PlayerPrefs.GetInt(Upgradepage.Knifesavailable);
 				Nextknifeavailable=Nextknifeavailable+Buyvalue+1;
 				PlayerPrefs.SetInt(Upgradepage.Knifesavailable,Nextknifeavailable);
@@ -327,6 +329,7 @@ public class Buyclick : MonoBehaviour {
 				float Newearnedcash=Availablecash-Bombcosts[Buyvalue];
 				PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Newearnedcash));
 				Availablecash=Newearnedcash;
+				BAvailableamount.text=""+Availablecash;
 				int Nextbombavailable=PlayerPrefs.GetInt(Upgradepage.Bombsavailable);
 				Nextbombavailable=Nextbombavailable+Buyvalue+1;
 				PlayerPrefs.SetInt(Upgradepage.Bombsavailable,Nextbombavailable);
@@ -350,6 +353,7 @@ public class Buyclick : MonoBehaviour {
 				float Newearnedcash=Availablecash-Medikitcosts[Buyvalue];
 				PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Newearnedcash));
 				Availablecash=Newearnedcash;
+				MAvailableamount.text=""+Availablecash;
 				int Nextmedikitavailable=PlayerPrefs.GetInt(Upgradepage.Medikitavailable);
 				Nextmedikitavailable=Nextmedikitavailable+Buyvalue+1;
 				PlayerPrefs.SetInt(Upgradepage.Medikitavailable,Nextmedikitavailable);

@@ -276,15 +276,15 @@ public class Checklevelstatus : MonoBehaviour
     {
         // Keyboard keys step the selected level and refresh the victory sprites. Here the sprite
         // is indexed with Selectedlevel - 1 directly, without the 25-level wrap used elsewhere, so
-        // the value must stay within the array.
-        if (Input.GetKeyUp(KeyCode.UpArrow))
+        // the keys step only within the array.
+        if (Input.GetKeyUp(KeyCode.UpArrow) && Levelselection.Selectedlevel < Levelobjectiveimg.Length)
 		{
 			Levelselection.Selectedlevel++;
 			Character.GetComponent<SpriteRenderer>().sprite = Levelobjectiveimg[Levelselection.Selectedlevel - 1];
 			Checkeliminateimg();
 			Eliminatedimg.GetComponent<SpriteRenderer>().sprite = Eliminateimgsgrp[Imageindex];
         }
-        if (Input.GetKeyDown(KeyCode.DownArrow))
+        if (Input.GetKeyDown(KeyCode.DownArrow) && Levelselection.Selectedlevel > 1)
 		{
 			Levelselection.Selectedlevel--;
 			Character.GetComponent<SpriteRenderer>().sprite = Levelobjectiveimg[Levelselection.Selectedlevel - 1];
@@ -346,7 +346,7 @@ public class Checklevelstatus : MonoBehaviour
                 }
 				// Second step of the win flow: hide the victory popup, then run the statistics
 				// page, which also pays out the reward.
-				if (hit.transform.name == "Levelcontinue")
+				if (hit.transform.name == "Levelcontinue" && Isvictoryshow)
 				{
 					Hidevictorypage();
 					Completegroup.SetActive(true);
@@ -403,7 +403,8 @@ public class Checklevelstatus : MonoBehaviour
     }
     /// <summary>
     /// Pays out and animates the success statistics. The payout writes to PlayerPrefs each time
-    /// this runs, so each call credits the reward again.
+    /// this runs, so each call credits the reward again; Levelcontinue runs it once, while the
+    /// victory page shows.
     /// </summary>
     void Showcomplete()
     {

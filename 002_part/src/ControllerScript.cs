@@ -94,8 +94,9 @@ public class ControllerScript : MonoBehaviour {
 
 	void Update () {
 		if (controlsActive) {
-			// Only the last touch's delta is kept. The deltas are never reset, so the last swipe
-			// keeps being applied each frame after the finger stops.
+			// Only the last touch's delta is kept. With no touch the deltas are 0, so the aim stops
+			// when the finger does.
+			xdiff = ydiff = 0;
 			for (int i = 0; i < Input.touchCount; i++) {
 				xdiff = Input.GetTouch (i).deltaPosition.x;
 				ydiff = Input.GetTouch (i).deltaPosition.y;

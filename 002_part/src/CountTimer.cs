@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Keeps the lives count and regeneration clock, persisting both in PlayerPrefs under "GameLifes"
@@ -71,7 +72,7 @@ public class CountTimer : MonoBehaviour {
 		NoOfLives = PlayerPrefs.GetInt ("GameLifes");
 		
 		// With no saved time, the clock starts now, so no offline lives are credited.
-		CounterTime = DateTime.Parse(PlayerPrefs.GetString ("CounterTime", DateTime.Now.ToString ()));
+		CounterTime = DateTime.Parse(PlayerPrefs.GetString ("CounterTime", DateTime.Now.ToString (CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 		
 		if(NoOfLives < MAX_NO_OF_LIVES)
 		{
@@ -90,7 +91,7 @@ public class CountTimer : MonoBehaviour {
 			TimeDifference = new TimeSpan((int)TimeDifference.TotalDays,TimeDifference.Hours, TimeDifference.Minutes,TimeDifference.Seconds-subTime,TimeDifference.Milliseconds);
 			
 			CounterTime = CounterTime.Add (TimeDifference);
-			PlayerPrefs.SetString ("CounterTime",CounterTime.ToString());
+			PlayerPrefs.SetString ("CounterTime",CounterTime.ToString(CultureInfo.InvariantCulture));
 		}
 		
 		InvokeRepeating ("GetTimeDifference",0,0.5f);
@@ -106,7 +107,7 @@ public class CountTimer : MonoBehaviour {
 		if(NoOfLives == (MAX_NO_OF_LIVES - 1))
 		{
 			CounterTime = DateTime.Now;
-			PlayerPrefs.SetString ("CounterTime",CounterTime.ToString());
+			PlayerPrefs.SetString ("CounterTime",CounterTime.ToString(CultureInfo.InvariantCulture));
 			InvokeRepeating ("GetTimeDifference",0,0.5f);
 		}
 		
@@ -127,19 +128,20 @@ public class CountTimer : MonoBehaviour {
 				CountTimer.UpdateTimerTextsEvent((int)TimeDifference.TotalSeconds);
 			}
 			CancelInvoke ("GetTimeDifference");
+			return;
 		}
 		// Seconds left until the next life: the clock time plus 900 s minus now.
 		TimeDifference = CounterTime.AddSeconds(TimeToGetLife).Subtract(DateTime.Now);
 		
 		if(TimeDifference.TotalSeconds <= 0)
 		{
-			// Grants one life per elapsed period and restarts the clock from now, so a backlog is
-			// credited one life per tick.
+			// Grants one life per elapsed period and moves the clock on by one period, so a backlog
+			// is credited one life per tick and the partial period keeps counting.
 			NoOfLives++;
 			NoOfLives = Mathf.Clamp(NoOfLives, 0, MAX_NO_OF_LIVES);
 			PlayerPrefs.SetInt ("GameLifes",NoOfLives);
-			CounterTime = DateTime.Now;
-			PlayerPrefs.SetString ("CounterTime",CounterTime.ToString());
+			CounterTime = CounterTime.AddSeconds(TimeToGetLife);
+			PlayerPrefs.SetString ("CounterTime",CounterTime.ToString(CultureInfo.InvariantCulture));
 			TimeDifference =  CounterTime.AddSeconds(TimeToGetLife).Subtract(DateTime.Now);
 		}
 		

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Claim state lives in PlayerPrefs: the time of the last claim under keyy, and the number of days
@@ -22,9 +23,9 @@ public class DailyBonus : MonoBehaviour {
 	{
         lasttime = DateTime.Now;
         
-        // Saved with the current culture's format and read back by DateTime.Parse, so both sides
-        // must use the same culture.
-        PlayerPrefs.SetString(keyy, lasttime.ToString());
+        // Saved and read back in the invariant culture, so a change of the device's language or
+        // region does not break the parse.
+        PlayerPrefs.SetString(keyy, lasttime.ToString(CultureInfo.InvariantCulture));
 	}
 
   // This method must be used to get time passed from last DailyBonus timer started
@@ -36,7 +37,7 @@ public class DailyBonus : MonoBehaviour {
 		if (PlayerPrefs.HasKey(keyy)) {
 		previous=PlayerPrefs.GetString(keyy);
 			DateTime lasttimespan1;
-			  lasttimespan1 = DateTime.Parse(previous);
+			  lasttimespan1 = DateTime.Parse(previous, CultureInfo.InvariantCulture);
 			currentdiff = DateTime.Now - lasttimespan1;
 
 					} else {

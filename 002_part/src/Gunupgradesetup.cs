@@ -137,8 +137,10 @@ public class Gunupgradesetup : MonoBehaviour
 				Scopecosttext.text = "EQUIP";
 				Scopecosttext.transform.parent.gameObject.GetComponent<Collider>().enabled=false;	
 				iTween.FadeTo (Scopecosttext.transform.parent.gameObject, iTween.Hash ("alpha", 0.5f, "islocal", true, "time", 0.5f));
-				Scopvalue = Gunscopevalues [Gunscopeindex - 1];
-				Powevalue = Power [Gunscopeindex -1];
+				AssignStabilitytext.text= string.Empty + Stability[Gunscopeindex]+"%";
+				AssignPowertext.text=string.Empty+Power[Gunscopeindex];
+				Scopvalue = Gunscopevalues [Gunscopeindex];
+				Powevalue = Power [Gunscopeindex];
 			}
 		}
 
@@ -170,16 +172,15 @@ public class Gunupgradesetup : MonoBehaviour
 		}
 		if (Issnipergun) {
 
-			// Drops the first two characters of the float's text. For example 0.75 gives "75" and
-			// the power becomes 75. A whole number such as 5 gives "" and int.Parse throws.
-			Sniper.Powervalue = int.Parse (Powevalue.ToString ().Substring (2));
+			// The power fraction as a percentage. For example 0.75 gives 75 and 0.5 gives 50.
+			Sniper.Powervalue = Mathf.RoundToInt (Powevalue * 100);
 			Sniper.Magazinesvalue = Ammovalue;
 			Sniper.Scopevalue = Scopvalue;
 			Sniper.Silencevalue = Silencevalue; 
 		
 		
 		} else {
-			Weaponscript.Powervalue = int.Parse (Powevalue.ToString ().Substring (2));
+			Weaponscript.Powervalue = Mathf.RoundToInt (Powevalue * 100);
 			Weaponscript.Magazinesvalue = Ammovalue;
 			Weaponscript.Scopevalue = Scopvalue;
 			Weaponscript.Silencevalue = Silencevalue; 

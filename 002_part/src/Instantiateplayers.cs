@@ -33,7 +33,9 @@ public class Instantiateplayers : MonoBehaviour {
             GetComponent<Renderer>().enabled = false;
         if(Prefabtobeinstantiate)
         Created =Instantiate(Prefabtobeinstantiate,transform.position,transform.rotation) as GameObject;
-        // Created is used without a null check, so a spawner with no prefab assigned fails here.
+        // A spawner with no prefab assigned spawns nothing.
+        if(!Created)
+            return;
         if(Created.GetComponent<MoveAI>()){
             // Help levels keep the Inspector health; other levels read their health from the level
             // data.

@@ -918,6 +918,7 @@ public class Levelselection : MonoBehaviour {
     public void Levelselpopdown()
     {
         Isopened = false;
+        Islevelopened = false;
         iTween.MoveTo(Levelselpopupobj, iTween.Hash("y", 20, "time", 0.25f, "delay", 0.3f));
 
         iTween.ColorTo(Bg, iTween.Hash("a", 0, "time", 0.25f, "delay", 0.24f, "easetype", "easeoutback"));

@@ -337,9 +337,8 @@ public class Leveltarget : MonoBehaviour
     }
     /// <summary>
     /// This counts enemies already standing and shooting. With three or fewer, every free mover is
-    /// sent to a new move point; the two inner branches together cover every collected enemy. When
-    /// more than three stand and shoot, the collected list is not cleared and carries into the next
-    /// call.
+    /// sent to a new move point; the two inner branches together cover every collected enemy. The
+    /// collected list is cleared after every call.
     /// </summary>
     void Checkforstandshoot()
     {
@@ -379,8 +378,8 @@ public class Leveltarget : MonoBehaviour
                     Newstandshoots[0].GetComponent<MoveAI>().Checkfornewmovepoint();
                 }
             }
-            Newstandshoots.Clear();
         }
+        Newstandshoots.Clear();
     }
     public void Checkmissionforsilent()
     {

@@ -110,8 +110,10 @@ public class Melecam : MonoBehaviour {
     }
     void OnDisable()
     {
-        // This restores normal speed if the camera is disabled during slow motion.
+        // This restores normal speed if the camera is disabled during slow motion, and drops the
+        // pending position change and blood bursts; OnEnable schedules them anew.
         Time.timeScale = 1f;
+        CancelInvoke();
     }
     /// <summary>
     /// Each timetoshow entry is the delay after the previous burst. Bloodpos and timetoshow are

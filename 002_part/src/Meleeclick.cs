@@ -31,7 +31,7 @@ public class Meleeclick : MonoBehaviour {
 
     public void Checkstatus()
     {              
-        if (Hitcount == 1)
+        if (Hitcount == 1 && !Ismeleenow)
         {
             // Each of the first three hits pays Meleecountselected × 100; for example, type 2 pays
             // 200 each. After that the count stays at 3, the type resets to 1 and each hit pays
@@ -48,8 +48,8 @@ public class Meleeclick : MonoBehaviour {
 				if(UIcontrol.Mee)
 				{
 					UIcontrol.Mee.Meleetypeattack = Meleepage.Meleecountselected;
+					UIcontrol.Mee.InitialMeleetypeattack = Meleepage.Meleecountselected;
 				}
-				UIcontrol.Mee.InitialMeleetypeattack = Meleepage.Meleecountselected;
                 Clickcount = 3;
                 Setyellows(Clickcount);
                 UIcontrol.Extrabonus +=  100f;

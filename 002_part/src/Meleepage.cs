@@ -102,7 +102,7 @@ public class Meleepage : MonoBehaviour {
 		if(statetemp[thisnumber] == '1')
 		{
 			Buybuttons[thisnumber].transform.FindChild("Buytext").GetComponent<TextMesh>().text = "Equip"; 	
-			Meleecountselected = thisnumber;
+			Meleecountselected = thisnumber + 2;
 		}else{
 			Buybuttons[thisnumber].transform.FindChild("Buytext").GetComponent<TextMesh>().text = System.String.Empty+Costofmelees[thisnumber];
 		}

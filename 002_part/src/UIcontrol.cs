@@ -273,9 +273,9 @@ public class UIcontrol : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		// The arrow keys shift both weapon indices together with no bounds check. Repeated presses
-		// can step past the weapon array used by Changeweaponnow and Weaponmanager.
-		if(Input.GetKeyDown(KeyCode.UpArrow))
+		// The arrow keys shift both weapon indices together, within the weapon array used by
+		// Changeweaponnow and Weaponmanager (index 0 is never used).
+		if(Input.GetKeyDown(KeyCode.UpArrow)&&Primaryweapon<Weaponmanager.Mee.Weapons.Length-1&&Secondaryweapon<Weaponmanager.Mee.Weapons.Length-1)
 		{
 			Primaryweapon++;
 			Secondaryweapon++;
@@ -283,7 +283,7 @@ public class UIcontrol : MonoBehaviour {
 			Weaponmanager.Changedweaponnumber=Primaryweapon;			// set Changedweaponnumber=Primaryweapon
 			Showheadshottext();
 		}
-		if(Input.GetKeyDown(KeyCode.DownArrow)){
+		if(Input.GetKeyDown(KeyCode.DownArrow)&&Primaryweapon>1&&Secondaryweapon>1){
 			Primaryweapon--;
 			Secondaryweapon--;
 			StartCoroutine(Changeweapon.Mee.Changeweaponnow(Primaryweapon,Secondaryweapon,0f));	// call Changeweapon Coroutine
