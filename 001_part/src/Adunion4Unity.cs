@@ -201,7 +201,8 @@ public class Adunion4Unity
 
 	public void ShowVideoIcon ()
 	{
-		ShowVideoIcon ("doublereward_icon", "14", 0, 0, 0, 0, true);
+		ShowVideoIcon ("doubleReward_Icon", "14", 0, 0, 0, 0, true);
+		AdVedioCallBack.Instance.SetCallback (AdVedioCallBack.Instance.VideoReward_Double);
 	}
 
 	#endregion
