@@ -20,6 +20,8 @@ public sealed class TestGame : IDisposable
 	// A new game on its own save file; `save` runs before the start to lay down saved data, as an earlier run would have.
 	public TestGame(Action save = null)
 	{
+		// The game saves its dates in the invariant culture, so the saves laid down here are written in it too.
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		prefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefsPath);
 		ResetStatics(typeof(Menupage).Assembly);
