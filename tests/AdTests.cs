@@ -1,4 +1,4 @@
-// Ads, rewarded videos and purchases (issue 4: jobs 4, 12, 13, 14), from the start through the SDK stand-in.
+// Ads, rewarded videos and purchases, from the start through the SDK stand-in.
 // Menu buttons are tapped before the menu's get-gun icon shows (6.5 s in), so no tap lands in the icon by chance.
 using System;
 using System.Globalization;

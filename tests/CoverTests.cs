@@ -1,4 +1,4 @@
-// The cover-shooter controls (issue 7, job 22): the "Covershooter" scene opened by name, driven by taps on
+// The cover-shooter controls: the "Covershooter" scene opened by name, driven by taps on
 // the GUITexture buttons' screen rectangles and by swipes.
 using System.Globalization;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The menu side (issue 3, jobs 1-11) run from the start as a player runs it, then the rules those jobs rest on.
+// The menu side run from the start as a player runs it, then the rules it rests on.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The missions (issue 5, jobs 15-19) played as a player plays them, then the rules they rest on.
+// The missions played as a player plays them, then the rules they rest on.
 using System;
 using System.Globalization;
 using UnityEngine;

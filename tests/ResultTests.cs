@@ -1,4 +1,4 @@
-// The tutorial levels and the result screen (issue 6, jobs 20-21) run from the start, then the result rules.
+// The tutorial levels and the result screen run from the start, then the result rules.
 using System;
 using UnityEngine;
 using Xunit;
