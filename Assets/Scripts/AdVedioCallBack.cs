@@ -40,8 +40,7 @@ public class AdVedioCallBack : MonoBehaviour
 		
 		Debug.Log ("+++AdVedioCallBack handleResult: " + result);
 		if (!string.IsNullOrEmpty (result)) {
-			int value = int.Parse (result);
-			if (value == 1) {
+			if (int.Parse (result) == 1) {
 				Debug.Log ("+++AdVedioCallBack");
 				if (callback_bool != null) {
 					callback_bool (true);
@@ -134,12 +133,9 @@ public class AdVedioCallBack : MonoBehaviour
 
 	public void VideoReward_3Items ()
 	{
-		int knifesavailable = PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 2;
-		PlayerPrefs.SetInt (Upgradepage.Knifesavailable, knifesavailable);
-		int Bombsavailable = PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 2;
-		PlayerPrefs.SetInt (Upgradepage.Bombsavailable, Bombsavailable);
-		int Medikitavailable = PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 2;
-		PlayerPrefs.SetInt (Upgradepage.Medikitavailable, Medikitavailable);
+		PlayerPrefs.SetInt (Upgradepage.Knifesavailable, PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 2);
+		PlayerPrefs.SetInt (Upgradepage.Bombsavailable, PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 2);
+		PlayerPrefs.SetInt (Upgradepage.Medikitavailable, PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 2);
 
 		if (Currentupgradespage.Mee != null) {
 			Currentupgradespage.Mee.SetAvailKitValues ();
@@ -147,32 +143,27 @@ public class AdVedioCallBack : MonoBehaviour
 
 		Adunion4Unity.Instance.HiddenVideoIcon ();
 	
-		string text = "Congratulations! Get Ninja Stars x2,Granade x2,Medikit x2.";
-		Adunion4Unity.Instance.Toast (text);
+		Adunion4Unity.Instance.Toast ("Congratulations! Get Ninja Stars x2,Granade x2,Medikit x2.");
 	}
 
 	public void VideoReward_5000Cash ()
 	{
 
-		int cash = PlayerPrefs.GetInt (Upgradepage.Earnedcash) + 5000;
-		PlayerPrefs.SetInt (Upgradepage.Earnedcash, cash);
+		PlayerPrefs.SetInt (Upgradepage.Earnedcash, PlayerPrefs.GetInt (Upgradepage.Earnedcash) + 5000);
 		Upgradepage.Mee.Checkcash ();
 
 		Adunion4Unity.Instance.HiddenVideoIcon ();
-		string text = "Congratulations! Get Cash x5000.";
-		Adunion4Unity.Instance.Toast (text);	
+		Adunion4Unity.Instance.Toast ("Congratulations! Get Cash x5000.");	
 	}
 
 	public void VideoReward_2000Cash ()
 	{
 		
-		int cash = PlayerPrefs.GetInt (Upgradepage.Earnedcash) + 2000;
-		PlayerPrefs.SetInt (Upgradepage.Earnedcash, cash);
+		PlayerPrefs.SetInt (Upgradepage.Earnedcash, PlayerPrefs.GetInt (Upgradepage.Earnedcash) + 2000);
 		Upgradepage.Mee.Checkcash ();
 		
 		Adunion4Unity.Instance.HiddenVideoIcon ();
-		string text = "Congratulations! Get Cash x2000.";
-		Adunion4Unity.Instance.Toast (text);
+		Adunion4Unity.Instance.Toast ("Congratulations! Get Cash x2000.");
 		
 	}
 
@@ -180,8 +171,7 @@ public class AdVedioCallBack : MonoBehaviour
 	{
 	
 		
-		int knifesavailable = PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 1;
-		PlayerPrefs.SetInt (Upgradepage.Knifesavailable, knifesavailable);
+		PlayerPrefs.SetInt (Upgradepage.Knifesavailable, PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 1);
 	
 		UIcontrol.Mee.Checkvalues ();
 		
@@ -190,8 +180,7 @@ public class AdVedioCallBack : MonoBehaviour
 	public void VideoReward_1Bomb ()
 	{
 		
-		int Bombsavailable = PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 1;
-		PlayerPrefs.SetInt (Upgradepage.Bombsavailable, Bombsavailable);
+		PlayerPrefs.SetInt (Upgradepage.Bombsavailable, PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 1);
 		
 		UIcontrol.Mee.Checkvalues ();
 		
@@ -200,8 +189,7 @@ public class AdVedioCallBack : MonoBehaviour
 	public void VideoReward_1Medikit ()
 	{
 		
-		int Medikitavailable = PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 1;
-		PlayerPrefs.SetInt (Upgradepage.Medikitavailable, Medikitavailable);
+		PlayerPrefs.SetInt (Upgradepage.Medikitavailable, PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 1);
 	
 		UIcontrol.Mee.Checkvalues ();
 		
@@ -213,8 +201,7 @@ public class AdVedioCallBack : MonoBehaviour
 		Adunion4Unity.Instance.HiddenVideoIcon ();
 
 		CallbacksController.AddCoinsNew (levelReward);
-		String msg = "Congratulations!Ger double reward,Cash x"+(levelReward*2)+".";
-		Adunion4Unity.Instance.Toast (msg);
+		Adunion4Unity.Instance.Toast ("Congratulations!Ger double reward,Cash x"+(levelReward*2)+".");
 		
 	}
 	public void VideoReward_Quintuple(){
@@ -222,8 +209,7 @@ public class AdVedioCallBack : MonoBehaviour
 		Adunion4Unity.Instance.HiddenVideoIcon ();
 	
 		CallbacksController.AddCoinsNew (levelReward * 4);
-		String msg = "Congratulations!Ger quintuple reward,Cash x"+(levelReward*5)+".";
-		Adunion4Unity.Instance.Toast (msg);
+		Adunion4Unity.Instance.Toast ("Congratulations!Ger quintuple reward,Cash x"+(levelReward*5)+".");
 	}
 	public void VideoReward_GetGun ()
 	{
@@ -286,8 +272,7 @@ public class AdVedioCallBack : MonoBehaviour
 		cs [1] = '1';
 		unlocked = new string (cs);
 		PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, unlocked);
-		string msg = "Congratulations!Get a sniper:Rexter GK-5.Enjoy it!!!";
-		Adunion4Unity.Instance.Toast (msg);
+		Adunion4Unity.Instance.Toast ("Congratulations!Get a sniper:Rexter GK-5.Enjoy it!!!");
 	}
 
 	public void VideoReward_Lkiv95 ()
@@ -298,8 +283,7 @@ public class AdVedioCallBack : MonoBehaviour
 		cs [2] = '1';
 		unlocked = new string (cs);
 		PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, unlocked);
-		string msg = "Congratulations!Get a sniper:9.75Lkiv 95.Enjoy it!!!";
-		Adunion4Unity.Instance.Toast (msg);
+		Adunion4Unity.Instance.Toast ("Congratulations!Get a sniper:9.75Lkiv 95.Enjoy it!!!");
 	}
 
 	public void VideoReward_12GaugeDestyarevsk ()
@@ -309,8 +293,7 @@ public class AdVedioCallBack : MonoBehaviour
 		cs [2] = '1';
 		unlocked = new string (cs);
 		PlayerPrefs.SetString (Upgradepage.Assaultgunsunlocked, unlocked);
-		string msg = "Congratulations!Get a Assaultgun:12Gauge Destyarevsk.Enjoy it!!!";
-		Adunion4Unity.Instance.Toast (msg);
+		Adunion4Unity.Instance.Toast ("Congratulations!Get a Assaultgun:12Gauge Destyarevsk.Enjoy it!!!");
 	}
 
 

@@ -81,8 +81,8 @@ public class Adunion4Unity
 	// 显示banner 广告
 	public void ShowBanner (string position) {
 
-		int flag = PlayerPrefs.GetInt("NoAds", 0);
-		if (flag != 0) {
+		int noAds = PlayerPrefs.GetInt("NoAds", 0);
+		if (noAds != 0) {
 			return;
 		}
 
@@ -102,8 +102,8 @@ public class Adunion4Unity
 	// 显示插屏 横屏
 	public void ShowFullScreenAd (string type)
 	{
-		int flag = PlayerPrefs.GetInt("NoAds", 0);
-		if (flag != 0) {
+		int noAds = PlayerPrefs.GetInt("NoAds", 0);
+		if (noAds != 0) {
 			return;
 		}
 			
@@ -166,8 +166,7 @@ public class Adunion4Unity
 	public void ShowVideoRewardDlg (int gold, int coin)
 	{
 
-		string text = string.Format ("Congratulations! Get a double rewards, Gold: {0}, Cash: {1}", gold * 2, coin * 2);
-		Toast (text);
+		Toast (string.Format ("Congratulations! Get a double rewards, Gold: {0}, Cash: {1}", gold * 2, coin * 2));
 	}
 
 
@@ -225,9 +224,9 @@ public class Adunion4Unity
 		if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) {
 			float x = Input.GetTouch (0).position.x;
 			float y = Input.GetTouch (0).position.y;
-			bool flag = mAndroidAdClass.CallStatic<bool> ("checkVideoIconClick", x, y);
-			Debug.Log ("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + flag);
-			return flag;
+			bool iconClicked = mAndroidAdClass.CallStatic<bool> ("checkVideoIconClick", x, y);
+			Debug.Log ("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + iconClicked);
+			return iconClicked;
 		} else {
 			return false;
 		}
@@ -241,9 +240,9 @@ public class Adunion4Unity
 		if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) {
 			float x = Input.GetTouch (0).position.x;
 			float y = Input.GetTouch (0).position.y;
-			bool flag = mAndroidAdClass.CallStatic<bool> ("checkVideoIconClick", x, y);
-			Debug.Log ("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + flag);
-			return !flag;
+			bool iconClicked = mAndroidAdClass.CallStatic<bool> ("checkVideoIconClick", x, y);
+			Debug.Log ("+++ CheckInVideoIconArea : x: " + x + " y: " + y + "flag: " + iconClicked);
+			return !iconClicked;
 		} else {
 			return false;
 		}
