@@ -36,9 +36,9 @@ public class DailyBonus : MonoBehaviour {
 		Debug.Log ("--Has keyy "+PlayerPrefs.HasKey(keyy));
 		if (PlayerPrefs.HasKey(keyy)) {
 		previous=PlayerPrefs.GetString(keyy);
-			DateTime lasttimespan1;
-			  lasttimespan1 = DateTime.Parse(previous, CultureInfo.InvariantCulture);
-			currentdiff = DateTime.Now - lasttimespan1;
+			DateTime lastClaimTime;
+			  lastClaimTime = DateTime.Parse(previous, CultureInfo.InvariantCulture);
+			currentdiff = DateTime.Now - lastClaimTime;
 
 					} else {
 			print ("Not saved time..");
@@ -111,7 +111,6 @@ public class DailyBonus : MonoBehaviour {
   // This method return day count like 1,2,4....
   public static int GetCurrentDay ()
 	{
-        int daynumber = PlayerPrefs.GetInt("DayKey");
-        return daynumber;
+        return PlayerPrefs.GetInt("DayKey");
 	}
 }

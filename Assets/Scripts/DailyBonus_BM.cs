@@ -38,8 +38,8 @@ public class DailyBonus_BM : MonoBehaviour {
         {
             objects[i].tick.gameObject.SetActive(true);
         }
-        Image[] imgss = DailyBonus.GetCurrentDay() < objects.Length ? objects[DailyBonus.GetCurrentDay()].GetComponentsInChildren<Image>() : new Image[0];
-        foreach (Image img in imgss)
+        Image[] nextDayImgs = DailyBonus.GetCurrentDay() < objects.Length ? objects[DailyBonus.GetCurrentDay()].GetComponentsInChildren<Image>() : new Image[0];
+        foreach (Image img in nextDayImgs)
         {
             img.color = Color.white;
         }
@@ -68,14 +68,14 @@ public class DailyBonus_BM : MonoBehaviour {
     void OnEnable()
     {
         _scrollBar.value = scrollToSet;
-        float f=0.5f;
+        float scaleDelay=0.5f;
         foreach (GameObject go in objectsType2)
         {
             // Stops running tweens so reopening the panel does not stack them.
             iTween.Stop(go);
-            iTween.ScaleFrom(go, iTween.Hash("Scale", Vector3.zero, "time", 1.0f, "delay", f));
+            iTween.ScaleFrom(go, iTween.Hash("Scale", Vector3.zero, "time", 1.0f, "delay", scaleDelay));
             // Scale-ins start at 0.5 s and are staggered by 0.2 s each.
-            f += 0.2f;
+            scaleDelay += 0.2f;
         }
         foreach (GameObject go in objectsType3)
         {
