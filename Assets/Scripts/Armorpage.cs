@@ -214,8 +214,7 @@ public class Armorpage : MonoBehaviour {
 			Availablecash = Availablecash - int.Parse(Costofarmors[Armornumber] + "");
 			myunlockedas[Armornumber] = '1';
 
-			string str = new string(myunlockedas);
-			PlayerPrefs.SetString(Upgradepage.Armorunlocked, str);
+			PlayerPrefs.SetString(Upgradepage.Armorunlocked, new string(myunlockedas));
 			PlayerPrefs.SetInt(Upgradepage.Earnedcash, Mathf.CeilToInt(Availablecash));
 			Upgradepage.Mee.Checkcash();
 		} else {
@@ -243,9 +242,7 @@ public class Armorpage : MonoBehaviour {
 		// Always unlocks armour index 2, regardless of the current selection.
 		myunlockedas[2] = '1';
 
-		string str = new string(myunlockedas);
-		PlayerPrefs.SetString(Upgradepage.Armorunlocked, str);
-		string s = "Congratulations!Get Armour:Darkglass.Enjoy it!!!";
-		Adunion4Unity.Instance.Toast(s);
+		PlayerPrefs.SetString(Upgradepage.Armorunlocked, new string(myunlockedas));
+		Adunion4Unity.Instance.Toast("Congratulations!Get Armour:Darkglass.Enjoy it!!!");
 	}
 }

@@ -210,11 +210,11 @@ public class Equipmentpage : MonoBehaviour {
 	/// Index into the unlock string and the per-pack arrays; all of them need at least this many
 	/// entries or the index throws.
 	/// </summary>
-	void Checkequipment (int Armornuber)
+	void Checkequipment (int Equipnum)
 	{
-		Vector3 temp = TotalEquipment [Armornuber].transform.position;
+		Vector3 temp = TotalEquipment [Equipnum].transform.position;
 		iTween.MoveTo(Equipmentselectedbyuser, iTween.Hash("x",(temp.x+0.1f), "y",temp.y,"time", 0.01f));
-		Equipmentimage.GetComponent<SpriteRenderer> ().sprite = AvailableEquipment [Armornuber];
+		Equipmentimage.GetComponent<SpriteRenderer> ().sprite = AvailableEquipment [Equipnum];
 		// Restores the saved scale before ScaleFrom, so repeated taps can't leave the image stuck
 		// at a half-grown scale.
 		Equipmentimage.transform.localScale = orgEuipScale;
@@ -222,21 +222,21 @@ public class Equipmentpage : MonoBehaviour {
 
 		upgraded = PlayerPrefs.GetString (Upgradepage.Equipmentunlocked);
 
-		char[] EArmor = upgraded.ToCharArray ();
+		char[] unlockedChars = upgraded.ToCharArray ();
 
 		// A '1' at this index of the saved unlock string means the pack is owned and shows
 		// "Equip"; any other character shows the price.
-		if (EArmor [Armornuber] == '1') {
-			if (TotalEquipment [Armornuber].transform.FindChild ("Lock")) {
-				TotalEquipment [Armornuber].transform.FindChild ("Lock").gameObject.SetActive (false);
+		if (unlockedChars [Equipnum] == '1') {
+			if (TotalEquipment [Equipnum].transform.FindChild ("Lock")) {
+				TotalEquipment [Equipnum].transform.FindChild ("Lock").gameObject.SetActive (false);
 			}
 			Buytext.text = "Equip";
 		} else {
 			
-			if (TotalEquipment [Armornuber].transform.FindChild ("Lock")) {
-				TotalEquipment [Armornuber].transform.FindChild ("Lock").gameObject.SetActive (true);
+			if (TotalEquipment [Equipnum].transform.FindChild ("Lock")) {
+				TotalEquipment [Equipnum].transform.FindChild ("Lock").gameObject.SetActive (true);
 			}
-			Buytext.text = "" + Costofequipment [Armornuber];
+			Buytext.text = "" + Costofequipment [Equipnum];
 		}
 		Setdetails ();
 		// Overwrites the name Setdetails just wrote, using Equipmentnamestext instead of
@@ -244,34 +244,33 @@ public class Equipmentpage : MonoBehaviour {
 		Nameofequipmentobj.text = Equipmentnamestext [Equipmentcount];
 	}
 
-	void Purchaseequipment(int Armornumber){
+	void Purchaseequipment(int Equipnum){
 
 		upgraded = PlayerPrefs.GetString (Upgradepage.Equipmentunlocked);
-		char[] EArmor = upgraded.ToCharArray ();
+		char[] unlockedChars = upgraded.ToCharArray ();
 
 		Availablecash = PlayerPrefs.GetInt (Upgradepage.Earnedcash);
 
 		// Cash is saved as an int but compared as a float. For example, 5000 cash and a cost of
 		// 3500 leave 1500.
-		if (Availablecash >= Costofequipment [Armornumber]) {
+		if (Availablecash >= Costofequipment [Equipnum]) {
 			// int.Parse of the float's text throws FormatException if the cost has a fractional
 			// part.
-			Availablecash -= int.Parse(Costofequipment [Armornumber].ToString ());
-			EArmor [Armornumber] = '1';
+			Availablecash -= int.Parse(Costofequipment [Equipnum].ToString ());
+			unlockedChars [Equipnum] = '1';
 
-			String Output = new String (EArmor);
 			// The unlock string is saved before the cash, and each is written separately.
-			PlayerPrefs.SetString (Upgradepage.Equipmentunlocked, Output);
+			PlayerPrefs.SetString (Upgradepage.Equipmentunlocked, new String (unlockedChars));
 
 			PlayerPrefs.SetInt (Upgradepage.Earnedcash, Mathf.CeilToInt (Availablecash));
 
 			Upgradepage.Mee.Checkcash ();
-			Allocateequitpment (Armornumber);
+			Allocateequitpment (Equipnum);
 		} else {
 			// When cash is short, the store's coin pack is shown instead; nothing is saved.
 			Storepage.Mee.ShowHighestcoinpack();
 		}
-		Checkequipment (Armornumber);
+		Checkequipment (Equipnum);
 
 		if(Currentupgradespage.Mee)
 			Currentupgradespage.Mee.SetAvailKitValues();
@@ -292,85 +291,73 @@ public class Equipmentpage : MonoBehaviour {
 			PlayerPrefs.SetInt (Upgradepage.Bombsavailable, (PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 2));
 			PlayerPrefs.SetInt (Upgradepage.Knifesavailable, (PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 1));
 			PlayerPrefs.SetInt (Upgradepage.Medikitavailable, (PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 1));
-			string temp = "100000";
-			PlayerPrefs.SetString (Upgradepage.Armorunlocked, temp);
+			PlayerPrefs.SetString (Upgradepage.Armorunlocked, "100000");
 
 			upgraded = PlayerPrefs.GetString (Upgradepage.Snippergunsunlocked);	
-			char[] EArmor = upgraded.ToCharArray ();
+			char[] unlockedChars = upgraded.ToCharArray ();
 			// The weapon string must already have a character at this index or the assignment
 			// throws.
-			EArmor [1] = '1';
+			unlockedChars [1] = '1';
 
-			String Output = new String (EArmor);
-			PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, Output);
+			PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, new String (unlockedChars));
 
 		}else if (Equipnum == 1) {
 			PlayerPrefs.SetInt (Upgradepage.Bombsavailable, (PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 2));
 			PlayerPrefs.SetInt (Upgradepage.Knifesavailable, (PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 2));
 			PlayerPrefs.SetInt (Upgradepage.Medikitavailable, (PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 2));
-			string temp = "010000";
-			PlayerPrefs.SetString (Upgradepage.Armorunlocked, temp);
+			PlayerPrefs.SetString (Upgradepage.Armorunlocked, "010000");
 
 			upgraded = PlayerPrefs.GetString (Upgradepage.Assaultgunsunlocked);	
-			char[] EArmor = upgraded.ToCharArray ();
-			EArmor [2] = '1';
+			char[] unlockedChars = upgraded.ToCharArray ();
+			unlockedChars [2] = '1';
 
-			String Output = new String (EArmor);
-			PlayerPrefs.SetString (Upgradepage.Assaultgunsunlocked, Output);
+			PlayerPrefs.SetString (Upgradepage.Assaultgunsunlocked, new String (unlockedChars));
 		}else if (Equipnum == 2) {
 			PlayerPrefs.SetInt (Upgradepage.Bombsavailable, (PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 4));
 			PlayerPrefs.SetInt (Upgradepage.Knifesavailable, (PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 4));
 			PlayerPrefs.SetInt (Upgradepage.Medikitavailable, (PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 3));
-			string temp = "001000";
-			PlayerPrefs.SetString (Upgradepage.Armorunlocked, temp);
+			PlayerPrefs.SetString (Upgradepage.Armorunlocked, "001000");
 
 			upgraded = PlayerPrefs.GetString (Upgradepage.Snippergunsunlocked);	
-			char[] EArmor = upgraded.ToCharArray ();
-			EArmor [2] = '1';
+			char[] unlockedChars = upgraded.ToCharArray ();
+			unlockedChars [2] = '1';
 
-			String Output = new String (EArmor);
-			PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, Output);
+			PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, new String (unlockedChars));
 
 		}else if (Equipnum == 3) {
 			PlayerPrefs.SetInt (Upgradepage.Bombsavailable, (PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 4));
 			PlayerPrefs.SetInt (Upgradepage.Knifesavailable, (PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 5));
 			PlayerPrefs.SetInt (Upgradepage.Medikitavailable, (PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 3));
-			string temp = "000100";
-			PlayerPrefs.SetString (Upgradepage.Armorunlocked, temp);
+			PlayerPrefs.SetString (Upgradepage.Armorunlocked, "000100");
 
 			upgraded = PlayerPrefs.GetString (Upgradepage.Assaultgunsunlocked);	
-			char[] EArmor = upgraded.ToCharArray ();
-			EArmor [3] = '1';
+			char[] unlockedChars = upgraded.ToCharArray ();
+			unlockedChars [3] = '1';
 
-			String Output = new String (EArmor);
-			PlayerPrefs.SetString (Upgradepage.Assaultgunsunlocked, Output);
+			PlayerPrefs.SetString (Upgradepage.Assaultgunsunlocked, new String (unlockedChars));
 		}else if (Equipnum == 4) {
 			PlayerPrefs.SetInt (Upgradepage.Bombsavailable, (PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 5));
 			PlayerPrefs.SetInt (Upgradepage.Knifesavailable, (PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 6));
 			PlayerPrefs.SetInt (Upgradepage.Medikitavailable, (PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 6));
-			string temp = "000010";
-			PlayerPrefs.SetString (Upgradepage.Armorunlocked, temp);
+			PlayerPrefs.SetString (Upgradepage.Armorunlocked, "000010");
 
 			upgraded = PlayerPrefs.GetString (Upgradepage.Snippergunsunlocked);	
-			char[] EArmor = upgraded.ToCharArray ();
-			EArmor [3] = '1';
+			char[] unlockedChars = upgraded.ToCharArray ();
+			unlockedChars [3] = '1';
 
-			String Output = new String (EArmor);
-			PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, Output);
+			PlayerPrefs.SetString (Upgradepage.Snippergunsunlocked, new String (unlockedChars));
 
 		}else if (Equipnum == 5) {
 			PlayerPrefs.SetInt (Upgradepage.Bombsavailable, (PlayerPrefs.GetInt (Upgradepage.Bombsavailable) + 10));
 			PlayerPrefs.SetInt (Upgradepage.Knifesavailable, (PlayerPrefs.GetInt (Upgradepage.Knifesavailable) + 10));
 			PlayerPrefs.SetInt (Upgradepage.Medikitavailable, (PlayerPrefs.GetInt (Upgradepage.Medikitavailable) + 10));
-			string temp = "000001";
-			PlayerPrefs.SetString (Upgradepage.Armorunlocked, temp);
+			PlayerPrefs.SetString (Upgradepage.Armorunlocked, "000001");
 
 			upgraded = PlayerPrefs.GetString (Upgradepage.Assaultgunsunlocked);	
-			char[] EArmor = upgraded.ToCharArray ();
-			EArmor [4] = '1';
+			char[] unlockedChars = upgraded.ToCharArray ();
+			unlockedChars [4] = '1';
 
-			String Output = new String (EArmor);
-			PlayerPrefs.SetString (Upgradepage.Assaultgunsunlocked, Output);
+			PlayerPrefs.SetString (Upgradepage.Assaultgunsunlocked, new String (unlockedChars));
 		}
 
 

@@ -208,9 +208,7 @@ public class Gunupgradesetup : MonoBehaviour
 			{
 				Tempstring=PlayerPrefs.GetString (Upgradepage.Snippergunammo);
 					
-				char c=Tempstring[Gunnumber-1];
-		
-				int tempint =int.Parse(c.ToString());
+				int tempint =int.Parse(Tempstring[Gunnumber-1].ToString());
 				tempint++;
 				char[] temparray= Tempstring.ToCharArray();
 		
@@ -258,9 +256,7 @@ public class Gunupgradesetup : MonoBehaviour
 			{
 				Tempstring=PlayerPrefs.GetString (Upgradepage.Snippergunscope);
 				
-				char c=Tempstring[Gunnumber-1];
-				
-				int tempint =int.Parse(c.ToString());
+				int tempint =int.Parse(Tempstring[Gunnumber-1].ToString());
 				tempint++;
 				char[] temparray= Tempstring.ToCharArray();
 				
@@ -298,15 +294,13 @@ public class Gunupgradesetup : MonoBehaviour
 		if (Totalcash >= Gunsielncercost [Gunsilentindex]) {
 			
 			Totalcash -= int.Parse (Gunsielncercost [Gunsilentindex].ToString ());
-			PlayerPrefs.SetInt (Upgradepage.Earnedcash, Mathf.CeilToInt ((float)Totalcash));
+			PlayerPrefs.SetInt (Upgradepage.Earnedcash, Mathf.CeilToInt (Totalcash));
 			string Tempstring =string.Empty;
 			if(Issnipergun)
 			{
 				Tempstring=PlayerPrefs.GetString (Upgradepage.Snippergunsilent);
 				
-				char c=Tempstring[Gunnumber-1];
-				
-				int tempint =int.Parse(c.ToString());
+				int tempint =int.Parse(Tempstring[Gunnumber-1].ToString());
 				tempint++;
 				char[] temparray= Tempstring.ToCharArray();
 				
@@ -349,9 +343,7 @@ public class Gunupgradesetup : MonoBehaviour
 			{
 				Tempstring=PlayerPrefs.GetString (Upgradepage.Snippergunsilent);
 				
-				char c=Tempstring[Assignedgunnumber];
-				
-				int tempint =int.Parse(c.ToString());
+				int tempint =int.Parse(Tempstring[Assignedgunnumber].ToString());
 				tempint=0;
 				char[] temparray= Tempstring.ToCharArray();
 				

@@ -124,9 +124,7 @@ public class Meleepage : MonoBehaviour {
 
 			statetemp[thispurchase]='1';
 				
-			string newString = new string(statetemp);
-			
-			PlayerPrefs.SetString(Upgradepage.Meleeunlocked,newString);
+			PlayerPrefs.SetString(Upgradepage.Meleeunlocked,new string(statetemp));
 			// Cost is a float and the saved cash is an int, so the remainder is rounded up, e.g.
 			// 100 - 49.5 saves 51.
 			PlayerPrefs.SetInt(Upgradepage.Earnedcash,Mathf.CeilToInt(Availablecash));
