@@ -198,8 +198,7 @@ public class Levelselection : MonoBehaviour {
         if (Input.GetMouseButtonDown(0) && Storepage.Mee && !Storepage.Mee.Isshowing && !Unlockalllevelspopup.activeSelf)
         {
             #region checkForCanvasObjects
-            bool canvasOBJ = Checkforcanvasobjects.CheckForCanvasObjectsfunc();
-            if (canvasOBJ)
+            if (Checkforcanvasobjects.CheckForCanvasObjectsfunc())
             {
                 return;
             }
@@ -255,8 +254,7 @@ public class Levelselection : MonoBehaviour {
         if (Input.GetMouseButtonUp(0) && Storepage.Mee && !Storepage.Mee.Isshowing && !Unlockalllevelspopup.activeSelf)
         {
             #region checkForCanvasObjects
-            bool canvasOBJ = Checkforcanvasobjects.CheckForCanvasObjectsfunc();
-            if (canvasOBJ)
+            if (Checkforcanvasobjects.CheckForCanvasObjectsfunc())
             {
                 return;
             }
@@ -519,8 +517,7 @@ public class Levelselection : MonoBehaviour {
         {
             // Every child of Levels must follow the "Level<number>" naming, because Substring(5)
             // plus int.Parse throws on anything else.
-            int temp = int.Parse(tem.name.Substring(5));
-            if (temp <= PlayerPrefs.GetInt(Upgradepage.Levelsunlocked))
+            if (int.Parse(tem.name.Substring(5)) <= PlayerPrefs.GetInt(Upgradepage.Levelsunlocked))
             {
                 tem.GetComponent<SpriteRenderer>().sprite = Unlocked;
             }
@@ -642,7 +639,7 @@ public class Levelselection : MonoBehaviour {
         // hide left behind.
         iTween.FadeTo(Levelsbackground, iTween.Hash("a", 0, "time", 0.01f));
         iTween.FadeTo(Levelsbackground, iTween.Hash("a", 1, "time", 0.5f, "delay", 0.25f));
-        int xx = 0;
+        int buttonIndex = 0;
         foreach (Transform tem in Levelset.transform)
         {
             iTween.FadeTo(tem.gameObject, iTween.Hash("a", 0.01f, "time", 0.01f));
@@ -655,10 +652,10 @@ public class Levelselection : MonoBehaviour {
                 // as level-1, so the children must be ordered Level1, Level2, and so on.
                 allButtons = new GameObject[tem.transform.childCount];
 
-                foreach (Transform temp in tem.transform)
+                foreach (Transform levelButton in tem.transform)
                 {
-                    allButtons[xx] = temp.gameObject;
-                    xx++;
+                    allButtons[buttonIndex] = levelButton.gameObject;
+                    buttonIndex++;
                 }
             }
 
@@ -702,18 +699,18 @@ public class Levelselection : MonoBehaviour {
         Cloudsimg.SetActive(true);
         // Each unlocked level moves the map 1.65 units left, e.g. 10 unlocked gives x = -16.5.
         // With 7 or fewer the map stays at x = 0. The Update clamp limits x to at least -185.
-        float xx1 = -(Localunloked * 1.65f);
+        float mapX = -(Localunloked * 1.65f);
         if (Localunloked > 7)
         {
             // Initialpos is updated too, so a later drag starts from the scrolled position and
             // does not jump back.
-            Initialpos.x = xx1;
+            Initialpos.x = mapX;
         }
         else
         {
-            xx1 = 0;
+            mapX = 0;
         }
-        Levelset.transform.position = new Vector3(xx1, temppos.y, temppos.z);
+        Levelset.transform.position = new Vector3(mapX, temppos.y, temppos.z);
 
 
         Presenscene = "Levelselection";
@@ -882,8 +879,7 @@ public class Levelselection : MonoBehaviour {
                     {
                         char[] chars = Findtext.text.ToCharArray();
                         chars[i] = '\n';
-                        string final = new string(chars);
-                        Findtext.text = final;
+                        Findtext.text = new string(chars);
                         break;
                     }
                 }
