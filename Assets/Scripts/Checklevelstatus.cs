@@ -208,12 +208,12 @@ public class Checklevelstatus : MonoBehaviour
         // Maps the level into a repeating cycle of 25 objective images, index 0..24. Level 7 gives
         // 6, level 25 gives 24, level 26 wraps to 0. Levelobjectiveimg therefore needs at least 25
         // entries.
-        int tempint=1;
+        int objectiveIndex=1;
         if (Levelselection.Selectedlevel % 25 != 0)
-            tempint = Levelselection.Selectedlevel % 25 - 1;
+            objectiveIndex = Levelselection.Selectedlevel % 25 - 1;
         else
-            tempint = 24;
-		Character.GetComponent<SpriteRenderer>().sprite = Levelobjectiveimg[tempint];
+            objectiveIndex = 24;
+		Character.GetComponent<SpriteRenderer>().sprite = Levelobjectiveimg[objectiveIndex];
         iTween.ScaleTo(Victorypopupbg.gameObject, iTween.Hash("x", 7, "y", 7, "time", 0.01, "delay", 0, "easetype", "easeoutbounce"));
 
         iTween.ScaleTo(Victorypopupbg.gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.25, "delay", 0.35, "easetype", "easeoutbounce"));
@@ -412,10 +412,10 @@ public class Checklevelstatus : MonoBehaviour
 		Adunion4Unity.Instance.ShowVideoIcon (Adunion4Unity.IconType.timesRewardPop_Icon);
 		// The reward and bonus are added as floats and rounded up. For example, 12.5 + 3 = 15.5
 		// becomes 16.
-		int tempvar = Mathf.CeilToInt(Rewardalloted[Indexvalue] + Bonusalloted[Indexvalue]);
-		AdVedioCallBack.Instance.levelReward = tempvar;
+		int reward = Mathf.CeilToInt(Rewardalloted[Indexvalue] + Bonusalloted[Indexvalue]);
+		AdVedioCallBack.Instance.levelReward = reward;
 		Cash = PlayerPrefs.GetInt(Upgradepage.Earnedcash);
-		Cash += tempvar ;
+		Cash += reward ;
         PlayerPrefs.SetInt(Upgradepage.Earnedcash, Cash);
         // The displayed score is derived only from the remaining time. For example, 30 seconds
         // left gives 100*30 + 100 = 3100.
@@ -545,8 +545,7 @@ public class Checklevelstatus : MonoBehaviour
         // replaying earlier levels unlocks nothing.
         if (Levelselection.Selectedlevel >= PlayerPrefs.GetInt(Upgradepage.Levelsunlocked))
         {
-            int Value = PlayerPrefs.GetInt(Upgradepage.Levelsunlocked) + 1;
-            PlayerPrefs.SetInt(Upgradepage.Levelsunlocked, Value);
+            PlayerPrefs.SetInt(Upgradepage.Levelsunlocked, PlayerPrefs.GetInt(Upgradepage.Levelsunlocked) + 1);
         }
         int tempkills = PlayerPrefs.GetInt (Upgradepage.Totalkills);
         int tempheadshot = PlayerPrefs.GetInt (Upgradepage.Totalheadshots);
@@ -588,12 +587,12 @@ public class Checklevelstatus : MonoBehaviour
         // exclusive for integers.
         FAssignaccuracytext.text = string.Empty + UnityEngine.Random.Range(55, 70)+"%";
         FAssigndurationtext.text = string.Empty + Mathf.Abs(remainingDuration / 60) + " : " + Mathf.Abs(remainingDuration % 60);
-        int tempint;
+        int objectiveIndex;
         if (Levelselection.Selectedlevel % 25 != 0)
-            tempint = Levelselection.Selectedlevel % 25 - 1;
+            objectiveIndex = Levelselection.Selectedlevel % 25 - 1;
         else
-            tempint = 24;
-		FCharacter.GetComponent<SpriteRenderer>().sprite = Levelobjectiveimg[tempint];
+            objectiveIndex = 24;
+		FCharacter.GetComponent<SpriteRenderer>().sprite = Levelobjectiveimg[objectiveIndex];
 
         iTween.FadeTo(FBg, iTween.Hash("a", 1, "time", 0.01, "delay", 0.5, "easetype", "Linear"));
         iTween.FadeTo(FMr1.gameObject, iTween.Hash("a", 1, "time", 0.2, "delay", 0.65, "easetype", "Linear"));
@@ -671,10 +670,10 @@ public class Checklevelstatus : MonoBehaviour
 		}
     }
 	/// <summary>
-	/// Levels that get the silencer hint and levels that get the weapon-upgrade hint. The two lists
+	/// Levels that get the silencer hint and levels that get the bomb-barrel hint. The two lists
 	/// share no level; all other levels fall back to the armour hint.
 	/// </summary>
-	static List<int> silencerLvls = new List<int>(){4,8,19,25}, upgradeWeaponLvs = new List<int>(){5,7};
+	static List<int> silencerLvls = new List<int>(){4,8,19,25}, bombBarelLvls = new List<int>(){5,7};
 	public SpriteRenderer hintImage;
 	public TextMesh hintTxt;
 
@@ -690,7 +689,7 @@ public class Checklevelstatus : MonoBehaviour
 			hintImage.sprite = LCHint.Instance.silencer;
 			hintTxt.text = LCHint.discriptions [0];
 		}
-		if (upgradeWeaponLvs.Contains (Levelselection.Selectedlevel)) {
+		if (bombBarelLvls.Contains (Levelselection.Selectedlevel)) {
 			hintImage.sprite = LCHint.Instance.bombBarel;
 			hintTxt.text = LCHint.discriptions [2];
 		}
