@@ -16,7 +16,7 @@ public class Enablebombset : MonoBehaviour {
 	public IEnumerator Enablebombnow(float delay){
 		Isthorwn=true;
 		yield return new WaitForSeconds(delay);
-		GameObject Bomb=Instantiate(Bombprefab,Player.Mee.Bombobj.transform.position,Quaternion.identity) as GameObject;
+		GameObject Bomb=Instantiate(Bombprefab,Player.Mee.Bombobj.transform.position,Quaternion.identity);
 		Bomb.GetComponent<Disablecollider>().Targetpos=UIcontrol.Mee.Targetposition;
 		Bomb.GetComponent<Disablecollider>().Isthrown=true;
 		Isthorwn=false;
@@ -27,7 +27,7 @@ public class Enablebombset : MonoBehaviour {
 		Isthorwn=true;
 		GameObject Enemy=UIcontrol.Targetobjecttotrace.GetComponent<Checktargetposition>().Targetobj;
 		yield return new WaitForSeconds(delay);
-		GameObject Knife=Instantiate(Knifeprefab,Player.Mee.Knifeobj.transform.position,Quaternion.identity) as GameObject;
+		GameObject Knife=Instantiate(Knifeprefab,Player.Mee.Knifeobj.transform.position,Quaternion.identity);
 		Knife.GetComponent<Disablecollider>().Target=Enemy;
 		Knife.GetComponent<Disablecollider>().Isthrown=true;
 		Knifecamera.GetComponent<Knifecam>().Lookobj=Knife;

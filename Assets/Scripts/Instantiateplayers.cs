@@ -32,7 +32,7 @@ public class Instantiateplayers : MonoBehaviour {
         if(GetComponent<Renderer>())
             GetComponent<Renderer>().enabled = false;
         if(Prefabtobeinstantiate)
-        Created =Instantiate(Prefabtobeinstantiate,transform.position,transform.rotation) as GameObject;
+        Created =Instantiate(Prefabtobeinstantiate,transform.position,transform.rotation);
         // A spawner with no prefab assigned spawns nothing.
         if(!Created)
             return;

@@ -418,11 +418,11 @@ public class Leveltarget : MonoBehaviour
             xmlDoc.LoadXml(txtAsset.text);
             Debug.Log("Data Taken from REsouces2");
         }
-        string testAsset = "Levels/Level"+Levelselection.Selectedlevel;
+        string levelPath = "Levels/Level"+Levelselection.Selectedlevel;
         // If several nodes match, the last one wins. If none match, the inspector defaults stay. A
         // missing attribute throws NullReferenceException and a non-integer throws
         // FormatException.
-        XmlNodeList nodelist = xmlDoc.SelectNodes(testAsset);
+        XmlNodeList nodelist = xmlDoc.SelectNodes(levelPath);
         for (int i = 0; i < nodelist.Count; i++)
         {
             Timeseconds = int.Parse(nodelist[i].Attributes["Timervalue"].Value);
@@ -441,8 +441,8 @@ public class Leveltarget : MonoBehaviour
 
             Bossbaseonkillcount = int.Parse(nodelist[i].Attributes["Bossonkill"].Value);
             Bossspawninterval = int.Parse(nodelist[i].Attributes["Bossspawn"].Value);
-            Leveltext1 = nodelist[i].Attributes["Leveltext"].Value.ToString();
-            Leveltext2 = nodelist[i].Attributes["Additionaltext"].Value.ToString();
+            Leveltext1 = nodelist[i].Attributes["Leveltext"].Value;
+            Leveltext2 = nodelist[i].Attributes["Additionaltext"].Value;
             if (Xmlenemies > 0)
             {
                 if (("" + Xmlenemies) != string.Empty)

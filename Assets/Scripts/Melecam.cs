@@ -6,7 +6,7 @@ public class Melecam : MonoBehaviour {
     public GameObject[] Points;
     public GameObject[] Waypoints;
     private Vector3 Velocity;
-    static float randomnum;
+    static float shotstyle;
     int Count;
     bool Looknow;
     public float Slowactinvaluemin=0.75f;
@@ -20,15 +20,15 @@ public class Melecam : MonoBehaviour {
     {
         Time.timeScale = 1f;
         GetComponent<Camera>().farClipPlane = 500f;
-        // The static randomnum alternates shot styles on each enable: a fixed point that later
+        // The static shotstyle alternates shot styles on each enable: a fixed point that later
         // jumps, then a moving path.
-        if (randomnum == 0)
+        if (shotstyle == 0)
         {
             // The exclusive upper bound leaves out the last four points, which Changepos picks
             // from later. Points needs more than four entries.
             transform.position = Points[Random.Range(0, Points.Length-4)].transform.position;
             Invoke("Changepos", 1.75f);
-            randomnum = 1f;
+            shotstyle = 1f;
             Looknow = false;
         }
         else
@@ -36,7 +36,7 @@ public class Melecam : MonoBehaviour {
             Looknow = true;
             // The integer Range(5, 7) yields 5 or 6, so Waypoints needs at least seven entries.
             transform.position = Waypoints[Random.Range(5, 7)].transform.position;
-            randomnum = 0f;
+            shotstyle = 0f;
         }
         // The integer Range(0, 1) always returns 0, so the path always starts at the first
         // waypoint.
@@ -44,7 +44,7 @@ public class Melecam : MonoBehaviour {
         StartCoroutine(Timechange());
         if(Bloodparticleprefab && Bloodparticle==null)
         {
-            Bloodparticle = (GameObject)Instantiate(Bloodparticleprefab, Vector3.zero, Quaternion.identity);
+            Bloodparticle = Instantiate(Bloodparticleprefab, Vector3.zero, Quaternion.identity);
             if (Bloodparticle.GetComponent<DestroyAfter>())
             {
                 Bloodparticle.GetComponent<DestroyAfter>().destroyAfter = 0.3f;

@@ -116,12 +116,11 @@ public class UIcontrol : MonoBehaviour {
 		Meleeclick.Clickcount=0;						// set Clickcount public variable name
 
 		Noofbullets.text= string.Empty+Sniper.Magazinesvalue;	// set Noofbullets text object
-		int ints=0;
-		Checklevelstatus.Totaltimebonus=ints;			// set 0 public variable name
-		Checklevelstatus.remainingDuration=ints;		// set 0 public variable name
-		Checklevelstatus.Totalaccuracy=ints;			// set 0 public variable name
-		Checklevelstatus.Noofkilled=ints;				// set 0 public variable name
-		Checklevelstatus.Noofheadshots=ints;			// set 0 public variable name
+		Checklevelstatus.Totaltimebonus=0;			// set 0 public variable name
+		Checklevelstatus.remainingDuration=0;		// set 0 public variable name
+		Checklevelstatus.Totalaccuracy=0;			// set 0 public variable name
+		Checklevelstatus.Noofkilled=0;				// set 0 public variable name
+		Checklevelstatus.Noofheadshots=0;			// set 0 public variable name
 		
 		Extrabonus=0;									// set Extrabonus public variable name 0
 
@@ -416,13 +415,13 @@ public class UIcontrol : MonoBehaviour {
 				// marker is raised one unit and pinned at z -100, the same depth Enablecontrols
 				// gives the controls group.
 				Vector3 poss = Meleesetup.transform.position;
-				Vector3 posse = Opponentmelee.Meleeopponent.transform.localPosition;
+				Vector3 opponentLocalPos = Opponentmelee.Meleeopponent.transform.localPosition;
 				// localPosition is passed where a world point is expected. The two agree only when
 				// the opponent has no parent transform.
-				Vector3 viewPos = WorldToNormalizedViewportPoint(_player.Maincam.GetComponent<Camera>(), posse);
-				Vector3 posses = NormalizedViewportToWorldPoint(Cam,viewPos);
+				Vector3 viewPos = WorldToNormalizedViewportPoint(_player.Maincam.GetComponent<Camera>(), opponentLocalPos);
+				Vector3 markerPos = NormalizedViewportToWorldPoint(Cam,viewPos);
 				
-				Meleesetup.transform.position=new Vector3(posses.x,posses.y+1f,-100);
+				Meleesetup.transform.position=new Vector3(markerPos.x,markerPos.y+1f,-100);
 			}
 		}else if(Meleesetup.activeSelf){							// Set Meleesetup Active False
 			_player.Ismeleeattack=false;							// Set Ismeleeattack of the player false

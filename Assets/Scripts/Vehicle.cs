@@ -46,8 +46,7 @@ public class Vehicle : MonoBehaviour {
 		}
 		else
 		{
-			Vector3 Movespmag = GetComponent<Rigidbody>().velocity;
-			if(Movespmag.magnitude > 1)
+			if(GetComponent<Rigidbody>().velocity.magnitude > 1)
 			{
 				// Reverse torque brakes until speed drops to 1; between 0.5 and 1 drag 50 settles
 				// it.
@@ -55,8 +54,7 @@ public class Vehicle : MonoBehaviour {
 			}
 			else
 			{
-				Vector3 Movespdmag = GetComponent<Rigidbody>().velocity;
-				if(Movespdmag.magnitude > 0.5f)
+				if(GetComponent<Rigidbody>().velocity.magnitude > 0.5f)
 				{
 					if(GetComponent<Rigidbody>().velocity.magnitude<1)
 					{
