@@ -52,23 +52,23 @@ public class AnimControlScript : MonoBehaviour {
 			if(!anim.GetBool("StartRun")){
 				anim.SetBool ("StartRun", true);
 			}
-			int a, b;
-			int c = 0;
-			// c is the total count of points up to and including the current wave. Example: waves
-			// {3,4} with current_wave 2 gives c=7, a=3, b=6, so nxt_index stays in 3..6.
+			int first_index, last_index;
+			int point_count = 0;
+			// point_count is the total count of points up to and including the current wave. Example: waves
+			// {3,4} with current_wave 2 gives point_count=7, first_index=3, last_index=6, so nxt_index stays in 3..6.
 			for(int i=0;i<current_wave;i++){
-				c+=waves[i];
+				point_count+=waves[i];
 			}
-			b = c - 1;
-			a = c - waves [current_wave - 1];
+			last_index = point_count - 1;
+			first_index = point_count - waves [current_wave - 1];
 			if (dir == "right") {
 				// At either edge of the wave the index stays put, and the run goes to the current
 				// point.
-				if (nxt_index < b) {
+				if (nxt_index < last_index) {
 					nxt_index++;
 				}
 			} else if (dir == "left"){
-				if(nxt_index > a){
+				if(nxt_index > first_index){
 					nxt_index--;
 				}
 			}

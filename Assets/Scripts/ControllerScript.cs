@@ -66,8 +66,8 @@ public class ControllerScript : MonoBehaviour {
 		initcampoint.transform.localPosition = cam.transform.localPosition;
 	}
 
-	public void getCamResScr(CamRestrictions cam){
-		cam_restrict_vals=cam;
+	public void getCamResScr(CamRestrictions restrictions){
+		cam_restrict_vals=restrictions;
 	}
 
 	/// <summary>
