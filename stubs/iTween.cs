@@ -210,9 +210,8 @@ public class iTween : MonoBehaviour
 				var parts = new List<Action<float>>();
 				foreach (Paint paint in Paints(gameObject))
 				{
-					Paint pt = paint;
-					Color s = pt.get(), e = ColorArg(args, s);
-					parts.Add(p => pt.set(new Color(s.r + (e.r - s.r) * p, s.g + (e.g - s.g) * p, s.b + (e.b - s.b) * p, s.a + (e.a - s.a) * p)));
+					Color s = paint.get(), e = ColorArg(args, s);
+					parts.Add(p => paint.set(new Color(s.r + (e.r - s.r) * p, s.g + (e.g - s.g) * p, s.b + (e.b - s.b) * p, s.a + (e.a - s.a) * p)));
 				}
 				apply = p => parts.ForEach(a => a(p));
 				break;
